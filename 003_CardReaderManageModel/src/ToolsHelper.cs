@@ -6,7 +6,7 @@ namespace CardReaderManageModel
     /// Both overloads append to LogErr.ini in the application's startup folder. The second passing
     /// true opens the file for appending and creates it if it is missing.
     /// </summary>
-    public class ToolsHelper
+    public static class ToolsHelper
     {
         /// <summary>
         /// This is a shared base date of 1 January 1900. The field is public and not readonly, so
@@ -22,7 +22,7 @@ namespace CardReaderManageModel
         /// <param name="methodName">执行方法名称</param>
         /// <param name="logDate">记录异常时间</param>
         /// <param name="setContent">执行方法内容</param>
-        public static void ErorrLogSet(Exception errors, string methodName, DateTime logDate, string setContent)
+        public static void ErorrLogSet(this Exception errors, string methodName, DateTime logDate, string setContent)
         {
             //获取异常记录文件的路径
             string logDir = System.Windows.Forms.Application.StartupPath + "\\LogErr.ini";
