@@ -3,10 +3,10 @@ using System.Windows.Forms;
 namespace CardReaderManageForm
 {
     /// <summary>
-    /// Handler signature for the prctureboxMouseEnter event data. The name is kept as it is because
-    /// other code refers to it.
+    /// Handler signature for the picture box event data (MyPanelMouseEnter, which MyPictureBox
+    /// raises). The name is kept as it is because other code refers to it.
     /// </summary>
-    public delegate void pictureBoxEventHander(object sender, prctureboxMouseEnter e);
+    public delegate void pictureBoxEventHander(object sender, MyPanelMouseEnter e);
 
     public delegate void MyPanelEventHander(object sender, MyPanelMouseEnter e);
 
