@@ -3,6 +3,7 @@ using System.Data;
 using CardReaderManageDAL;
 using System.Data.OleDb;
 using System.Data.SqlClient;
+using CardReaderManageModel;
 
 namespace CardReaderManagerBLL
 {
@@ -24,6 +25,21 @@ namespace CardReaderManagerBLL
         public static bool DeleteDept(string[] DeptIDArray, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
             return DeptInfoService.DeleteDept(DeptIDArray, sqlconnection, oleconnection);
+        }
+
+        public static DeptInfo GetDetpInfoByID(string deptID, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return DeptInfoService.GetDetpInfoByID(deptID, sqlconnection, oleconnection);
+        }
+
+        public static int InsertDept(DeptInfo info, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return DeptInfoService.InsertDept(info, sqlconnection, oleconnection);
+        }
+
+        public static int UpdateDept(DeptInfo info, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return DeptInfoService.UpdateDept(info, sqlconnection, oleconnection);
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Data;
 using CardReaderManageDAL;
 using System.Data.OleDb;
 using System.Data.SqlClient;
+using CardReaderManageModel;
 
 namespace CardReaderManagerBLL
 {
@@ -24,6 +25,21 @@ namespace CardReaderManagerBLL
         public static bool Delete(string[] LEIDArray, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
             return LeaveInfoService.Delete(LEIDArray, sqlconnection, oleconnection);
+        }
+
+        public static DataTable GetLeaveInfoByID(string LEID, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return LeaveInfoService.GetLeaveInfoByID(LEID, sqlconnection, oleconnection);
+        }
+
+        public static int Insert(LeaveInfo info, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return LeaveInfoService.Insert(info, sqlconnection, oleconnection);
+        }
+
+        public static int Update(LeaveInfo info, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return LeaveInfoService.Update(info, sqlconnection, oleconnection);
         }
     }
 }

@@ -3,6 +3,8 @@ using System.Data;
 using CardReaderManageDAL;
 using System.Data.OleDb;
 using System.Data.SqlClient;
+using System.Collections.Generic;
+using CardReaderManageModel;
 
 namespace CardReaderManagerBLL
 {
@@ -29,6 +31,36 @@ namespace CardReaderManagerBLL
         public static bool DeleteRoleInfo(string[] RoleIDArray, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
             return RoleInfoService.DeleteRoleInfo(RoleIDArray, sqlconnection, oleconnection);
+        }
+
+        public static DataTable GetRoleByID(string roleID, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return RoleInfoService.GetRoleByID(roleID, sqlconnection, oleconnection);
+        }
+
+        public static int GetRoleNameByName(string roleName, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return RoleInfoService.GetRoleNameByName(roleName, sqlconnection, oleconnection);
+        }
+
+        public static DataTable GetAutInfo(SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return RoleInfoService.GetAutInfo(sqlconnection, oleconnection);
+        }
+
+        public static DataTable GetAutInfoByRoleID(string RoleID, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return RoleInfoService.GetAutInfoByRoleID(RoleID, sqlconnection, oleconnection);
+        }
+
+        public static bool InsertRoleInfo(RoleInfo roleinfo, IList<RoleAutInfo> Iroleautinfo, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return RoleInfoService.InsertRoleInfo(roleinfo, Iroleautinfo, sqlconnection, oleconnection);
+        }
+
+        public static bool UpdateRoleInfo(RoleInfo roleinfo, IList<RoleAutInfo> Iroleautinfo, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return RoleInfoService.UpdateRoleInfo(roleinfo, Iroleautinfo, sqlconnection, oleconnection);
         }
     }
 }
