@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Security;
 using CardReaderManageModel;
-using CardReaderManageBLL;
+using CardReaderManagerBLL;
 using NPOI;
 using NPOI.HPSF;
 using NPOI.HSSF;
@@ -13,6 +13,16 @@ using NPOI.POIFS;
 using NPOI.SS;
 using NPOI.SS.UserModel;
 using NPOI.Util;
+using NPOI.XSSF.UserModel;
+using NPOI.HSSF.Util;
+using NPOI.POIFS.FileSystem;
+using NPOI.XSSF.Util;
+using NPOI.SS.Util;
+using CardReaderManageForm.Properties;
+using System.IO;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+using System.Collections.Generic;
 
 namespace CardReaderManageForm
 {
@@ -900,6 +910,970 @@ namespace CardReaderManageForm
                 }
                 #endregion
             }
+        }
+
+        #endregion
+
+
+        /// <summary>
+        /// Adds one person's detail rows to DetailTab for each day in the period. Each day can get
+        /// a holiday rest row, a regular row and an extra work time row. Each day's shift is chosen
+        /// in this order: a holiday's own shift, then extra work time, then the weekly schedule.
+        /// </summary>
+        private void BindAttendanceMonth(AttendanceRules AttRules, DateTime cStartDate, DateTime cEndDate, DataRow personDr)
+        {
+                // A person with no row in personSchedTable gets no rows at all for the period.
+                // Only the first matching schedule row is used.
+                if (personSchedTable.AsEnumerable().Where(p => p["WUserID"].ToString() == personDr["WUserID"].ToString()).Count() >= 1)
+                {
+                    var schedDr = personSchedTable.AsEnumerable()
+                                        .Where(p => p["WUserID"].ToString() == personDr["WUserID"].ToString()).First();
+
+                // The end date is exclusive, so a period from the 1st to the 31st covers the 1st
+                // through the 30th.
+                for (DateTime cDate = cStartDate; cDate < cEndDate; cDate = cDate.AddDays(1))
+                {
+                    // AttType is reset to 1 (regular row) at the start of every day. Rows built
+                    // later in the day read it.
+                    AttType = 1;
+                    bool wToday = false;
+                    // DayOfWeek counts Sunday as 0 and Saturday as 6. The WeekDay columns in
+                    // weekWriteTable and weekSchedTable are compared against this number.
+                    int weekday = Convert.ToInt32(cDate.DayOfWeek);
+
+                    // Only days up to today are reported. Round-tripping through ToShortDateString
+                    // drops the time part, so today itself is still included.
+                    if (cDate <= Convert.ToDateTime(DateTime.Now.ToShortDateString()))
+                    {
+                        // These are reset for each day. SerID is the shift used for the regular
+                        // row, and wtSerID is the extra work time shift for a second row.
+                        // holidayRest marks a day off that gets its own rest row.
+                        string HDName = string.Empty;
+                        string SerID = string.Empty;
+                        string wtSerID = string.Empty;
+                        bool holidayRest = false;
+
+                        DataRow DRow = null;
+
+                        // A day counts as a holiday only when a holiday row has both start and end
+                        // filled in and starts on this date. A holiday that spans several days
+                        // matches only on its first day.
+                        if (holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["HDID"]).Count() > 0)
+                        {
+                            // If the holiday carries its own shift, that shift is used and the
+                            // weekly schedule is ignored.
+                            if (holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && hl["SerID"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["SerID"]).Count() >= 1)
+                            {
+                                SerID = holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && hl["SerID"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["SerID"].ToString()).First();
+                            }
+                            else
+                            {
+                                // On a holiday with no shift of its own, extra work time set for
+                                // this person on this date takes over as the day's shift. wToday
+                                // then flags the day as extra work time.
+                                if (workTimeTab.AsEnumerable()
+                                                    .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                        && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                        && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Count() >= 1)
+                                {
+                                    SerID = workTimeTab.AsEnumerable()
+                                                  .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                      && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                      && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Select(wt => wt["SerID"].ToString()).First();
+
+                                    wToday = true;
+                                }
+                                else
+                                {
+                                    // When PSType is 0, the shared weekday flags in weekWriteTable
+                                    // decide whether this weekday is a working day. First() throws
+                                    // if the table has no row for this weekday.
+                                    if (Convert.ToInt32(schedDr["PSType"]) == 0)
+                                    {
+                                        var wContent = weekWriteTable.AsEnumerable()
+                                                              .Where(we => Convert.ToInt32(we["WeekDay"].ToString()) == weekday)
+                                                              .Select(we => Convert.ToBoolean(we["WeekContent"])).First();
+
+                                        // On a working weekday that is also a holiday, the
+                                        // person's weekly shift is used. A missing weekly shift
+                                        // turns the day into a holiday rest day.
+                                        if (wContent)
+                                        {
+                                            if (weekSchedTable.AsEnumerable()
+                                               .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                   && Convert.ToInt32(ws["WeekDay"].ToString()) == weekday).Select(ws => ws["SerID"]).Count() >= 1)
+                                            {
+                                                SerID = weekSchedTable.AsEnumerable()
+                                                   .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                       && Convert.ToInt32(ws["WeekDay"].ToString()) == weekday).Select(ws => ws["SerID"].ToString()).First();
+                                            }
+                                            else
+                                            {
+                                                // No weekly shift on a holiday weekday means a rest
+                                                // row is written instead of an attendance row.
+                                                holidayRest = true;
+                                            }
+                                        }
+                                        else
+                                        {
+                                            // A non-working weekday that is also a holiday uses
+                                            // the holiday's shift if it has one. Otherwise it
+                                            // becomes a rest day.
+                                            if (holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && hl["SerID"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["SerID"]).Count() >= 1)
+                                            {
+                                                SerID = holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && hl["SerID"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["SerID"].ToString()).First();
+                                            }
+                                            else
+                                            {
+                                                holidayRest = true;
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // For any other PSType, the person's own weekly schedule
+                                        // decides directly, with no shared weekday flags.
+                                        if (weekSchedTable.AsEnumerable()
+                                               .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                   && Convert.ToInt32(ws["WeekDay"].ToString()) == Convert.ToInt32(cDate.DayOfWeek)).Select(ws => ws["SerID"]).Count() >= 1)
+                                        {
+                                            SerID = weekSchedTable.AsEnumerable()
+                                                         .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                             && Convert.ToInt32(ws["WeekDay"].ToString()) == Convert.ToInt32(cDate.DayOfWeek)).Select(ws => ws["SerID"].ToString()).First();
+                                        }
+                                        else
+                                        {
+                                            holidayRest = true;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            
+
+                            // On a day that is not a holiday, the weekly schedule gives the
+                            // regular shift. Extra work time is kept separately in wtSerID, so it
+                            // produces an extra row rather than replacing the regular one.
+                            if (Convert.ToInt32(schedDr["PSType"]) == 0)
+                            {
+                                var wContent = weekWriteTable.AsEnumerable()
+                                                      .Where(we => Convert.ToInt32(we["WeekDay"].ToString()) == weekday)
+                                                      .Select(we => Convert.ToBoolean(we["WeekContent"])).First();
+
+                                if (wContent)
+                                {
+                                    if (weekSchedTable.AsEnumerable()
+                                       .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                           && Convert.ToInt32(ws["WeekDay"].ToString()) == weekday).Select(ws => ws["SerID"]).Count() >= 1)
+                                    {
+                                        SerID = weekSchedTable.AsEnumerable()
+                               .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                   && Convert.ToInt32(ws["WeekDay"].ToString()) == weekday).Select(ws => ws["SerID"].ToString()).First();
+                                    }
+                                    else
+                                    {
+                                        // A working weekday with no personal weekly shift leaves
+                                        // SerID empty. That day gets the "*" placeholder row.
+                                        SerID = string.Empty;
+                                    }
+                                    // Extra work time on a regular working day goes into wtSerID,
+                                    // not SerID. The regular row is still built, and an additional
+                                    // overtime row follows.
+                                    if (workTimeTab.AsEnumerable()
+                                                        .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                            && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                            && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Count() >= 1)
+                                    {
+                                        wtSerID = workTimeTab.AsEnumerable()
+                                                      .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                              && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                              && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Select(wt => wt["SerID"].ToString()).First();
+
+                                        wToday = true;
+                                    }
+
+                                }
+                                else
+                                {
+                                    // On a non-working weekday, a holiday starting today supplies
+                                    // the shift. This filter does not require SerID to be filled,
+                                    // so SerID can come out empty here.
+                                    if (holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["HDID"]).Count() >= 1)
+                                    {
+                                        SerID = holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["SerID"].ToString()).First();
+                                    }
+                                    else
+                                    {
+                                        // On a non-working weekday with no holiday, extra work
+                                        // time becomes the only shift of the day and is stored in
+                                        // SerID.
+                                        if (workTimeTab.AsEnumerable()
+                                                        .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                            && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                            && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Count() >= 1)
+                                        {
+                                            SerID = workTimeTab.AsEnumerable()
+                                                          .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                              && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                              && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Select(wt => wt["SerID"].ToString()).First();
+
+                                            wToday = true;
+                                        }
+                                        else
+                                        {
+                                            SerID = string.Empty;
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                // For a person-specific schedule, the weekly shift stays the
+                                // regular shift. Any extra work time for the date is added on top
+                                // through wtSerID.
+                                if (weekSchedTable.AsEnumerable()
+                                       .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                           && Convert.ToInt32(ws["WeekDay"].ToString()) == Convert.ToInt32(cDate.DayOfWeek)).Select(ws => ws["SerID"]).Count() >= 1)
+                                {
+                                    SerID = weekSchedTable.AsEnumerable()
+                                                 .Where(ws => Convert.ToInt32(ws["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                     && Convert.ToInt32(ws["WeekDay"].ToString()) == Convert.ToInt32(cDate.DayOfWeek)).Select(ws => ws["SerID"].ToString()).First();
+                                    if (workTimeTab.AsEnumerable()
+                                                        .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                            && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                            && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Count() >= 1)
+                                    {
+                                        wtSerID = workTimeTab.AsEnumerable()
+                                                     .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                         && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                         && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Select(wt => wt["SerID"].ToString()).First();
+
+                                        wToday = true;
+                                    }
+                                }
+                                else
+                                {
+                                    // With no weekly shift for this weekday, extra work time
+                                    // becomes the regular shift. If there is none either, the day
+                                    // shows the placeholder row.
+                                    if (workTimeTab.AsEnumerable()
+                                                        .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                            && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                            && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Count() >= 1)
+                                    {
+                                        SerID = workTimeTab.AsEnumerable()
+                                                      .Where(wt => Convert.ToInt32(wt["PersonID"].ToString()) == Convert.ToInt32(personDr["WUserID"].ToString())
+                                                          && wt["StartDate"].ToString() != "" && wt["EndDate"].ToString() != ""
+                                                          && Convert.ToDateTime(wt["StartDate"]).ToShortDateString() == cDate.ToShortDateString()).Select(wt => wt["SerID"].ToString()).First();
+
+                                        wToday = true;
+                                    }
+                                    else
+                                    {
+                                        SerID = string.Empty;
+                                    }
+                                }
+                            }
+                        }
+
+                        // Rest day: one row shows the holiday name in every detail column. First()
+                        // requires a holiday row for this date, and holidayRest is only set on
+                        // branches where one was found.
+                        if (holidayRest)
+                        {
+                            HDName = holidayTable.AsEnumerable().Where(hl => hl["HDStartTime"].ToString() != "" && hl["HDEndTime"].ToString() != "" && Convert.ToDateTime(hl["HDStartTime"]).ToShortDateString() == cDate.ToShortDateString()).Select(hl => hl["HDName"].ToString()).First();
+                            // Setting SerID to the empty Guid string keeps the regular row below
+                            // from being added. It is built but only added when SerID is neither
+                            // empty nor this value. A rest day therefore yields only this row.
+                            SerID = Guid.Empty.ToString();
+
+                            DataRow HRow = DetailTab.NewRow();
+                            HRow["PerNo"] = personDr["WUserID"];
+                            HRow["PerName"] = personDr["CName"];
+                            HRow["DeptName"] = personDr["DeptName"];
+                            HRow["LateCount"] = 0;
+                            HRow["LeaveCount"] = 0;
+                            HRow["AbsentCount"] = 0;
+                            HRow["Services"] = LanguageSet.GetLanName("Nulls");
+                            HRow["AttendanceDateOne"] = LanguageSet.GetLanName("Nulls");
+                            HRow["DetailOne"] = HDName;
+                            HRow["LateMinuteOne"] = string.Empty;
+                            HRow["LeaveDateOne"] = LanguageSet.GetLanName("Nulls");
+                            HRow["LDetailOne"] = HDName;
+                            HRow["LeaveMinuteOne"] = string.Empty;
+                            HRow["AttendanceDateTwo"] = LanguageSet.GetLanName("Nulls");
+                            HRow["DetailTwo"] = HDName;
+                            HRow["LateMinuteTwo"] = string.Empty;
+                            HRow["LeaveDateTwo"] = LanguageSet.GetLanName("Nulls");
+                            HRow["LDetailTwo"] = HDName;
+                            HRow["LeaveMinuteTwo"] = string.Empty;
+                            HRow["AttendanceDateThree"] = LanguageSet.GetLanName("Nulls");
+                            HRow["DetailThree"] = HDName;
+                            HRow["LateMinuteThree"] = string.Empty;
+                            HRow["LeaveDateThree"] = LanguageSet.GetLanName("Nulls");
+                            HRow["LDetailThree"] = HDName;
+                            HRow["LeaveMinuteThree"] = string.Empty;
+                            HRow["ViewDate"] = cDate.ToShortDateString() + " " + Tools.GetWeekName(weekday);
+                            HRow["AttType"] = AttType;
+                            string Asker = string.Empty;
+                            string Otimer = string.Empty;
+                            // Only leave records that both start and end within this calendar day
+                            // are listed. A leave spanning midnight or several days is not shown
+                            // on any day.
+                            if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && li["StartDate"].ToString() != "" && li["EndDate"].ToString() != "" && (Convert.ToDateTime(li["StartDate"]) >= Convert.ToDateTime(cDate.ToShortDateString() + " 00:00:00") && Convert.ToDateTime(li["EndDate"]) <= Convert.ToDateTime(cDate.ToShortDateString() + " 23:59:59"))).Select(li => li["LEID"]).Count() > 0)
+                            {
+                                foreach (var LeavesDR in leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && li["StartDate"].ToString() != "" && li["EndDate"].ToString() != "" && (Convert.ToDateTime(li["StartDate"]) >= Convert.ToDateTime(cDate.ToShortDateString() + " 00:00:00") && Convert.ToDateTime(li["EndDate"]) <= Convert.ToDateTime(cDate.ToShortDateString() + " 23:59:59"))).ToList())
+                                {
+                                    // ATID 4 records are listed under OverTime without a type
+                                    // name. All other ATIDs go under AskLeave with their type name
+                                    // from GetAtName.
+                                    if (Convert.ToInt32(LeavesDR["ATID"]) == 4)
+                                    {
+                                        Otimer += Convert.ToDateTime(LeavesDR["StartDate"]).ToShortTimeString() + "-" + Convert.ToDateTime(LeavesDR["EndDate"]).ToShortTimeString() + "/";
+                                    }
+                                    else
+                                    {
+                                        Asker += Convert.ToDateTime(LeavesDR["StartDate"]).ToShortTimeString() + "-" + Convert.ToDateTime(LeavesDR["EndDate"]).ToShortTimeString() + " " + GetAtName(Convert.ToInt32(LeavesDR["ATID"])) + "/";
+                                    }
+                                }
+                            }
+                            // Each entry ends with "/", so the last character is trimmed. For
+                            // example, "09:00-10:00 X/14:00-15:00 X/" becomes "09:00-10:00
+                            // X/14:00-15:00 X". An empty string is kept as is, because Substring
+                            // on it would throw.
+                            HRow["AskLeave"] = string.IsNullOrEmpty(Asker) ? Asker : Asker.Substring(0, Asker.Length - 1);
+                            HRow["OverTime"] = string.IsNullOrEmpty(Otimer) ? Otimer : Otimer.Substring(0, Otimer.Length - 1);
+                            DetailTab.Rows.Add(HRow);
+                        }
+
+                        // The regular row for the day. The late, leave and absent counters start
+                        // at 0 here.
+                        DataRow ADrow = DetailTab.NewRow();
+                        ADrow["PerNo"] = personDr["WUserID"];
+                        ADrow["PerName"] = personDr["CName"];
+                        ADrow["DeptName"] = personDr["DeptName"];
+                        ADrow["LateCount"] = 0;
+                        ADrow["LeaveCount"] = 0;
+                        ADrow["AbsentCount"] = 0;
+
+                        // A filled SerID produces a full attendance row. An empty SerID produces
+                        // the "*" placeholder row in the else branch.
+                        if (!string.IsNullOrEmpty(SerID))
+                        {
+                            if (SerID != Guid.Empty.ToString())
+                            {
+                                // The shift name is shown only if the shift row has both a name
+                                // and ETime filled in. Otherwise a single space is written, so the
+                                // cell is blank but not empty.
+                                if (serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == SerID).Select(si => si["SerName"].ToString()).Count() >= 1)
+                                {
+                                    ADrow["Services"] = serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == SerID).Select(si => si["SerName"].ToString()).First();
+                                }
+                                else
+                                {
+                                    ADrow["Services"] = " ";
+                                }
+
+                                // A shift can have up to three periods, numbered 1 to 3 by
+                                // SerDateNo. Each number fills its own set of six columns. Periods
+                                // with any other number are ignored.
+                                foreach (var serDate in serviceDateTable.AsEnumerable().Where(su => su["SerID"].ToString() == SerID))
+                                {
+                                    // Shift times are stored as full dates, so only the time of
+                                    // day is kept and placed on cDate.
+                                    DateTime StartTime = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["StartDate"]).ToShortTimeString());
+
+                                    DateTime RegistrStart = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["RegistrStart"]).ToShortTimeString());
+                                    DateTime RegistrEnd = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["RegistrEnd"]).ToShortTimeString());
+                                    DateTime EndTime = new DateTime();
+                                    DateTime SignOffEnd = new DateTime();
+                                    DateTime SignOffStart = new DateTime();
+                                    // For a shift that crosses midnight, the end time and the
+                                    // whole sign-off window move to the next day. The start and
+                                    // clock-in window stay on cDate. For example, a 22:00 to 06:00
+                                    // shift on the 5th ends at 06:00 on the 6th.
+                                    if (Convert.ToBoolean(serDate["CrossDay"]))
+                                    {
+                                        EndTime = Convert.ToDateTime(cDate.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serDate["EndDate"]).ToShortTimeString());
+                                        SignOffEnd = Convert.ToDateTime(cDate.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffEnd"]).ToShortTimeString());
+                                        SignOffStart = Convert.ToDateTime(cDate.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffStart"]).ToShortTimeString());
+                                    }
+                                    else
+                                    {
+                                        EndTime = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["EndDate"]).ToShortTimeString());
+                                        SignOffEnd = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffEnd"]).ToShortTimeString());
+                                        SignOffStart = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffStart"]).ToShortTimeString());
+                                    }
+                                    DateTime punchSart = new DateTime();
+                                    // The clock-in is the earliest punch inside the registration
+                                    // window, with both ends inclusive. Without one, 2000-01-01
+                                    // stands for "no punch".
+                                    if (userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                        punchSart = userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                    else
+                                        punchSart = new DateTime(2000, 1, 1);
+
+                                    DateTime punchEnd = new DateTime();
+                                    // The clock-out is the latest punch inside the sign-off
+                                    // window. This is the opposite ordering from clock-in, so
+                                    // repeated taps keep the last one.
+                                    if (userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= SignOffStart && Convert.ToDateTime(ld["RcordDate"]) <= SignOffEnd).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                        punchEnd = userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= SignOffStart && Convert.ToDateTime(ld["RcordDate"]) <= SignOffEnd).OrderByDescending(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                    else
+                                        punchEnd = new DateTime(2000, 1, 1);
+
+                                    if (Convert.ToInt32(serDate["SerDateNo"]) == 1)
+                                    {
+                                        // When the day also has a separate extra work time shift,
+                                        // the regular row is computed with wToday false. The extra
+                                        // work flag then applies only to the overtime row.
+                                        if (string.IsNullOrEmpty(wtSerID))
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), ADrow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateOne", "DetailOne", "LateMinuteOne", "LeaveDateOne", "LDetailOne", "LeaveMinuteOne", wToday);
+                                        else
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), ADrow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateOne", "DetailOne", "LateMinuteOne", "LeaveDateOne", "LDetailOne", "LeaveMinuteOne", false);
+                                        // dateNum records the highest period number met so far and
+                                        // only ever grows. Period 3 is the maximum, so it is set
+                                        // directly.
+                                        if (dateNum < 1) dateNum = 1;
+                                    }
+                                    else if (Convert.ToInt32(serDate["SerDateNo"]) == 2)
+                                    {
+                                        if (string.IsNullOrEmpty(wtSerID))
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), ADrow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateTwo", "DetailTwo", "LateMinuteTwo", "LeaveDateTwo", "LDetailTwo", "LeaveMinuteTwo", wToday);
+                                        else
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), ADrow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateTwo", "DetailTwo", "LateMinuteTwo", "LeaveDateTwo", "LDetailTwo", "LeaveMinuteTwo", false);
+                                        if (dateNum < 2) dateNum = 2;
+                                    }
+                                    else if (Convert.ToInt32(serDate["SerDateNo"]) == 3)
+                                    {
+                                        if (string.IsNullOrEmpty(wtSerID))
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), ADrow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateThree", "DetailThree", "LateMinuteThree", "LeaveDateThree", "LDetailThree", "LeaveMinuteThree", wToday);
+                                        else
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), ADrow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateThree", "DetailThree", "LateMinuteThree", "LeaveDateThree", "LDetailThree", "LeaveMinuteThree", false);
+                                        dateNum = 3;
+                                    }
+                                }
+
+                                // The weekday name is appended to the date shown. The overtime row
+                                // further down uses a localized overtime label instead.
+                                ADrow["ViewDate"] = cDate.ToShortDateString() + " " + Tools.GetWeekName(weekday);
+                                ADrow["AttType"] = AttType;
+                                string Asker = string.Empty;
+                                string Otimer = string.Empty;
+                                // The same same-day leave and overtime listing as on the rest row,
+                                // repeated for the regular row.
+                                if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && li["StartDate"].ToString() != "" && li["EndDate"].ToString() != "" && (Convert.ToDateTime(li["StartDate"]) >= Convert.ToDateTime(cDate.ToShortDateString() + " 00:00:00") && Convert.ToDateTime(li["EndDate"]) <= Convert.ToDateTime(cDate.ToShortDateString() + " 23:59:59"))).Select(li => li["LEID"]).Count() > 0)
+                                {
+                                    foreach (var LeavesDR in leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && li["StartDate"].ToString() != "" && li["EndDate"].ToString() != "" && (Convert.ToDateTime(li["StartDate"]) >= Convert.ToDateTime(cDate.ToShortDateString() + " 00:00:00") && Convert.ToDateTime(li["EndDate"]) <= Convert.ToDateTime(cDate.ToShortDateString() + " 23:59:59"))).ToList())
+                                    {
+                                        if (Convert.ToInt32(LeavesDR["ATID"]) == 4)
+                                        {
+                                            Otimer += Convert.ToDateTime(LeavesDR["StartDate"]).ToShortTimeString() + "-" + Convert.ToDateTime(LeavesDR["EndDate"]).ToShortTimeString() + "/";
+                                        }
+                                        else
+                                        {
+                                            Asker += Convert.ToDateTime(LeavesDR["StartDate"]).ToShortTimeString() + "-" + Convert.ToDateTime(LeavesDR["EndDate"]).ToShortTimeString() + " " + GetAtName(Convert.ToInt32(LeavesDR["ATID"])) + "/";
+                                        }
+                                    }
+                                }
+                                ADrow["AskLeave"] = string.IsNullOrEmpty(Asker) ? Asker : Asker.Substring(0, Asker.Length - 1);
+                                ADrow["OverTime"] = string.IsNullOrEmpty(Otimer) ? Otimer : Otimer.Substring(0, Otimer.Length - 1);
+                                DetailTab.Rows.Add(ADrow);
+                            }
+                        }
+                        else
+                        {
+                            // Placeholder row for a day with no shift. "*" marks every clock-in
+                            // and clock-out slot, and the detail and minute cells stay empty.
+                            ADrow["Services"] = LanguageSet.GetLanName("Nulls");
+                            ADrow["AttendanceDateOne"] = "*";
+                            ADrow["DetailOne"] = "";
+                            ADrow["LateMinuteOne"] = "";
+                            ADrow["LeaveDateOne"] = "*";
+                            ADrow["LDetailOne"] = "";
+                            ADrow["LeaveMinuteOne"] = "";
+                            ADrow["AttendanceDateTwo"] = "*";
+                            ADrow["DetailTwo"] = "";
+                            ADrow["LateMinuteTwo"] = "";
+                            ADrow["LeaveDateTwo"] = "*";
+                            ADrow["LDetailTwo"] = "";
+                            ADrow["LeaveMinuteTwo"] = "";
+                            ADrow["AttendanceDateThree"] = "*";
+                            ADrow["DetailThree"] = "";
+                            ADrow["LateMinuteThree"] = "";
+                            ADrow["LeaveDateThree"] = "*";
+                            ADrow["LDetailThree"] = "";
+                            ADrow["LeaveMinuteThree"] = "";
+
+                            ADrow["ViewDate"] = cDate.ToShortDateString() + " " + Tools.GetWeekName(weekday);
+                            ADrow["AttType"] = AttType;
+                            string Asker = string.Empty;
+                            string Otimer = string.Empty;
+                            // Leave is still listed on days without a shift, so recorded leave
+                            // shows even when nothing was scheduled.
+                            if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && li["StartDate"].ToString() != "" && li["EndDate"].ToString() != "" && (Convert.ToDateTime(li["StartDate"]) >= Convert.ToDateTime(cDate.ToShortDateString() + " 00:00:00") && Convert.ToDateTime(li["EndDate"]) <= Convert.ToDateTime(cDate.ToShortDateString() + " 23:59:59"))).Select(li => li["LEID"]).Count() > 0)
+                            {
+                                foreach (var LeavesDR in leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && li["StartDate"].ToString() != "" && li["EndDate"].ToString() != "" && (Convert.ToDateTime(li["StartDate"]) >= Convert.ToDateTime(cDate.ToShortDateString() + " 00:00:00") && Convert.ToDateTime(li["EndDate"]) <= Convert.ToDateTime(cDate.ToShortDateString() + " 23:59:59"))).ToList())
+                                {
+                                    if (Convert.ToInt32(LeavesDR["ATID"]) == 4)
+                                    {
+                                        Otimer += Convert.ToDateTime(LeavesDR["StartDate"]).ToShortTimeString() + "-" + Convert.ToDateTime(LeavesDR["EndDate"]).ToShortTimeString() + "/";
+                                    }
+                                    else
+                                    {
+                                        Asker += Convert.ToDateTime(LeavesDR["StartDate"]).ToShortTimeString() + "-" + Convert.ToDateTime(LeavesDR["EndDate"]).ToShortTimeString() + " " + GetAtName(Convert.ToInt32(LeavesDR["ATID"])) + "/";
+                                    }
+                                }
+                            }
+                            ADrow["AskLeave"] = string.IsNullOrEmpty(Asker) ? Asker : Asker.Substring(0, Asker.Length - 1);
+                            ADrow["OverTime"] = string.IsNullOrEmpty(Otimer) ? Otimer : Otimer.Substring(0, Otimer.Length - 1);
+                            DetailTab.Rows.Add(ADrow);
+                        }
+
+                        // A day that also had extra work time gets a second row, marked with
+                        // AttType 2 and the localized overtime label after the date.
+                        if (!string.IsNullOrEmpty(wtSerID))
+                        {
+                            DRow = DetailTab.NewRow();
+                            DRow["PerNo"] = personDr["WUserID"];
+                            DRow["PerName"] = personDr["CName"];
+                            DRow["DeptName"] = personDr["DeptName"];
+                            DRow["LateCount"] = 0;
+                            DRow["LeaveCount"] = 0;
+                            DRow["AbsentCount"] = 0;
+                            if (!string.IsNullOrEmpty(SerID))
+                            {
+                                if (SerID != Guid.Empty.ToString())
+                                {
+                                    if (serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == SerID).Select(si => si["SerName"].ToString()).Count() >= 1)
+                                    {
+                                        DRow["Services"] = serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == SerID).Select(si => si["SerName"].ToString()).First();
+                                    }
+                                    else
+                                    {
+                                        DRow["Services"] = " ";
+                                    }
+                                    foreach (var serDate in serviceDateTable.AsEnumerable().Where(su => su["SerID"].ToString() == SerID))
+                                    {
+                                        DateTime StartTime = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["StartDate"]).ToShortTimeString());
+
+                                        DateTime RegistrStart = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["RegistrStart"]).ToShortTimeString());
+                                        DateTime RegistrEnd = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["RegistrEnd"]).ToShortTimeString());
+                                        DateTime EndTime = new DateTime();
+                                        DateTime SignOffEnd = new DateTime();
+                                        DateTime SignOffStart = new DateTime();
+                                        // The cross-midnight handling is the same as for the
+                                        // regular row. End and sign-off times move to the next
+                                        // day.
+                                        if (Convert.ToBoolean(serDate["CrossDay"]))
+                                        {
+                                            EndTime = Convert.ToDateTime(cDate.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serDate["EndDate"]).ToShortTimeString());
+                                            SignOffEnd = Convert.ToDateTime(cDate.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffEnd"]).ToShortTimeString());
+                                            SignOffStart = Convert.ToDateTime(cDate.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffStart"]).ToShortTimeString());
+                                        }
+                                        else
+                                        {
+                                            EndTime = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["EndDate"]).ToShortTimeString());
+                                            SignOffEnd = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffEnd"]).ToShortTimeString());
+                                            SignOffStart = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["SignOffStart"]).ToShortTimeString());
+                                        }
+                                        DateTime punchSart = new DateTime();
+                                        // The punch matching is the same as for the regular row:
+                                        // earliest clock-in, latest clock-out, and 2000-01-01 when
+                                        // nothing is found.
+                                        if (userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                            punchSart = userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                        else
+                                            punchSart = new DateTime(2000, 1, 1);
+
+                                        DateTime punchEnd = new DateTime();
+                                        if (userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= SignOffStart && Convert.ToDateTime(ld["RcordDate"]) <= SignOffEnd).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                            punchEnd = userLogTable.AsEnumerable().Where(ld => Convert.ToInt32(ld["PersonID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(ld["RcordDate"]) >= SignOffStart && Convert.ToDateTime(ld["RcordDate"]) <= SignOffEnd).OrderByDescending(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                        else
+                                            punchEnd = new DateTime(2000, 1, 1);
+
+                                        // In the overtime row, wToday is passed through unchanged
+                                        // for every period.
+                                        if (Convert.ToInt32(serDate["SerDateNo"]) == 1)
+                                        {
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), DRow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateOne", "DetailOne", "LateMinuteOne", "LeaveDateOne", "LDetailOne", "LeaveMinuteOne", wToday);
+                                            if (dateNum < 1) dateNum = 1;
+                                        }
+                                        else if (Convert.ToInt32(serDate["SerDateNo"]) == 2)
+                                        {
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), DRow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateTwo", "DetailTwo", "LateMinuteTwo", "LeaveDateTwo", "LDetailTwo", "LeaveMinuteTwo", wToday);
+                                            if (dateNum < 2) dateNum = 2;
+                                        }
+                                        else if (Convert.ToInt32(serDate["SerDateNo"]) == 3)
+                                        {
+                                            ComputerDetail(AttRules, Convert.ToInt32(personDr["WUserID"]), DRow, StartTime, RegistrStart, RegistrEnd, EndTime, SignOffStart, SignOffEnd, punchSart, punchEnd, "AttendanceDateThree", "DetailThree", "LateMinuteThree", "LeaveDateThree", "LDetailThree", "LeaveMinuteThree", wToday);
+                                            dateNum = 3;
+                                        }
+                                    }
+                                    DRow["ViewDate"] = cDate.ToShortDateString() + LanguageSet.GetLanName("OverTime");
+                                    // AttType 2 is set directly here and does not change the
+                                    // AttType value shared with the other rows of the day.
+                                    DRow["AttType"] = 2;
+                                    DetailTab.Rows.Add(DRow);
+                                }
+                            }
+                            else
+                            {
+                                // Placeholder overtime row. It is used when SerID is empty even
+                                // though extra work time was found.
+                                DRow["Services"] = LanguageSet.GetLanName("Nulls");
+                                DRow["AttendanceDateOne"] = "*";
+                                DRow["DetailOne"] = "";
+                                DRow["LateMinuteOne"] = "";
+                                DRow["LeaveDateOne"] = "*";
+                                DRow["LDetailOne"] = "";
+                                DRow["LeaveMinuteOne"] = "";
+                                DRow["AttendanceDateTwo"] = "*";
+                                DRow["DetailTwo"] = "";
+                                DRow["LateMinuteTwo"] = "";
+                                DRow["LeaveDateTwo"] = "*";
+                                DRow["LDetailTwo"] = "";
+                                DRow["LeaveMinuteTwo"] = "";
+                                DRow["AttendanceDateThree"] = "*";
+                                DRow["DetailThree"] = "";
+                                DRow["LateMinuteThree"] = "";
+                                DRow["LeaveDateThree"] = "*";
+                                DRow["LDetailThree"] = "";
+                                DRow["LeaveMinuteThree"] = "";
+                                DRow["ViewDate"] = cDate.ToShortDateString() + LanguageSet.GetLanName("OverTime");
+                                DRow["AttType"] = 2;
+                                DetailTab.Rows.Add(DRow);
+                            }
+                        }
+
+                    }
+                }
+            }
+        }
+
+
+        /// <summary>
+        /// Maps an attendance-exception code to its display name in the current language. Only
+        /// codes 1 to 10 are recognized; any other value, including 0 or a negative code, returns
+        /// an empty string rather than throwing.
+        /// </summary>
+        private string GetAtName(int AtID)
+        {
+            // Starts empty so unmatched codes fall through to an empty name.
+            string AtName = string.Empty;
+            switch (AtID)
+            {
+                case 1:
+                    AtName = LanguageSet.GetLanName("PublicLeave");
+                    break;
+                case 2:
+                    AtName = LanguageSet.GetLanName("Absence");
+                    break;
+                case 3:
+                    AtName = LanguageSet.GetLanName("Travel");
+                    break;
+                case 4:
+                    AtName = LanguageSet.GetLanName("OverTime");
+                    break;
+                case 5:
+                    AtName = LanguageSet.GetLanName("SickLeave");
+                    break;
+                case 6:
+                    AtName = LanguageSet.GetLanName("InjuresLeave");
+                    break;
+                case 7:
+                    // The key spelling here, with a lowercase "leave", must match the language
+                    // resource entry exactly.
+                    AtName = LanguageSet.GetLanName("Marriageleave");
+                    break;
+                case 8:
+                    AtName = LanguageSet.GetLanName("FuneralLeave");
+                    break;
+                case 9:
+                    AtName = LanguageSet.GetLanName("MaternityLeave");
+                    break;
+                case 10:
+                    AtName = LanguageSet.GetLanName("AnnualLeave");
+                    break;
+            }
+            return AtName;
+        }
+
+        #region 窗体与查询
+
+        private int AttType;
+        private DataTable personSchedTable, holidayTable, weekWriteTable, weekSchedTable, workTimeTab, serviceDateTable, serviceTable, userLogTable, leaveInfoTable;
+        internal DataTable[] allTables;
+
+        public AttendanceDetailForm()
+        {
+            InitializeComponent();
+            saveFileDialog1 = new SaveFileDialog();
+            this.Tag = "AttendanceDetail";
+            Tools.Permission(this);
+            LanguageSet.SetFormLan(this);
+        }
+
+        private void AttendanceDetailForm_Load(object sender, EventArgs e)
+        {
+            pnlLoad.Visible = false;
+            BindDeptPerson(cobDept, cobPerson);
+            rdbWin_CheckedChanged(sender, e);
+        }
+
+        private void rdbWin_CheckedChanged(object sender, EventArgs e)
+        {
+            gbWinDate.Enabled = rdbWin.Checked;
+            gpDateTimeChange.Enabled = rdbChange.Checked;
+        }
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                DateTime start = rdbChange.Checked ? dtpStart.Value.Date : rdbDay.Checked ? dtpDate.Value.Date : new DateTime(dtpDate.Value.Year, dtpDate.Value.Month, 1);
+                DateTime end = rdbChange.Checked ? dtpEndDate.Value.Date.AddDays(1) : rdbDay.Checked ? start.AddDays(1) : start.AddMonths(1);
+                if (!rdbChange.Checked && !rdbDay.Checked)
+                {
+                    start = start.AddDays(AttendanceRulesManager.GetAttendanceRulesInfo(DataConnection.sqlConn, DataConnection.oledbConn).MonthStart - 1);
+                    end = start.AddMonths(1);
+                }
+                dgvAbnormal.DataSource = Statistic(start, end, rdbDept.Checked ? cobDept.SelectedValue : null, rdbPerson.Checked ? cobPerson.SelectedValue : null);
+                ckbPerNo_CheckedChanged(sender, e);
+            }
+            catch (Exception ee)
+            {
+                CardReaderManageModel.ToolsHelper.ErorrLogSet(ee, "AttendanceDetailForm.btnSearch_Click(object,EventArgs)", DateTime.Now, "考勤明细统计");
+                MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// 以片段计算 start 至 end（不含）之间每人每天的明细；只有一天时用按日的片段
+        /// </summary>
+        public DataTable Statistic(DateTime start, DateTime end, object deptID, object wUserID)
+        {
+            AttendanceRules AttRules = AttendanceRulesManager.GetAttendanceRulesInfo(DataConnection.sqlConn, DataConnection.oledbConn);
+            allTables = LoadTables(start, end);
+            DetailTab = new DataTable();
+            foreach (string col in new[] { "PerNo", "PerName", "DeptName", "Services", "ViewDate", "AttendanceDateOne", "DetailOne", "LateMinuteOne", "LeaveDateOne", "LDetailOne", "LeaveMinuteOne", "AttendanceDateTwo", "DetailTwo", "LateMinuteTwo", "LeaveDateTwo", "LDetailTwo", "LeaveMinuteTwo", "AttendanceDateThree", "DetailThree", "LateMinuteThree", "LeaveDateThree", "LDetailThree", "LeaveMinuteThree", "AskLeave", "OverTime" })
+                DetailTab.Columns.Add(col);
+            foreach (string col in new[] { "LateCount", "LeaveCount", "AbsentCount", "AttType" })
+                DetailTab.Columns.Add(col, typeof(int));
+            dateNum = 0;
+            foreach (DataRow personDr in Persons(allTables[9], deptID, wUserID))
+            {
+                DataTable[] t = ForPerson(allTables, personDr["WUserID"]);
+                personSchedTable = t[0]; holidayTable = t[1]; weekWriteTable = t[2]; weekSchedTable = t[3]; workTimeTab = t[4];
+                serviceDateTable = t[5]; serviceTable = t[6]; userLogTable = t[7]; leaveInfoTable = t[8];
+                if (personSchedTable.Rows.Count == 0) continue;
+                if (end == start.AddDays(1))
+                {
+                    year = start.Year; month = start.Month; day = start.Day;
+                    dtpDate.Value = start;
+                    BindAttendanceDay(AttRules, personDr);
+                }
+                else
+                    BindAttendanceMonth(AttRules, start, end, personDr);
+            }
+            return DetailTab;
+        }
+
+        private void ckbPerNo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (DetailTab == null || dgvAbnormal.DataSource == null) return;
+            var show = new Dictionary<string, bool> { { "PerNo", ckbPerNo.Checked }, { "PerName", ckbPerName.Checked }, { "DeptName", ckbDept.Checked }, { "Services", ckbSer.Checked }, { "ViewDate", ckbDate.Checked }, { "LateMinute", ckbLateTitle.Checked }, { "LeaveMinute", ckbLeaveTitle.Checked }, { "Detail", ckbDetail.Checked }, { "AskLeave", ckbDisplyLeave.Checked }, { "OverTime", ckbOverTime.Checked }, { "Count", false }, { "AttType", false } };
+            foreach (DataGridViewColumn col in dgvAbnormal.Columns)
+            {
+                col.HeaderText = LanguageSet.GetLanName(col.Name);
+                foreach (var s in show)
+                    if (col.Name.StartsWith(s.Key) || col.Name.EndsWith(s.Key) || (s.Key == "Detail" && col.Name.StartsWith("LDetail"))) col.Visible = s.Value;
+            }
+            // 只看所选的异常：迟到、早退、旷工、请假、补签
+            string filter = string.Join(" or ", new[] { ckbLate.Checked ? "LateCount>0" : null, ckbLeave.Checked ? "LeaveCount>0" : null, ckbsbent.Checked ? "AbsentCount>0" : null, ckbLeave1.Checked ? "AskLeave<>''" : null }.Where(f => f != null));
+            DetailTab.DefaultView.RowFilter = filter;
+            foreach (DataGridViewRow row in dgvAbnormal.Rows)
+            {
+                DataRowView dr = (DataRowView)row.DataBoundItem;
+                row.DefaultCellStyle.BackColor = Convert.ToInt32(dr["AbsentCount"]) > 0 ? panel2.BackColor : Convert.ToInt32(dr["LateCount"]) + Convert.ToInt32(dr["LeaveCount"]) > 0 ? panel1.BackColor : dr["AskLeave"].ToString() != "" ? panel3.BackColor : dr["OverTime"].ToString() != "" ? panel4.BackColor : dgvAbnormal.DefaultCellStyle.BackColor;
+            }
+        }
+
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            ExportGrid(dgvAbnormal, saveFileDialog1, LanguageSet.GetLanName("AttendanceDetail"));
+        }
+
+        /// <summary>
+        /// 一个时段的上下班结果：打卡时间、迟到/早退分钟、旷工，写入明细行的六列并累计次数
+        /// </summary>
+        private void ComputerDetail(AttendanceRules AttRules, int wUserID, DataRow dr, DateTime StartDate, DateTime RegistrStart, DateTime RegistrEnd, DateTime EndDate, DateTime SignOffStart, DateTime SignOffEnd, DateTime punchIn, DateTime punchOut, string inDate, string inDetail, string lateMinute, string outDate, string outDetail, string leaveMinute, bool IsHoliday)
+        {
+            DateTime none = new DateTime(2000, 1, 1);
+            int late = punchIn == none ? 0 : Math.Max(0, Tools.GetTimeNum(punchIn, StartDate));
+            int early = punchOut == none ? 0 : Math.Max(0, Tools.GetTimeNum(EndDate, punchOut));
+            dr[inDate] = punchIn == none ? "*" : punchIn.ToShortTimeString();
+            dr[outDate] = punchOut == none ? "*" : punchOut.ToShortTimeString();
+            dr[lateMinute] = late > AttRules.LateTime ? late.ToString() : string.Empty;
+            dr[leaveMinute] = early > AttRules.LeaveTime ? early.ToString() : string.Empty;
+            bool onLeave = leaveInfoTable.AsEnumerable().Any(li => Convert.ToInt32(li["UserID"]) == wUserID && Convert.ToInt32(li["ATID"]) != 4 && Convert.ToDateTime(li["StartDate"]) <= StartDate && Convert.ToDateTime(li["EndDate"]) >= EndDate);
+            if (IsHoliday || onLeave)
+            {
+                dr[inDetail] = dr[outDetail] = LanguageSet.GetLanName(IsHoliday ? "OverTime" : "Leave1");
+                return;
+            }
+            bool absent = punchIn == none || punchOut == none || (AttRules.LateAbsent > 0 && late > AttRules.LateAbsent) || (AttRules.LeaveAbsent > 0 && early > AttRules.LeaveAbsent);
+            dr[inDetail] = LanguageSet.GetLanName(punchIn == none || (AttRules.LateAbsent > 0 && late > AttRules.LateAbsent) ? "Absent" : late > AttRules.LateTime ? "Late" : "Normal");
+            dr[outDetail] = LanguageSet.GetLanName(punchOut == none || (AttRules.LeaveAbsent > 0 && early > AttRules.LeaveAbsent) ? "Absent" : early > AttRules.LeaveTime ? "Leave" : "Normal");
+            if (absent) dr["AbsentCount"] = Convert.ToInt32(dr["AbsentCount"]) + 1;
+            else
+            {
+                if (late > AttRules.LateTime) dr["LateCount"] = Convert.ToInt32(dr["LateCount"]) + 1;
+                if (early > AttRules.LeaveTime) dr["LeaveCount"] = Convert.ToInt32(dr["LeaveCount"]) + 1;
+            }
+        }
+
+        #endregion
+
+        #region 考勤数据（三个考勤报表共用）
+
+        /// <summary>
+        /// 部门、人员下拉框：人员为在今天前后一年内排过班的人
+        /// </summary>
+        internal static void BindDeptPerson(ComboBox cobDept, ComboBox cobPerson)
+        {
+            cobDept.DataSource = DeptInfoManager.GetDeptInfo(DataConnection.sqlConn, DataConnection.oledbConn);
+            cobDept.DisplayMember = "DeptName";
+            cobDept.ValueMember = "DeptID";
+            cobPerson.DataSource = PersonSchedInfoManager.GetPersonReportInfo(DateTime.Today.AddYears(-1), DateTime.Today.AddYears(1), DataConnection.sqlConn, DataConnection.oledbConn).DefaultView.ToTable(true, "WUserID", "CName");
+            cobPerson.DisplayMember = "CName";
+            cobPerson.ValueMember = "WUserID";
+        }
+
+        /// <summary>
+        /// 读取片段所用的各表（下标：0 排班类型 1 节假日 2 工作日 3 每日排班 4 工作时段 5 班次时段 6 班次 7 打卡 8 请假 9 人员 10 补签）。
+        /// 三个报表的片段以不同列名读取同样的数据，这里按库中的列补上那些列名。
+        /// </summary>
+        internal static DataTable[] LoadTables(DateTime start, DateTime end)
+        {
+            SqlConnection sql = DataConnection.sqlConn;
+            OleDbConnection ole = DataConnection.oledbConn;
+            DataTable sched = PersonSchedInfoManager.GetPersonSchedInfo(sql, ole);
+            Alias(sched, "WUserID", typeof(string), r => r["PerNo"].ToString());
+            Alias(sched, "SchedID", typeof(string), r => "0");
+            Alias(sched, "StartDate", typeof(DateTime), r => DateTime.MinValue);
+            Alias(sched, "EndDate", typeof(DateTime), r => DateTime.MaxValue);
+
+            DataTable holidays = HolidayInfoManager.GetHolidayInfo(sql, ole), holiday = holidays.Clone();
+            holiday.Columns.Add("HDDate", typeof(DateTime));
+            foreach (DataRow h in holidays.Rows)
+                for (DateTime d = Convert.ToDateTime(h["StartDate"]).Date; d <= Convert.ToDateTime(h["EndDate"]); d = d.AddDays(1))
+                    holiday.Rows.Add(h.ItemArray)["HDDate"] = d;
+            foreach (string col in new[] { "HDStartTime", "HDStart" }) Alias(holiday, col, typeof(DateTime), r => r["StartDate"]);
+            foreach (string col in new[] { "HDEndTime", "HDEnd" }) Alias(holiday, col, typeof(DateTime), r => r["EndDate"]);
+            foreach (string col in new[] { "UserID", "WUserID" }) Alias(holiday, col, typeof(string), r => string.Empty);
+
+            DataTable week = WeekWriteManger.GetWeekWrite(sql, ole);
+            Alias(week, "WeekNumID", typeof(int), r => 3);
+            Alias(week, "WriteNO", typeof(int), r => Convert.ToInt32(r["WeekNo"]) - 1);
+            Alias(week, "WeekDay", typeof(string), r => (Convert.ToInt32(r["WeekNo"]) - 1).ToString());
+            Alias(week, "SchedID", typeof(string), r => "0");
+
+            DataTable weekSched = PersonSchedInfoManager.GetWeekSchedInfo(start, end.AddSeconds(-1), sql, ole);
+            foreach (string col in new[] { "PersonID", "UserID" }) Alias(weekSched, col, typeof(string), r => r["WUserID"].ToString());
+            foreach (string col in new[] { "SerDate", "HDDate", "WSStart", "WSEnd" }) Alias(weekSched, col, typeof(DateTime), r => Convert.ToDateTime(r["PSDate"]).Date);
+            Alias(weekSched, "WeekDay", typeof(string), r => ((int)Convert.ToDateTime(r["PSDate"]).DayOfWeek).ToString());
+            Alias(weekSched, "SchedID", typeof(string), r => "0");
+
+            DataTable workTime = PersonWorkTimeManager.GetPerWorkTime(sql, ole);
+            foreach (DataRow r in workTime.Select())
+                if (Convert.ToDateTime(r["PWTDate"]) < start || Convert.ToDateTime(r["PWTDate"]) >= end) workTime.Rows.Remove(r);
+            foreach (string col in new[] { "WUserID", "PersonID", "UserID" }) Alias(workTime, col, typeof(string), r => r["PerNo"].ToString());
+            foreach (string col in new[] { "SerDate", "StartDate", "EndDate", "WSStart", "WSEnd" }) Alias(workTime, col, typeof(DateTime), r => Convert.ToDateTime(r["PWTDate"]).Date);
+            Alias(workTime, "PSType", typeof(int), r => sched.AsEnumerable().Where(s => s["PerNo"].ToString() == r["PerNo"].ToString()).Select(s => Convert.ToInt32(s["PSType"])).FirstOrDefault());
+            Alias(workTime, "Weeks", typeof(string), r => "," + ((int)Convert.ToDateTime(r["PWTDate"]).DayOfWeek + 1) + ",");
+            Alias(workTime, "WTName", typeof(string), r => string.Empty);
+
+            DataTable serviceDate = ServiceInfoManager.GetServiceDateInfoTable(sql, ole);
+            Alias(serviceDate, "SerGrade", typeof(string), r => r["SerID"].ToString());
+            Alias(serviceDate, "DevSN", typeof(string), r => string.Empty);
+            DataTable service = ServiceInfoManager.GetServiceInfo(sql, ole);
+            Alias(service, "ETime", typeof(string), r => r["SerName"].ToString());
+
+            DataTable userLog = UserLogInfoManager.GetUserLogInfoTableByDate(start, end.AddDays(1), sql, ole);
+            Alias(userLog, "RcordDate", typeof(DateTime), r => Convert.ToDateTime(r["RcordDate"]));
+            Alias(userLog, "PersonID", typeof(string), r => r["WUserID"].ToString());
+            Alias(userLog, "DevSN", typeof(string), r => string.Empty);
+
+            DataTable leave = LeaveInfoManager.GetLeaveInfo(start, end, sql, ole);
+            foreach (string col in new[] { "UserID", "WUserID", "PersonID" }) Alias(leave, col, typeof(string), r => r["PerNo"].ToString());
+            foreach (string col in new[] { "StartDate", "LSDate", "LEStart" }) Alias(leave, col, typeof(DateTime), r => Convert.ToDateTime(r["StartDate"]));
+            foreach (string col in new[] { "EndDate", "LEDate", "LEEnd" }) Alias(leave, col, typeof(DateTime), r => Convert.ToDateTime(r["EndDate"]));
+            foreach (string col in new[] { "ReStatus", "AuditContent" }) Alias(leave, col, typeof(int), r => 1);
+
+            // 补签记录没有类型：每条按四种类型（0 迟到 1 上班未打卡 2 下班未打卡 3 早退）各列一次，补签时刻即为所补的时刻
+            DataTable retros = RetroactiveInfoManager.GetRetroactiveTable(start, end.AddDays(1), sql, ole), retro = retros.Clone();
+            retro.Columns.Add("RTType", typeof(int));
+            foreach (DataRow r in retros.Rows)
+                for (int type = 0; type < 4; type++)
+                    retro.Rows.Add(r.ItemArray)["RTType"] = type;
+            Alias(retro, "WUserID", typeof(string), r => r["PerNo"].ToString());
+            foreach (string col in new[] { "RETDate", "RELTDate", "StartDate", "RetroDate", "WEDate" }) Alias(retro, col, typeof(DateTime), r => Convert.ToDateTime(r["RTDate"]));
+            Alias(retro, "WEContent", typeof(int), r => 0);
+
+            DataTable persons = PersonSchedInfoManager.GetPersonReportInfo(start, end.AddSeconds(-1), sql, ole).DefaultView.ToTable(true, "PerID", "WUserID", "CName", "DeptID", "DeptName");
+            return new[] { sched, holiday, week, weekSched, workTime, serviceDate, service, userLog, leave, persons, retro };
+        }
+
+        /// <summary>
+        /// 加一列 name（已有同名同类型的列则不动，类型不同则改为所给类型）
+        /// </summary>
+        private static void Alias(DataTable table, string name, Type type, Func<DataRow, object> value)
+        {
+            if (table.Columns.Contains(name) && table.Columns[name].DataType == type) return;
+            object[] values = table.AsEnumerable().Select(value).ToArray();
+            if (table.Columns.Contains(name)) table.Columns.Remove(name);
+            table.Columns.Add(name, type);
+            for (int i = 0; i < values.Length; i++) table.Rows[i][name] = values[i] ?? DBNull.Value;
+        }
+
+        /// <summary>
+        /// 某人的各表（片段中有的查询不按人过滤）
+        /// </summary>
+        internal static DataTable[] ForPerson(DataTable[] tables, object wUserID)
+        {
+            string[] key = { "WUserID", null, null, "PersonID", "WUserID", null, null, "WUserID", "WUserID", "WUserID", "WUserID" };
+            DataTable[] own = new DataTable[tables.Length];
+            for (int i = 0; i < tables.Length; i++)
+            {
+                own[i] = key[i] == null ? tables[i] : tables[i].Clone();
+                if (key[i] != null)
+                    foreach (DataRow r in tables[i].Rows)
+                        if (r[key[i]].ToString() == wUserID.ToString()) own[i].ImportRow(r);
+            }
+            return own;
+        }
+
+        internal static IEnumerable<DataRow> Persons(DataTable persons, object deptID, object wUserID)
+        {
+            return persons.AsEnumerable().Where(p => (deptID == null || p["DeptID"].ToString() == deptID.ToString()) && (wUserID == null || p["WUserID"].ToString() == wUserID.ToString()));
+        }
+
+        internal static void ExportGrid(DataGridView dgv, SaveFileDialog saveFileDialog1, string title)
+        {
+            if (dgv.Rows.Count < 1)
+            {
+                MessageBox.Show(LanguageSet.GetLanName("NullOperateData"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                return;
+            }
+            saveFileDialog1.Title = LanguageSet.GetLanName("Export");
+            saveFileDialog1.Filter = "Excel(*.xls)|*.xls|Excel(*.xlsx)|*.xlsx";
+            saveFileDialog1.FileName = title;
+            if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
+            File.WriteAllBytes(saveFileDialog1.FileName, NpoIHepler.Export(dgv, title, saveFileDialog1.FilterIndex).ToArray());
+            MessageBox.Show(LanguageSet.GetLanName("ExportSuccess"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
 
         #endregion

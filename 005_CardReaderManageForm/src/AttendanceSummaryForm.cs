@@ -1,5 +1,9 @@
 using System.Data;
 using System.Windows.Forms;
+using CardReaderManagerBLL;
+using CardReaderManageModel;
+using System;
+using System.Linq;
 
 namespace CardReaderManageForm {
     /// <summary>
@@ -97,5 +101,382 @@ namespace CardReaderManageForm {
             base.Dispose(disposing);
         }
 
+
+        #region Linq查询
+        /// <summary>
+        /// Row key selectors for LINQ sorting and grouping over DataTable rows. Each selector reads
+        /// one fixed column by name, so renaming a column in the source query breaks every selector
+        /// that uses it at run time, not at compile time.
+        /// </summary>
+        private static string serID(DataRow row)
+        {
+            return row["SerID"].ToString();
+        }
+        private static string wtSerID(DataRow row)
+        {
+            return row["SerID"].ToString();
+        }
+        /// <summary>
+        /// Convert.ToDateTime throws on DBNull or an unparsable value, so any row passed to a sort
+        /// or group by this key must already carry a record date.
+        /// </summary>
+        private static DateTime ldrTime(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        /// <summary>
+        /// Same key as ldrTime. The numbered copies are interchangeable, so changing one changes
+        /// the ordering only where that copy is used.
+        /// </summary>
+        private static DateTime ldrTime_1(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_2(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+        private static DateTime ldrTime_7(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_3(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_4(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_5(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_6(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+        private static DateTime ldrTime_8(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_9(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_10(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+        private static DateTime ldrTime_11(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+        /// <summary>
+        /// Returns the raw column value as object, unconverted. Grouping and equality then use the
+        /// boxed type's Equals, so an int id and the same id held as a string fall into different
+        /// groups.
+        /// </summary>
+        private static object lrWUserId1(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+        /// <summary>
+        /// RTID key for the same joins and groupings. A DBNull value groups all id-less rows
+        /// together as one key rather than failing.
+        /// </summary>
+        private static object rrWUserId1(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object lrWUserId2(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+
+        private static object rrWUserId2(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+
+        private static object lrWUserId3(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+        private static object rrWUserId3(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object lrWUserId4(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+        private static object rrWUserId4(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object lrWUserId5(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+        private static object rrWUserId5(DataRow row)
+        {
+            return row["RTID"];
+        }
+        private static object lrWUserId6(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+
+        private static object rrWUserId6(DataRow row)
+        {
+            return row["RTID"];
+        }
+        private static object lrWUserId7(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+        private static object rrWUserId7(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+
+        private static object lrWUserId8(DataRow row)
+        {
+            return row["LEID"];
+        }
+
+        private static object rrWUserId8(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        /// <summary>
+        /// Unlike the numbers up to 8, this and the later RTID selectors have no LEID counterpart.
+        /// Each still returns the same column as every other RTID selector.
+        /// </summary>
+        private static object rrWUserId9(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId10(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId11(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId12(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+
+
+        /// <summary>
+        /// Same record-date key as the earlier ldrTime copies. The numbering carries no difference
+        /// in behaviour.
+        /// </summary>
+        private static DateTime ldrTime_12(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_13(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_14(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_15(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_16(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+        private static DateTime ldrTime_17(DataRow row)
+        {
+            return Convert.ToDateTime(row["RcordDate"]);
+        }
+
+
+        /// <summary>
+        /// Same RTID key. The result stays object, so callers that compare it to a typed id must
+        /// convert it first.
+        /// </summary>
+        private static object rrWUserId13(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId14(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId15(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId16(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId17(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId18(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId19(DataRow row)
+        {
+            return row["RTID"];
+        }
+
+        private static object rrWUserId20(DataRow row)
+        {
+            return row["RTID"];
+        }
+        #endregion
+
+        #region 窗体与汇总
+
+        private System.ComponentModel.IContainer components = null;
+        private SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+        // 请假类型（ATID）对应的汇总列，列名即显示勾选框的 Tag
+        private static readonly string[] leaveColumns = { null, "VacationDay", "Leave1", "Travel", "OverTime", "SickLeave", "InjuresLeave", "Marriageleave", "FuneralLeave", "MaternityLeave", "AnnualLeave" };
+
+        public AttendanceSummaryForm()
+        {
+            InitializeComponent();
+            this.Tag = "AttendanceSummary";
+            Tools.Permission(this);
+            LanguageSet.SetFormLan(this);
+        }
+
+        private void AttendanceSummaryForm_Load(object sender, EventArgs e)
+        {
+            pnlLoad.Visible = false;
+            AttendanceDetailForm.BindDeptPerson(cobDept, cobPerson);
+            rdbWin_CheckedChanged(sender, e);
+        }
+
+        private void rdbWin_CheckedChanged(object sender, EventArgs e)
+        {
+            gbWinDate.Enabled = rdbWin.Checked;
+            gpDateTimeChange.Enabled = rdbChange.Checked;
+        }
+
+        private void btnSearch_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                DateTime start = rdbChange.Checked ? dtpStart.Value.Date : rdbDay.Checked ? dtpDate.Value.Date : new DateTime(dtpDate.Value.Year, dtpDate.Value.Month, 1).AddDays(AttendanceRulesManager.GetAttendanceRulesInfo(DataConnection.sqlConn, DataConnection.oledbConn).MonthStart - 1);
+                DateTime end = rdbChange.Checked ? dtpEndDate.Value.Date.AddDays(1) : rdbDay.Checked ? start.AddDays(1) : start.AddMonths(1);
+                DeptID = rdbDept.Checked ? Convert.ToString(cobDept.SelectedValue) : null;
+                WUserID = rdbPerson.Checked ? Convert.ToInt32(cobPerson.SelectedValue) : 0;
+                dgvAttendance.DataSource = Statistic(start, end);
+                ckbPerNo_CheckedChanged(sender, e);
+            }
+            catch (Exception ee)
+            {
+                CardReaderManageModel.ToolsHelper.ErorrLogSet(ee, "AttendanceSummaryForm.btnSearch_Click(object,EventArgs)", DateTime.Now, "考勤汇总统计");
+                MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+        }
+
+        /// <summary>
+        /// 按明细报表的计算（AttendanceDetailForm）逐人汇总：应到、实到、迟到、早退、旷工次数，各类请假按所选单位，补签次数
+        /// </summary>
+        public DataTable Statistic(DateTime start, DateTime end)
+        {
+            DataTable detailTab, leaveTab, retroTab, persons;
+            using (AttendanceDetailForm detail = new AttendanceDetailForm())
+            {
+                detailTab = detail.Statistic(start, end, DeptID, WUserID == 0 ? null : (object)WUserID);
+                persons = detail.allTables[9]; leaveTab = detail.allTables[8]; retroTab = detail.allTables[10];
+            }
+            SummaryTab = new DataTable();
+            foreach (string col in new[] { "Number", "Name", "Dept" }) SummaryTab.Columns.Add(col);
+            foreach (string col in new[] { "ShouldDay", "RealDay", "Late", "Leave", "Absent", "Reciro" }) SummaryTab.Columns.Add(col, typeof(int));
+            foreach (string col in leaveColumns.Skip(1)) SummaryTab.Columns.Add(col, typeof(double));
+            string overTime = LanguageSet.GetLanName("OverTime"), nulls = LanguageSet.GetLanName("Nulls");
+            foreach (DataRow personDr in AttendanceDetailForm.Persons(persons, DeptID, WUserID == 0 ? null : (object)WUserID))
+            {
+                string no = personDr["WUserID"].ToString();
+                // 明细中的加班行：ViewDate 为日期紧接“加班”，不带星期
+                var days = detailTab.AsEnumerable().Where(d => d["PerNo"].ToString() == no && d["Services"].ToString() != nulls && d["ViewDate"].ToString() != d["ViewDate"].ToString().Split(' ')[0] + overTime).ToList();
+                DataRow dr = SummaryTab.Rows.Add(no, personDr["CName"], personDr["DeptName"], days.Count, days.Count(d => Convert.ToInt32(d["AbsentCount"]) == 0),
+                    days.Sum(d => Convert.ToInt32(d["LateCount"])), days.Sum(d => Convert.ToInt32(d["LeaveCount"])), days.Sum(d => Convert.ToInt32(d["AbsentCount"])),
+                    retroTab.AsEnumerable().Where(r => r["WUserID"].ToString() == no).Select(r => r["RTID"]).Distinct().Count());
+                foreach (DataRow li in leaveTab.AsEnumerable().Where(l => l["WUserID"].ToString() == no))
+                {
+                    int atID = Convert.ToInt32(li["ATID"]);
+                    if (atID < 1 || atID >= leaveColumns.Length) continue;
+                    DateTime ls = Convert.ToDateTime(li["StartDate"]), le = Convert.ToDateTime(li["EndDate"]);
+                    double amount = rdbMinutes.Checked ? (le - ls).TotalMinutes : rdbHours.Checked ? Math.Round((le - ls).TotalHours, 1) : Tools.GetDayNum(le, ls);
+                    dr[leaveColumns[atID]] = (dr[leaveColumns[atID]] == DBNull.Value ? 0 : Convert.ToDouble(dr[leaveColumns[atID]])) + amount;
+                }
+            }
+            return SummaryTab;
+        }
+
+        private void ckbPerNo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (dgvAttendance.DataSource == null) return;
+            string unit = LanguageSet.GetLanName(rdbMinutes.Checked ? "Minutes" : rdbHours.Checked ? "Hours" : "rbutDays");
+            foreach (CheckBox ckb in groupBox5.Controls.OfType<CheckBox>())
+            {
+                DataGridViewColumn col = dgvAttendance.Columns[ckb.Tag.ToString()];
+                if (col == null) continue;
+                col.Visible = ckb.Checked;
+                col.HeaderText = LanguageSet.GetLanName(col.Name) + (ckbIFView.Checked && leaveColumns.Contains(col.Name) ? "(" + unit + ")" : string.Empty);
+            }
+        }
+
+        private void btnExport_Click(object sender, EventArgs e)
+        {
+            AttendanceDetailForm.ExportGrid(dgvAttendance, saveFileDialog1, LanguageSet.GetLanName("AttendanceSummary"));
+        }
+
+        #endregion
     }
 }
