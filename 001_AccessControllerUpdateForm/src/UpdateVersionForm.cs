@@ -191,7 +191,7 @@ namespace AccessControllerUpdateForm
                             }
                             if (!File.Exists(filePath))
                             {
-                                string[] ss = filePath.Split('\\');
+                                string[] ss = filePath.Split(Path.DirectorySeparatorChar);
                                 string filePathCreate = string.Empty;
                                 for (int i = 0; i < ss.Length - 1; i++)
                                 {
@@ -368,7 +368,7 @@ namespace AccessControllerUpdateForm
                             }
                             if (!File.Exists(filePath))
                             {
-                                string[] ss = filePath.Split('\\');
+                                string[] ss = filePath.Split(Path.DirectorySeparatorChar);
                                 string filePathCreate = string.Empty;
                                 for (int i = 0; i < ss.Length - 1; i++)
                                 {
@@ -529,9 +529,9 @@ namespace AccessControllerUpdateForm
         private static string GetPathInside(string basePath, string relativePath)
         {
             string baseFull = Path.GetFullPath(basePath);
-            if (!baseFull.EndsWith("\\"))
+            if (!baseFull.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
-                baseFull += "\\";
+                baseFull += Path.DirectorySeparatorChar;
             }
             string fullPath = Path.GetFullPath(Path.Combine(baseFull, relativePath));
             if (!fullPath.StartsWith(baseFull, StringComparison.OrdinalIgnoreCase))
