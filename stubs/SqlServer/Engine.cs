@@ -104,6 +104,7 @@ namespace SqlServerStandIn
         {
             results = new List<Result>();
             error = null;
+            translator.DateParameters.Clear();
             try
             {
                 foreach (string part in System.Text.RegularExpressions.Regex.Split(sql, @"^[ \t]*go[ \t]*\r?$",
@@ -190,7 +191,10 @@ namespace SqlServerStandIn
             string w0 = words[0].Word, w1 = words.Count > 1 ? words[1].Word : "", last = words[words.Count - 1].Word;
             switch (w0)
             {
-                case "use": case "print": case "declare": case "grant": case "exec": case "execute":
+                case "use":
+                    lock (Databases) Databases.Add(words[1].Name);
+                    return;
+                case "print": case "declare": case "grant": case "exec": case "execute":
                     return;
                 case "set":
                     bool on = last == "on";
@@ -223,7 +227,7 @@ namespace SqlServerStandIn
                 case "backup": Backup(words, p); return;
                 case "restore": Restore(words, p); return;
             }
-            string sql = translator.Translate(t, start, end, p);
+            string sql = (w0 == "insert" ? translator.UnionInsert(t, start, end, p) : null) ?? translator.Translate(t, start, end, p);
             bool select = w0 == "select" || w0 == "with";
             if (formatOnly && !select) return;
             Run(sql, p, select);
@@ -362,7 +366,7 @@ namespace SqlServerStandIn
             var c = new SqliteCommand(sql, db);
             if (p != null)
                 foreach (var kv in p)
-                    c.Parameters.AddWithValue("@" + kv.Key.TrimStart('@').ToLowerInvariant(), Translator.Value(kv.Value));
+                    c.Parameters.AddWithValue("@" + kv.Key.TrimStart('@').ToLowerInvariant(), Translator.Value(kv.Value, translator.DateParameters.Contains(kv.Key)));
             return c;
         }
 
@@ -517,6 +521,7 @@ namespace SqlServerStandIn
         {
             var inv = CultureInfo.InvariantCulture;
             s = s.Trim();
+            if (times && s.Length == 0) return new DateTime(1900, 1, 1);
             if (DateTime.TryParseExact(s, dated, inv, DateTimeStyles.AllowWhiteSpaces, out DateTime d)) return d;
             if (times && s.Length == 8 && DateTime.TryParseExact(s, "yyyyMMdd", inv, DateTimeStyles.None, out d)) return d;
             if (times && DateTime.TryParseExact(s, timeOnly, inv, DateTimeStyles.AllowWhiteSpaces, out d)) return new DateTime(1900, 1, 1) + d.TimeOfDay;

@@ -204,13 +204,22 @@ namespace SqlServerStandIn
             string proc = nameLength == 0xFFFF ? (r.UShort() == 10 ? "sp_executesql" : "#proc") : r.Unicode(nameLength * 2);
             r.UShort();
             var values = new List<KeyValuePair<string, object>>();
-            while (r.Position < m.Length && m[r.Position] != 0x80 && m[r.Position] != 0xFF)
+            try
             {
-                string name = r.Unicode(r.Byte() * 2);
-                byte status = r.Byte();
-                object value = r.TypedValue();
-                if ((status & 2) != 0) value = null;  // DEFAULT
-                values.Add(new KeyValuePair<string, object>(name, value));
+                while (r.Position < m.Length && m[r.Position] != 0x80 && m[r.Position] != 0xFF)
+                {
+                    string name = r.Unicode(r.Byte() * 2);
+                    byte status = r.Byte();
+                    object value = r.TypedValue();
+                    if ((status & 2) != 0) value = null;  // DEFAULT
+                    values.Add(new KeyValuePair<string, object>(name, value));
+                }
+            }
+            catch (SqlError e)
+            {
+                Error(e);
+                Done(0xFE, 0x02, 0, 0);
+                return;
             }
             string procName = proc.Trim('[', ']').ToLowerInvariant();
             if (procName.StartsWith("dbo.")) procName = procName.Substring(4);

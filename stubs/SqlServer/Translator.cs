@@ -95,7 +95,7 @@ namespace SqlServerStandIn
     {
         static readonly object schemaLock = new object();
         static Dictionary<string, Dictionary<string, string>> declared = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase);
-        static HashSet<string> textColumns;
+        static Dictionary<Kind, HashSet<string>> kindColumns;
         static readonly HashSet<string> clauses = new HashSet<string> { "where", "join", "inner", "left", "right", "full", "cross", "on", "order",
             "group", "union", "having", "as" };
         static readonly string[] textTypes = { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "uniqueidentifier" };
@@ -107,22 +107,25 @@ namespace SqlServerStandIn
 
         static string Literal(string s) => "'" + s.Replace("'", "''") + "'";
 
-        /// <summary>A parameter value as SQLite stores it: dates (and text that reads as a date) in the one sortable form, bits as 0/1.</summary>
-        public static object Value(object v)
+        /// <summary>Parameters compared with a datetime column in the statements translated since the last Clear.</summary>
+        public readonly HashSet<string> DateParameters = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        /// <summary>A parameter value as SQLite stores it: dates (and text compared with a datetime) in the one sortable form, bits as 0/1.</summary>
+        public static object Value(object v, bool date)
         {
             switch (v)
             {
                 case null: return DBNull.Value;
                 case DateTime d: return Dates.Canonical(d);
                 case bool b: return b ? 1L : 0L;
-                case string s: return Dates.Canonical(s, false) ?? s;
+                case string s: return date ? Dates.Canonical(s, false) ?? s : s;
                 default: return v;
             }
         }
 
         public static void SchemaChanged()
         {
-            lock (schemaLock) { declared = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase); textColumns = null; }
+            lock (schemaLock) { declared = new Dictionary<string, Dictionary<string, string>>(StringComparer.OrdinalIgnoreCase); kindColumns = null; }
         }
 
         public static string DeclaredType(SqliteConnection db, string table, string column)
@@ -143,18 +146,53 @@ namespace SqlServerStandIn
             }
         }
 
-        HashSet<string> TextColumns()
+        /// <summary>The names of text and of datetime columns, over all tables.</summary>
+        HashSet<string> Columns(Kind kind)
         {
             lock (schemaLock)
             {
-                if (textColumns != null) return textColumns;
-                var set = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-                using (var c = new SqliteCommand("select p.name, p.type from sqlite_master m join pragma_table_info(m.name) p where m.type='table'", db))
-                using (var r = c.ExecuteReader())
-                    while (r.Read())
-                        if (Engine.Describe(r.GetString(1)).Kind == Kind.Text) set.Add(r.GetString(0));
-                return textColumns = set;
+                if (kindColumns == null)
+                {
+                    kindColumns = new Dictionary<Kind, HashSet<string>>();
+                    foreach (Kind k in Enum.GetValues(typeof(Kind))) kindColumns[k] = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+                    using (var c = new SqliteCommand("select p.name, p.type from sqlite_master m join pragma_table_info(m.name) p where m.type='table'", db))
+                    using (var r = c.ExecuteReader())
+                        while (r.Read()) kindColumns[Engine.Describe(r.GetString(1)).Kind].Add(r.GetString(0));
+                }
+                return kindColumns[kind];
             }
+        }
+
+        static bool Compares(Tok k) => k.Is("=") || k.Is("<") || k.Is(">") || k.Is("<=") || k.Is(">=") || k.Is("<>") || k.Is("!=");
+
+        /// <summary>Whether the value at i is compared with a datetime column (or CONVERT(datetime, ..)): c op v, v op c, c BETWEEN v AND v.</summary>
+        bool DateContext(List<Tok> t, int i, int start, int end)
+        {
+            int b = Back(t, i - 1, start);
+            if (b >= start && (Compares(t[b]) || t[b].Word == "between")) return DateOperand(t, Back(t, b - 1, start), start, true);
+            if (b >= start && t[b].Word == "and")
+            {
+                int between = Back(t, Back(t, b - 1, start) - 1, start);
+                if (between >= start && t[between].Word == "between") return DateOperand(t, Back(t, between - 1, start), start, true);
+            }
+            int f = Skip(t, i + 1, end);
+            return f < end && Compares(t[f]) && DateOperand(t, Skip(t, f + 1, end), end, false);
+        }
+
+        bool DateOperand(List<Tok> t, int j, int limit, bool backwards)
+        {
+            if (backwards ? j < limit : j >= limit) return false;
+            if (!backwards && j + 2 < limit && t[j + 1].Is(".")) j += 2;
+            if (t[j].Type == TT.Word || t[j].Type == TT.Quoted) return Columns(Kind.DateTime).Contains(t[j].Name);
+            if (!backwards || !t[j].Is(")")) return false;
+            int depth = 0;
+            for (; j >= limit; j--)
+            {
+                if (t[j].Is(")")) depth++;
+                else if (t[j].Is("(") && --depth == 0) break;
+            }
+            int f = Back(t, j - 1, limit);
+            return f >= limit && t[f].Word == "convert" && (t[Skip(t, j + 1, t.Count)].Word ?? "").StartsWith("date");
         }
 
         static int Skip(List<Tok> t, int i, int end)
@@ -209,12 +247,13 @@ namespace SqlServerStandIn
                 switch (k.Type)
                 {
                     case TT.Ws: sb.Append(' '); continue;
-                    case TT.Str: sb.Append(Literal(Dates.Canonical(k.Text, false) ?? k.Text)); break;
+                    case TT.Str: sb.Append(Literal(DateContext(t, i, start, end) ? Dates.Canonical(k.Text, false) ?? k.Text : k.Text)); break;
                     case TT.Num: sb.Append(k.Text); break;
                     case TT.Param:
                         if (p != null && !k.Text.StartsWith("@@") && !p.ContainsKey(k.Text))
                             throw new SqlError(137, "Must declare the scalar variable \"" + k.Text + "\".", 15);
                         sb.Append(k.Text.ToLowerInvariant());
+                        if (DateContext(t, i, start, end)) DateParameters.Add(k.Text);
                         break;
                     case TT.Op:
                         if (k.Is("(")) depth++;
@@ -272,6 +311,33 @@ namespace SqlServerStandIn
             return sb.ToString();
         }
 
+        /// <summary>INSERT .. SELECT a UNION ALL SELECT b .., the terms without FROM, as VALUES rows: SQLite takes at most 500 compound terms.</summary>
+        public string UnionInsert(List<Tok> t, int start, int end, Dictionary<string, object> p)
+        {
+            var selects = new List<int>();
+            int depth = 0;
+            for (int i = start; i < end; i++)
+            {
+                if (t[i].Is("(")) depth++;
+                else if (t[i].Is(")")) depth--;
+                else if (depth == 0 && t[i].Word == "from" && selects.Count > 0) return null;
+                else if (depth == 0 && t[i].Word == "select")
+                {
+                    int all = Back(t, i - 1, start), union = Back(t, all - 1, start);
+                    if (selects.Count > 0 && !(t[all].Word == "all" && union >= start && t[union].Word == "union")) return null;
+                    selects.Add(i);
+                }
+            }
+            if (selects.Count < 2) return null;
+            var sb = new StringBuilder(Translate(t, start, selects[0], p) + " VALUES ");
+            for (int n = 0; n < selects.Count; n++)
+            {
+                int stop = n + 1 < selects.Count ? Back(t, Back(t, selects[n + 1] - 1, start) - 1, start) : end;
+                sb.Append((n > 0 ? ", (" : "(") + Translate(t, selects[n] + 1, stop, p) + ")");
+            }
+            return sb.ToString();
+        }
+
         /// <summary>Whether a '+' joins text: a literal, a text parameter, a text column or a text function beside it.</summary>
         bool Concatenates(List<Tok> t, int plus, int start, int end, Dictionary<string, object> p)
         {
@@ -300,7 +366,7 @@ namespace SqlServerStandIn
         {
             if (k.Type == TT.Str) return true;
             if (k.Type == TT.Param) return p != null && p.TryGetValue(k.Text, out object v) && v is string;
-            if (k.Type == TT.Word || k.Type == TT.Quoted) return TextColumns().Contains(k.Name);
+            if (k.Type == TT.Word || k.Type == TT.Quoted) return Columns(Kind.Text).Contains(k.Name);
             return false;
         }
 
