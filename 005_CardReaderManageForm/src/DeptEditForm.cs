@@ -32,7 +32,7 @@ namespace CardReaderManageForm
                 // those rows are left out of the parent list.
                 if (!string.IsNullOrEmpty(_DeptID))
                 {
-                    foreach (DataRow row in dt.Select().Where(r => IsSelfOrChild(dt, r["DeptID"].ToString())))
+                    foreach (DataRow row in dt.Select().Where(r => IsSelfOrChild(dt, r["DeptID"].ToString())).ToList())
                     {
                         dt.Rows.Remove(row);
                     }
