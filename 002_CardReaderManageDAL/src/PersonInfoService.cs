@@ -103,7 +103,7 @@ namespace CardReaderManageDAL
             string psID = Guid.NewGuid().ToString();
             yield return Statement("insert into PersonSchedInfo(PSID,PerID,PerNo,CreateDate,PSType) values(@PSID,@PerID,@PerNo,@CreateDate,@PSType)",
                 new SqlParameter("@PSID", psID), new SqlParameter("@PerID", info.PerID), new SqlParameter("@PerNo", info.WUserID),
-                new SqlParameter("@CreateDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")), new SqlParameter("@PSType", 0));
+                new SqlParameter("@CreateDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")), new SqlParameter("@PSType", (object)0));
             for (int weekNo = 1; weekNo <= 7; weekNo++)
             {
                 if (!weekSetTab.Contains(weekNo))
@@ -138,7 +138,7 @@ namespace CardReaderManageDAL
                         DbParameter parm = cmd.CreateParameter();
                         parm.ParameterName = value.ParameterName;
                         parm.DbType = value.DbType;
-                        parm.Value = value.Value;
+                        parm.Value = value.Value ?? DBNull.Value;
                         cmd.Parameters.Add(parm);
                     }
                     cmd.ExecuteNonQuery();
