@@ -488,3 +488,13 @@ insert into AttendanceType(ATID,ATName,ATNo) values(8,'Funeral leave',8)
 insert into AttendanceType(ATID,ATName,ATNo) values(9,'Maternity leave',9)
 insert into AttendanceType(ATID,ATName,ATNo) values(10,'Annual leave',10)
 go
+
+insert into Authority(AuID,AuName,AuRemark,AuTag) values('10','Attendance detail','Attendance detail report','AttendanceDetail')
+insert into Authority(AuID,AuName,AuRemark,AuTag) values('11','Attendance summary','Attendance summary report','AttendanceSummary')
+insert into Authority(AuID,AuName,AuRemark,AuTag) values('12','Abnormal attendance','Abnormal attendance report','AttendanceAbnormal')
+insert into Authority(AuID,AuName,AuRemark,AuTag) values('13','Attendance report','Attendance report with colours','AttendanceReport')
+insert into RoleAutInfo(RoleAutID,RoleID,AuID,SeeRes,ControlRes,AuTag) values('6c1d2f0e-0c1a-4d8e-9b1e-000000000110','6c1d2f0e-0c1a-4d8e-9b1e-000000000010','10',1,1,'AttendanceDetail')
+insert into RoleAutInfo(RoleAutID,RoleID,AuID,SeeRes,ControlRes,AuTag) values('6c1d2f0e-0c1a-4d8e-9b1e-000000000111','6c1d2f0e-0c1a-4d8e-9b1e-000000000010','11',1,1,'AttendanceSummary')
+insert into RoleAutInfo(RoleAutID,RoleID,AuID,SeeRes,ControlRes,AuTag) values('6c1d2f0e-0c1a-4d8e-9b1e-000000000112','6c1d2f0e-0c1a-4d8e-9b1e-000000000010','12',1,1,'AttendanceAbnormal')
+insert into RoleAutInfo(RoleAutID,RoleID,AuID,SeeRes,ControlRes,AuTag) values('6c1d2f0e-0c1a-4d8e-9b1e-000000000113','6c1d2f0e-0c1a-4d8e-9b1e-000000000010','13',1,1,'AttendanceReport')
+go

@@ -1770,7 +1770,7 @@ namespace CardReaderManageForm
         /// <summary>早退</summary>
         private void LeaveReal(string wUserID, string cName, string deptName, DateTime start, DateTime end, DateTime punchOut, string retro)
         {
-            AddAbnormal(wUserID, cName, deptName, "Leave", end, punchOut.ToString("yyyy-MM-dd HH:mm"), Tools.GetTimeNum(end, punchOut).ToString(), retro);
+            AddAbnormal(wUserID, cName, deptName, "LeaveEarly", end, punchOut.ToString("yyyy-MM-dd HH:mm"), Tools.GetTimeNum(end, punchOut).ToString(), retro);
         }
 
         #endregion

@@ -1726,7 +1726,7 @@ namespace CardReaderManageForm
             }
             bool absent = punchIn == none || punchOut == none || (AttRules.LateAbsent > 0 && late > AttRules.LateAbsent) || (AttRules.LeaveAbsent > 0 && early > AttRules.LeaveAbsent);
             dr[inDetail] = LanguageSet.GetLanName(punchIn == none || (AttRules.LateAbsent > 0 && late > AttRules.LateAbsent) ? "Absent" : late > AttRules.LateTime ? "Late" : "Normal");
-            dr[outDetail] = LanguageSet.GetLanName(punchOut == none || (AttRules.LeaveAbsent > 0 && early > AttRules.LeaveAbsent) ? "Absent" : early > AttRules.LeaveTime ? "Leave" : "Normal");
+            dr[outDetail] = LanguageSet.GetLanName(punchOut == none || (AttRules.LeaveAbsent > 0 && early > AttRules.LeaveAbsent) ? "Absent" : early > AttRules.LeaveTime ? "LeaveEarly" : "Normal");
             if (absent) dr["AbsentCount"] = Convert.ToInt32(dr["AbsentCount"]) + 1;
             else
             {

@@ -413,7 +413,7 @@ namespace CardReaderManageForm {
                 DateTime end = rdbChange.Checked ? dtpEndDate.Value.Date.AddDays(1) : rdbDay.Checked ? start.AddDays(1) : start.AddMonths(1);
                 DeptID = rdbDept.Checked ? Convert.ToString(cobDept.SelectedValue) : null;
                 WUserID = rdbPerson.Checked ? Convert.ToInt32(cobPerson.SelectedValue) : 0;
-                dgvAttendance.DataSource = Statistic(start, end);
+                dgvAttendance.DataSource = Statistic(start, end, DeptID, WUserID == 0 ? null : (object)WUserID);
                 ckbPerNo_CheckedChanged(sender, e);
             }
             catch (Exception ee)
@@ -426,12 +426,12 @@ namespace CardReaderManageForm {
         /// <summary>
         /// 按明细报表的计算（AttendanceDetailForm）逐人汇总：应到、实到、迟到、早退、旷工次数，各类请假按所选单位，补签次数
         /// </summary>
-        public DataTable Statistic(DateTime start, DateTime end)
+        public DataTable Statistic(DateTime start, DateTime end, object deptID, object wUserID)
         {
             DataTable detailTab, leaveTab, retroTab, persons;
             using (AttendanceDetailForm detail = new AttendanceDetailForm())
             {
-                detailTab = detail.Statistic(start, end, DeptID, WUserID == 0 ? null : (object)WUserID);
+                detailTab = detail.Statistic(start, end, deptID, wUserID);
                 persons = detail.allTables[9]; leaveTab = detail.allTables[8]; retroTab = detail.allTables[10];
             }
             SummaryTab = new DataTable();
@@ -439,7 +439,7 @@ namespace CardReaderManageForm {
             foreach (string col in new[] { "ShouldDay", "RealDay", "Late", "Leave", "Absent", "Reciro" }) SummaryTab.Columns.Add(col, typeof(int));
             foreach (string col in leaveColumns.Skip(1)) SummaryTab.Columns.Add(col, typeof(double));
             string overTime = LanguageSet.GetLanName("OverTime"), nulls = LanguageSet.GetLanName("Nulls");
-            foreach (DataRow personDr in AttendanceDetailForm.Persons(persons, DeptID, WUserID == 0 ? null : (object)WUserID))
+            foreach (DataRow personDr in AttendanceDetailForm.Persons(persons, deptID, wUserID))
             {
                 string no = personDr["WUserID"].ToString();
                 // 明细中的加班行：ViewDate 为日期紧接“加班”，不带星期

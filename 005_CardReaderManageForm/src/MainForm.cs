@@ -13,6 +13,9 @@ namespace CardReaderManageForm
         public MainForm()
         {
             InitializeComponent();
+            tsmAttendanceMenu.DropDownItems.AddRange(new ToolStripItem[] { ReportItem("AttendanceDetail", () => new AttendanceDetailForm()),
+                ReportItem("AttendanceSummary", () => new AttendanceSummaryForm()), ReportItem("AttendanceAbnormal", () => new AttendanceAbnormalForm()),
+                ReportItem("AttendanceReport", () => new AttendanceReportForm()) });
             Tools.TopPermission(this);
             LanguageSet.SetFormLan(this);
         }
@@ -27,8 +30,19 @@ namespace CardReaderManageForm
                 pnlMain.Controls[0].Dispose();
             }
             child.TopLevel = false;
+            child.Dock = DockStyle.Fill;
             pnlMain.Controls.Add(child);
             child.Show();
+        }
+
+        /// <summary>
+        /// 考勤报表菜单项：Tag 即报表窗体的权限标识
+        /// </summary>
+        private ToolStripMenuItem ReportItem(string tag, Func<Form> report)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(tag) { Name = "tsm" + tag, Tag = tag };
+            item.Click += delegate { ShowChild(report()); };
+            return item;
         }
 
         private void tsmDept_Click(object sender, EventArgs e)
