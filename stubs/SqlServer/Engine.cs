@@ -116,6 +116,10 @@ namespace SqlServerStandIn
                 }
             }
             catch (SqlError e) { error = e; }
+            catch (Exception e) when (e is SqliteException || e is InvalidOperationException || e is FormatException || e is InvalidCastException)
+            {
+                error = new SqlError(50000, e.Message);
+            }
             return results;
         }
 

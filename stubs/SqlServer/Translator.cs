@@ -283,7 +283,7 @@ namespace SqlServerStandIn
                             string value = Translate(t, args[1].Item1, args[1].Item2, p);
                             if (type.StartsWith("date") || type.StartsWith("smalldate")) sb.Append("tsql_dt(" + value + ")");
                             else if (textTypes.Any(x => type.StartsWith(x)))
-                                sb.Append("tsql_str(" + value + ", " + (type.Contains("(") && int.TryParse(type.Split('(', ')')[1], out int size) ? size : 30) + ")");
+                                sb.Append("(tsql_str(" + value + ", " + (type.Contains("(") && int.TryParse(type.Split('(', ')')[1], out int size) ? size : 30) + ") COLLATE CI)");
                             else sb.Append("CAST(" + value + (type.Contains("int") ? " AS INTEGER)" : type.Contains("float") || type.Contains("dec") ? " AS REAL)" : " AS TEXT)"));
                             i = close;
                             previous = ")";
