@@ -18,30 +18,41 @@ namespace CardReaderManageForm
     public class DataGridViewCheckboxHeaderCell : DataGridViewColumnHeaderCell
     {
         bool _checked = false;
-        Rectangle checkBoxArea;
+        Point checkBoxLocation;
+        DataGridView grid;
 
         public event datagridviewcheckboxHeaderEventHander OnCheckBoxClicked;
 
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates dataGridViewElementState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, dataGridViewElementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-            checkBoxArea = new Rectangle(cellBounds.X + (cellBounds.Width - 13) / 2, cellBounds.Y + (cellBounds.Height - 13) / 2, 13, 13);
-            ControlPaint.DrawCheckBox(graphics, checkBoxArea, _checked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Normal | ButtonState.Flat);
+            checkBoxLocation = new Point((cellBounds.Width - 13) / 2, (cellBounds.Height - 13) / 2);
+            Rectangle box = new Rectangle(cellBounds.X + checkBoxLocation.X, cellBounds.Y + checkBoxLocation.Y, 13, 13);
+            ControlPaint.DrawCheckBox(graphics, box, _checked ? ButtonState.Checked | ButtonState.Flat : ButtonState.Normal | ButtonState.Flat);
         }
 
-        protected override void OnMouseClick(DataGridViewCellMouseEventArgs e)
+        /// <summary>
+        /// 列头的点击由表格的ColumnHeaderMouseClick送来（坐标相对于单元格）
+        /// </summary>
+        protected override void OnDataGridViewChanged()
         {
-            Rectangle cell = DataGridView.GetCellDisplayRectangle(e.ColumnIndex, -1, false);
-            if (checkBoxArea.Contains(cell.X + e.X, cell.Y + e.Y))
+            if (grid != null) grid.ColumnHeaderMouseClick -= grid_ColumnHeaderMouseClick;
+            grid = DataGridView;
+            if (grid != null) grid.ColumnHeaderMouseClick += grid_ColumnHeaderMouseClick;
+            base.OnDataGridViewChanged();
+        }
+
+        void grid_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.ColumnIndex == ColumnIndex && new Rectangle(checkBoxLocation, new Size(13, 13)).Contains(e.Location))
             {
                 _checked = !_checked;
                 if (OnCheckBoxClicked != null)
                 {
                     OnCheckBoxClicked(this, new datagridviewCheckboxHeaderEventArgs { CheckedState = _checked });
                 }
-                DataGridView.InvalidateCell(this);
+                grid.InvalidateCell(this);
             }
-            base.OnMouseClick(e);
         }
     }
 }
