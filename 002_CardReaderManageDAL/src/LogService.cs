@@ -46,7 +46,7 @@ namespace CardReaderManageDAL
         {
             string sql = "select * from LogInfo where LogID=@LogID";
             SqlParameter parameter = new SqlParameter("@LogID",logID);
-            return LinkServer.IFLinkTypeTable(sql , sqlconnection, oleconnection);
+            return LinkServer.IFLinkTypeTable(sql, parameter, sqlconnection, oleconnection);
         }
 
         /// <summary>

@@ -82,10 +82,10 @@ namespace CardReaderManageDAL
         public static int GetPerFingerCount(string perID, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
             // max(FPNo) returns NULL when the person has no fingerprints, and that case becomes 0.
-            // Otherwise the query runs a second time to get the value that is converted.
             string strSql = "select max(FPNo) from PerFingerInfo where PerID=@PerID";
             SqlParameter parm = new SqlParameter("@PerID", perID);
-            return Convert.ToInt32(LinkServer.IFLinkTypeScalar(strSql, parm, sqlconnection, oleconnection) is DBNull ? 0: LinkServer.IFLinkTypeScalar(strSql, parm, sqlconnection, oleconnection));
+            object maxNo = LinkServer.IFLinkTypeScalar(strSql, parm, sqlconnection, oleconnection);
+            return Convert.ToInt32(maxNo is DBNull ? 0 : maxNo);
         }
 
         public static int GetPerFingerByID(string perID, SqlConnection sqlconnection, OleDbConnection oleconnection)

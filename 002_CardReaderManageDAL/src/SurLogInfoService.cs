@@ -49,10 +49,10 @@ namespace CardReaderManageDAL
             else 
             {
                 // Style 120 formats as yyyy-mm-dd hh:mi:ss, so varchar(11) keeps only the date
-                // part plus one trailing character. @Date is the culture-formatted short date
-                // string, so the comparison depends on that format lining up with this text.
+                // part plus one trailing space, which the comparison ignores; @Date is the date in
+                // the same yyyy-mm-dd form.
                 string strSql = "select * from SurLogInfo where CONVERT(varchar(11), SUDate, 120)=@Date order by SUDate desc";
-                SqlParameter sqlParameter = new SqlParameter("@Date", dt.ToShortDateString());
+                SqlParameter sqlParameter = new SqlParameter("@Date", dt.ToString("yyyy-MM-dd"));
 
                 return DBHelper.GetDataTable(strSql, sqlconnection, sqlParameter);
             }
