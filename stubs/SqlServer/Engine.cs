@@ -72,7 +72,8 @@ namespace SqlServerStandIn
 
         static SqliteConnection Open(string path)
         {
-            var c = new SqliteConnection("Data Source=" + path + ";Default Timeout=30");
+            // Unpooled, so a client that goes away mid-transaction has it rolled back when its connection closes.
+            var c = new SqliteConnection("Data Source=" + path + ";Default Timeout=30;Pooling=False");
             c.Open();
             c.CreateCollation("CI", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
             c.CreateFunction("tsql_dt", (object v) => v is string s ? (object)Dates.Canonical(s, true) ?? s : v);
@@ -235,6 +236,7 @@ namespace SqlServerStandIn
             bool select = w0 == "select" || w0 == "with";
             if (formatOnly && !select) return;
             Run(sql, p, select);
+            if (w0 == "create" || w0 == "drop" || w0 == "alter") Translator.SchemaChanged();
         }
 
         static string TableName(List<Tok> words, int at)

@@ -183,12 +183,8 @@ namespace SqlServerStandIn
             return Encoding.Unicode.GetString(m, offset, length * 2);
         }
 
-        /// <summary>Skips ALL_HEADERS, taking the transaction descriptor from it.</summary>
-        int Headers(byte[] m)
-        {
-            int total = BitConverter.ToInt32(m, 0);
-            return total;
-        }
+        /// <summary>The offset after ALL_HEADERS (the transaction descriptor in it is not needed: one transaction a session).</summary>
+        static int Headers(byte[] m) => BitConverter.ToInt32(m, 0);
 
         void Batch(byte[] m)
         {
