@@ -256,5 +256,74 @@ namespace CardReaderManage.Tests
             Assert.Equal(1, SurLogInfoManager.GetSurLogInfoByDevID(p.WUserID, 1, C, null));
             Assert.Equal(1, SurLogInfoManager.DeleteInfoByDevIDAndWuserID(devID, (int)p.WUserID, C, null));
         }
+
+        [Fact]
+        public void DeviceIsRegisteredCommandedAndItsGateTablesUsersAndFingerprintsGoUpAndDown()
+        {
+            string devID = NewID(), address = (900000 + Environment.TickCount % 90000).ToString();
+            var dev = new DevicrLinkInfo { DevID = devID, DevName = "Front door", DevCom = "", DeviceAdd = address, PassWord = "0", Rport = 5005,
+                IPAddress = "127.0.0.1", LinkType = "TCP/IP", ExitDoorStart = "", ExitDoorEnd = "" };
+            Assert.Equal(0, DeviceLinkManager.GetDeviceAdd(address, C, null));
+            Assert.Equal(1, DeviceLinkManager.InsertDeviceLink(dev, C, null));
+            dev.DevName = "Back door";
+            Assert.Equal(1, DeviceLinkManager.UpdateDeviceLink(dev, C, null));
+            Assert.Contains(DeviceLinkManager.GetDeviceLinks(C, null), d => d.DevID == devID && d.DevName == "Back door" && d.DeviceAdd == address);
+
+            Assert.True(DeviceLinkOperation.DeviceLink(devID, C, null));
+            Assert.True(DeviceLinkOperation.GetSystemInfo(devID, C, null));
+            Assert.Equal("SIM" + address.PadLeft(8, '0'), System_InfoManager.GetSystemInfoByDevId(devID, C, null).CSerialNumber.TrimEnd('\0'));
+            Assert.True(DeviceLinkOperation.SetNowDeviceTime());
+            Assert.True(DeviceLinkOperation.DisEnAccess());
+            Assert.False(DeviceLinkOperation.OpenDoor());
+            Assert.True(DeviceLinkOperation.ENAccess());
+            Assert.True(DeviceLinkOperation.OpenDoor());
+            Assert.True(DeviceLinkOperation.ClearUserRecord());
+
+            var days = Enumerable.Range(0, 7).Select(i => new RKEDateDetail { StatTime = 480 + i, EndTime = 1020 }).ToList();
+            Assert.True(DeviceLinkOperation.SetGateTZ(new RKEDateInfo { RKENo = 3 }, days));
+            Assert.True(DeviceLinkOperation.SetGateAG(new GateAGInfo { AGNo = 2, GateAG = new byte[] { 3, 1, 0 } }));
+            IList<RKEDateInfo> zones = new List<RKEDateInfo>();
+            IList<RKEDateDetail> zoneDays = new List<RKEDateDetail>();
+            IList<GateAGInfo> groups = new List<GateAGInfo>();
+            string message = "";
+            Assert.True(DeviceLinkOperation.GetGateTZ(devID, ref zones, ref zoneDays, ref message, "en"));
+            Assert.True(DeviceLinkOperation.GetGateAG(devID, ref groups, ref message, "en"));
+            RKEDateInfo third = zones.Single(z => z.RKENo == 3);
+            Assert.Equal("Time3", third.RKEName);
+            Assert.Equal(days.Select(d => d.StatTime), zoneDays.Where(d => d.RKEID == third.RKEID).Select(d => d.StatTime));
+            Assert.Equal(new byte[] { 3, 1, 0 }, groups.Single(g => g.AGNo == 2).GateAG);
+
+            // A person on the device: its fingers enrolled remotely are fetched, then it is deleted from the device.
+            PersonInfo p = AddPerson("Gate keeper");
+            Assert.Equal(0, DeviceLinkOperation.SetPerson(p));
+            for (int finger = 1; finger <= 2; finger++)
+            {
+                ushort length = 0;
+                Assert.True(DevicePublic.remoteReg((ushort)p.WUserID, 0, ref length));
+                Assert.Equal(1, DeviceLinkOperation.GetRemPerFinger((ushort)p.WUserID, devID, p.PerID, C, null));
+            }
+            Assert.Equal(0, DeviceLinkOperation.GetRemPerFinger((ushort)p.WUserID, devID, p.PerID, C, null));
+            List<PerFingerInfo> fingers = PerFingerInfoManager.GetPerFingerInfoByPerID(p.PerID, C, null).Rows.Cast<DataRow>().Select(r => new PerFingerInfo
+                { PerID = p.PerID, FPNo = Convert.ToInt32(r["FPNo"]), FPdate = (byte[])r["FPdate"], WUserID = p.WUserID }).OrderBy(f => f.FPNo).ToList();
+            Assert.Equal(new[] { 1, 2 }, fingers.Select(f => f.FPNo));
+            Assert.Equal(0, DeviceLinkOperation.ClearPerson((ushort)p.WUserID));
+            Assert.Equal(1, DeviceLinkOperation.ClearPerson((ushort)p.WUserID));
+            DeviceLinkOperation.DeviceDeConnection();
+
+            // Users exported to a U-disk file are read back as the stored persons, with their templates.
+            string file = Path.Combine(Path.GetTempPath(), NewID() + ".dat");
+            p.FpCnt = 2;
+            DeviceLinkOperation.SetFilesDate(file, new List<PersonInfo> { p }, fingers);
+            IList<PersonInfo> people = new List<PersonInfo>();
+            IList<PerFingerInfo> read = new List<PerFingerInfo>();
+            DeviceLinkOperation.GetFilesDate(new[] { file }, ref people, ref read, C, null);
+            PersonInfo back = Assert.Single(people);
+            Assert.Equal(new object[] { p.PerID, true, p.CName, p.WUserID }, new object[] { back.PerID, back.IFExist, back.CName, back.WUserID });
+            Assert.Equal(fingers.Select(f => f.FPdate), read.OrderBy(f => f.FPNo).Select(f => f.FPdate));
+
+            Assert.Equal(1, DeviceLinkManager.DeleteDeviceLink(devID, C, null));
+            Assert.Null(DeviceLinkManager.GetDeviceLinkByID(devID, C, null).DevID);
+            Assert.Null(System_InfoManager.GetSystemInfoByDevId(devID, C, null).CDID);
+        }
     }
 }
