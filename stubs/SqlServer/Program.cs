@@ -494,60 +494,24 @@ namespace SqlServerStandIn
         public string Unicode(int bytes) { Position += bytes; return Encoding.Unicode.GetString(m, Position - bytes, bytes); }
         byte[] Bytes(int n) { var b = new byte[n]; Array.Copy(m, Position, b, 0, n); Position += n; return b; }
 
+        /// <summary>The parameter types SqlClient sends for the DAL's values and for the columns this server describes.</summary>
         public object TypedValue()
         {
             byte type = Byte();
             switch (type)
             {
-                case 0x1F: return DBNull.Value;
-                case 0x30: return (long)Byte();
-                case 0x32: return Byte() != 0;
-                case 0x34: return (long)BitConverter.ToInt16(Bytes(2), 0);
-                case 0x38: return (long)Int();
-                case 0x7F: return BitConverter.ToInt64(Bytes(8), 0);
-                case 0x3E: return BitConverter.ToDouble(Bytes(8), 0);
-                case 0x3B: return (double)BitConverter.ToSingle(Bytes(4), 0);
-                case 0x3D: return DateTime8(Bytes(8));
-                case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x24: case 0x6E:
+                case 0x26: case 0x68: case 0x6D: case 0x6F:  // INTN, BITN, FLTN, DATETIMN
                     {
                         Byte();
                         int n = Byte();
                         if (n == 0) return DBNull.Value;
                         byte[] b = Bytes(n);
                         if (type == 0x68) return b[0] != 0;
-                        if (type == 0x24) return new Guid(b).ToString();
-                        if (type == 0x6F) return n == 8 ? DateTime8(b) : new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
+                        if (type == 0x6F) return DateTime8(b);
                         if (type == 0x6D) return n == 8 ? BitConverter.ToDouble(b, 0) : BitConverter.ToSingle(b, 0);
-                        if (type == 0x6E) return (n == 8 ? ((long)BitConverter.ToInt32(b, 0) << 32 | BitConverter.ToUInt32(b, 4)) : BitConverter.ToInt32(b, 0)) / 10000.0;
                         return n == 1 ? b[0] : n == 2 ? BitConverter.ToInt16(b, 0) : n == 4 ? BitConverter.ToInt32(b, 0) : BitConverter.ToInt64(b, 0);
                     }
-                case 0x6A: case 0x6C:
-                    {
-                        Byte(); Byte(); int scale = Byte();
-                        int n = Byte();
-                        if (n == 0) return DBNull.Value;
-                        byte[] b = Bytes(n);
-                        var magnitude = new System.Numerics.BigInteger(b.AsSpan(1), true);
-                        return (double)(b[0] == 1 ? magnitude : -magnitude) / Math.Pow(10, scale);
-                    }
-                case 0x28:
-                    {
-                        int n = Byte();
-                        if (n == 0) return DBNull.Value;
-                        byte[] b = Bytes(3);
-                        return new DateTime(1, 1, 1).AddDays(b[0] | b[1] << 8 | b[2] << 16);
-                    }
-                case 0x2A:
-                    {
-                        int scale = Byte(), n = Byte();
-                        if (n == 0) return DBNull.Value;
-                        byte[] b = Bytes(n);
-                        long ticks = 0;
-                        for (int i = n - 4; i >= 0; i--) ticks = ticks << 8 | b[i];
-                        for (int i = scale; i < 7; i++) ticks *= 10;
-                        return new DateTime(1, 1, 1).AddDays(b[n - 3] | b[n - 2] << 8 | b[n - 1] << 16).AddTicks(ticks);
-                    }
-                case 0xA5: case 0xA7: case 0xAD: case 0xAF: case 0xE7: case 0xEF:
+                case 0xA5: case 0xA7: case 0xAD: case 0xAF: case 0xE7: case 0xEF:  // (var)binary, (var)char, n(var)char
                     {
                         int max = UShort();
                         bool text = type != 0xA5 && type != 0xAD;
@@ -563,7 +527,7 @@ namespace SqlServerStandIn
                         if (!text) return b;
                         return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(b) : Encoding.Latin1.GetString(b);
                     }
-                case 0x22: case 0x23: case 0x63:
+                case 0x22: case 0x23: case 0x63:  // image, text, ntext
                     {
                         Int();
                         if (type != 0x22) Position += 5;
