@@ -325,5 +325,61 @@ namespace CardReaderManage.Tests
             Assert.Null(DeviceLinkManager.GetDeviceLinkByID(devID, C, null).DevID);
             Assert.Null(System_InfoManager.GetSystemInfoByDevId(devID, C, null).CDID);
         }
+
+        /// <summary>
+        /// On a stand-in of its own, since the installer drops and recreates ZSAsscess and a restore replaces it: the installer
+        /// runs CreatedataBase.sql from beside the program, then the database is upgraded, backed up and restored.
+        /// </summary>
+        [Fact]
+        public void DatabaseIsInstalledUpgradedBackedUpAndRestored()
+        {
+            var mainConnection = DataConnection.sqlConn;
+            string mainString = DataConStr.ConnString;
+            try
+            {
+                using (var own = new SqlServerFixture())
+                {
+                    string script = Path.Combine(Path.GetDirectoryName(typeof(BllJobTests).Assembly.Location), "CreatedataBase.sql");
+                    File.Copy(script, Path.Combine(System.Windows.Forms.Application.StartupPath, "CreatedataBase.sql"), true);
+                    string message = "";
+                    Assert.True(LinkSeviceManage.ExecuteSqlFile(own.ConnectionString.Replace("ZSAsscess", "master"), ref message), message);
+                    new DataConnection(own.ConnectionString, "sql");
+                    DataVerInfo ver = DataVerManager.GetDataVerInfo(C, null);
+                    Assert.Equal("Language_en-US.xml", ver.Languages);
+                    Assert.Equal(ver.Languages, LanguageManager.GetLanguageInfo(C, null).Rows[0]["LanFileName"]);
+
+                    // An upgrade: its statements run, its history is kept, and the version rises.
+                    var history = new List<DataUpdateInfo>
+                    {
+                        new DataUpdateInfo { DataVer = ver.VerContent + 1, DUContent = "update DataVerInfo set IFLogin=1", Remark = "", DataType = 1, DUDate = "" },
+                        new DataUpdateInfo { DataVer = ver.VerContent + 2, DUContent = "insert into PerTypeInfo(PTName,PTType) values('Upgraded',5)", Remark = "", DataType = 1, DUDate = "" }
+                    };
+                    foreach (DataUpdateInfo step in history)
+                    {
+                        Assert.Equal(1, DataUpdateManager.DataUpdate(step.DUContent, C, null));
+                    }
+                    Assert.True(DataUpdateManager.Insert(history, C, null));
+                    Assert.Equal(1, DataVerManager.Update(ver.VerContent + 2, C, null));
+                    Assert.Equal(ver.VerContent + 2, DataVerManager.GetDataVerInfo(C, null).VerContent);
+                    Assert.Equal(new[] { ver.VerContent + 2 }, DataUpdateManager.GetDataUpdate(ver.VerContent + 2, ver.VerContent + 9, 1, C, null).Rows.Cast<DataRow>().Select(r => (int)r["DataVer"]));
+                    Assert.Empty(DataUpdateManager.GetDataUpdate(2, C, null).Rows);
+
+                    string folder = Path.Combine(Path.GetTempPath(), NewID());
+                    Directory.CreateDirectory(folder);
+                    Assert.True(DeviceInfoManager.BackUpDataBase("ZSAsscess", folder, C));
+                    new DataConnection(DataConStr.ConnString, "sql");
+                    Assert.Equal(1, PerTypeManager.Delete(5, C, null));
+                    Assert.True(DeviceInfoManager.RestoreDataBase("ZSAsscess", Directory.GetFiles(folder).Single(), C, null));
+                    new DataConnection(DataConStr.ConnString, "sql");
+                    Assert.Equal("Upgraded", PerTypeManager.GetPerTypeInfo(C, null).Select("PTType=5").Single()["PTName"]);
+                }
+            }
+            finally
+            {
+                new DataConStr(mainString, "sql", string.Empty);
+                LinkSeviceManage.Linkserver(mainString, "sql");
+                DataConnection.sqlConn = mainConnection;
+            }
+        }
     }
 }
