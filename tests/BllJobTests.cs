@@ -372,6 +372,7 @@ namespace CardReaderManage.Tests
                     Assert.True(DeviceInfoManager.RestoreDataBase("ZSAsscess", Directory.GetFiles(folder).Single(), C, null));
                     new DataConnection(DataConStr.ConnString, "sql");
                     Assert.Equal("Upgraded", PerTypeManager.GetPerTypeInfo(C, null).Select("PTType=5").Single()["PTName"]);
+                    Assert.False(DeviceInfoManager.RestoreDataBase("ZSAsscess", Path.Combine(folder, "missing.bak"), C, null));
                 }
             }
             finally
@@ -380,6 +381,37 @@ namespace CardReaderManage.Tests
                 LinkSeviceManage.Linkserver(mainString, "sql");
                 DataConnection.sqlConn = mainConnection;
             }
+        }
+
+        [Fact]
+        public void DuplicatesAreFoundFailedBatchesLeaveNothingAndMissingRowsGiveEmptyResults()
+        {
+            // Names are compared as SQL Server compares them: without case and trailing spaces.
+            Assert.Equal(1, AttendanceTypeManager.GetAttendanceCount("public LEAVE ", C, null));
+            Assert.Equal(-1, AttendanceTypeManager.Insert(new AttendanceType { ATID = 1, ATName = "Again " + NewID() }, C, null));
+            string english = LanguageManager.GetLanguageInfo(C, null).Select("LanName='English'")[0]["LanID"].ToString();
+            Assert.Equal(1, LanguageManager.GetLanguageName("english", C, null));
+            Assert.Equal(0, LanguageManager.GetLanguageName("English", english, C, null));
+
+            // A batch with a duplicate key is rolled back whole.
+            string shift = NewID(), period = NewID();
+            var periods = new[] { 1, 2 }.Select(n => new ServiceDateInfo { SerDateID = period, SerID = shift, SerDateNo = n, StartDate = new DateTime(2000, 1, 1, 8, 0, 0),
+                EndDate = new DateTime(2000, 1, 1, 9, 0, 0), RegistrStart = new DateTime(2000, 1, 1), RegistrEnd = new DateTime(2000, 1, 1),
+                SignOffStart = new DateTime(2000, 1, 1), SignOffEnd = new DateTime(2000, 1, 1) }).ToList();
+            Assert.False(ServiceInfoManager.Insert(new ServiceInfo { SerID = shift, SerName = "Twice", SerType = 1, CreateDate = "" }, periods, new string[0], C, null));
+            Assert.Null(ServiceInfoManager.GetServiceByID(shift, C, null));
+            var dept = new DeptInfo { DeptID = NewID(), DeptName = "Taken " + NewID(), DeptParent = "", DeptRemark = "" };
+            Assert.Equal(1, CardReaderManageDAL.DeptInfoService.InsertDept(dept, C, null));
+            PersonInfo p = Person("Never " + NewID(), dept.DeptID);
+            Assert.False(PersonInfoManager.ImportPerson(new List<PersonInfo> { p }, new List<PersonInfo>(), new List<DeptInfo> { dept }, C, null));
+            Assert.Null(PersonInfoManager.GetPersonInfoByID(p.PerID, C, null).PerID);
+
+            // What a screen checks before it goes on.
+            Assert.Null(PersonSchedInfoManager.GetPersonSchedByPerID(p.PerID, C, null));
+            Assert.Equal("", PersonSchedInfoManager.GetWeekSchedSerByPerIDAndPsDate(p.PerID, DateTime.Today, C, null));
+            Assert.Equal("", ServiceInfoManager.GetSerNameByID(shift, C, null));
+            Assert.False(DeviceLinkOperation.DeviceLink(NewID(), C, null));
+            Assert.Equal("", DeviceLinkManager.GetDeviceNameByID(NewID(), C, null));
         }
     }
 }
