@@ -13,7 +13,7 @@ namespace CardReaderManage.Tests
     [Collection("sql")]
     public class BllJobTests
     {
-        static int nextUser = 20000 + Environment.TickCount % 20000;
+        static int nextUser = 20000 + (Environment.TickCount & 0x7FFFFFFF) % 20000;
         static System.Data.SqlClient.SqlConnection C { get { return DataConnection.sqlConn; } }
         static string NewID() { return Guid.NewGuid().ToString(); }
         static DataRow[] Rows(DataTable t, string filter) { return t.Select(filter); }
@@ -260,7 +260,7 @@ namespace CardReaderManage.Tests
         [Fact]
         public void DeviceIsRegisteredCommandedAndItsGateTablesUsersAndFingerprintsGoUpAndDown()
         {
-            string devID = NewID(), address = (900000 + Environment.TickCount % 90000).ToString();
+            string devID = NewID(), address = (900000 + (Environment.TickCount & 0x7FFFFFFF) % 90000).ToString();
             var dev = new DevicrLinkInfo { DevID = devID, DevName = "Front door", DevCom = "", DeviceAdd = address, PassWord = "0", Rport = 5005,
                 IPAddress = "127.0.0.1", LinkType = "TCP/IP", ExitDoorStart = "", ExitDoorEnd = "" };
             Assert.Equal(0, DeviceLinkManager.GetDeviceAdd(address, C, null));
