@@ -1667,10 +1667,10 @@ namespace CardReaderManageForm
             dtpStart = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd", Location = new Point(70, 36), Width = 110 };
             dtpEndDate = new DateTimePicker { Format = DateTimePickerFormat.Custom, CustomFormat = "yyyy-MM-dd", Location = new Point(190, 36), Width = 110 };
             GroupBox gbPerson = new GroupBox { Location = new Point(320, 0), Size = new Size(300, 62) };
-            rdbDept = new RadioButton { Tag = "Dept", Text = "部门", Location = new Point(8, 12), Width = 70 };
-            cobDept = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(80, 12), Width = 200 };
-            rdbPerson = new RadioButton { Tag = "Person", Text = "人员", Location = new Point(8, 36), Width = 70, Checked = true };
-            cobPerson = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(80, 36), Width = 200 };
+            rdbDept = new RadioButton { Tag = "Dept", Text = "部门", Location = new Point(8, 12), Width = 90 };
+            cobDept = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(100, 12), Width = 190 };
+            rdbPerson = new RadioButton { Tag = "Person", Text = "人员", Location = new Point(8, 36), Width = 90, Checked = true };
+            cobPerson = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(100, 36), Width = 190 };
             gbPerson.Controls.AddRange(new Control[] { rdbDept, cobDept, rdbPerson, cobPerson });
             btnSearch = new Button { Tag = "Statistical", Text = "统计", Location = new Point(640, 8), Width = 90 };
             btnExport = new Button { Tag = "ReportExport", Text = "导出报表", Location = new Point(640, 36), Width = 90 };
@@ -1682,6 +1682,7 @@ namespace CardReaderManageForm
             Controls.Add(panel);
             BackColor = Color.AliceBlue;
             ClientSize = new Size(1000, 520);
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
             Name = "AttendanceAbnormalForm";
             Tag = "AttendanceAbnormal";
             Text = "异常考勤";

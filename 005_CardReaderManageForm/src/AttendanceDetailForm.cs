@@ -1696,7 +1696,8 @@ namespace CardReaderManageForm
             DetailTab.DefaultView.RowFilter = filter;
             foreach (DataGridViewRow row in dgvAbnormal.Rows)
             {
-                DataRowView dr = (DataRowView)row.DataBoundItem;
+                DataRowView dr = row.DataBoundItem as DataRowView;
+                if (dr == null) continue;
                 row.DefaultCellStyle.BackColor = Convert.ToInt32(dr["AbsentCount"]) > 0 ? panel2.BackColor : Convert.ToInt32(dr["LateCount"]) + Convert.ToInt32(dr["LeaveCount"]) > 0 ? panel1.BackColor : dr["AskLeave"].ToString() != "" ? panel3.BackColor : dr["OverTime"].ToString() != "" ? panel4.BackColor : dgvAbnormal.DefaultCellStyle.BackColor;
             }
         }
@@ -1797,7 +1798,6 @@ namespace CardReaderManageForm
             Alias(workTime, "WTName", typeof(string), r => string.Empty);
 
             DataTable serviceDate = ServiceInfoManager.GetServiceDateInfoTable(sql, ole);
-            Alias(serviceDate, "SerGrade", typeof(string), r => r["SerID"].ToString());
             Alias(serviceDate, "DevSN", typeof(string), r => string.Empty);
             DataTable service = ServiceInfoManager.GetServiceInfo(sql, ole);
             Alias(service, "ETime", typeof(string), r => r["SerName"].ToString());
@@ -1822,6 +1822,14 @@ namespace CardReaderManageForm
             Alias(retro, "WUserID", typeof(string), r => r["PerNo"].ToString());
             foreach (string col in new[] { "RETDate", "RELTDate", "StartDate", "RetroDate", "WEDate" }) Alias(retro, col, typeof(DateTime), r => Convert.ToDateTime(r["RTDate"]));
             Alias(retro, "WEContent", typeof(int), r => 0);
+
+            // 按日的明细片段把班次 ID 当作数字（Convert.ToInt32），库中的班次 ID 是 GUID：各表一致地换为班次的序号
+            foreach (DataTable t in new[] { holiday, weekSched, workTime, serviceDate })
+                foreach (DataRow r in t.Rows)
+                    foreach (DataRow se in service.Select("SerID='" + r["SerID"].ToString().Replace("'", "''") + "'"))
+                        r["SerID"] = service.Rows.IndexOf(se) + 1;
+            foreach (DataRow se in service.Rows) se["SerID"] = service.Rows.IndexOf(se) + 1;
+            Alias(serviceDate, "SerGrade", typeof(string), r => r["SerID"].ToString());
 
             DataTable persons = PersonSchedInfoManager.GetPersonReportInfo(start, end.AddSeconds(-1), sql, ole).DefaultView.ToTable(true, "PerID", "WUserID", "CName", "DeptID", "DeptName");
             return new[] { sched, holiday, week, weekSched, workTime, serviceDate, service, userLog, leave, persons, retro };

@@ -110,6 +110,7 @@ namespace CardReaderManageForm
             Controls.Add(toolStrip1);
             BackColor = Color.AliceBlue;
             ClientSize = new Size(1100, 560);
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
             Name = "AttendanceReportForm";
             Tag = "AttendanceReport";
             Text = "考勤报表";
@@ -230,13 +231,14 @@ namespace CardReaderManageForm
             foreach (DataGridViewRow row in dgvDetail.Rows)
                 foreach (DataGridViewCell cell in row.Cells)
                 {
+                    bool shift = Convert.ToString(row.Cells["Services"].Value) != LanguageSet.GetLanName("Nulls");
                     string name = cell.OwningColumn.Name, value = Convert.ToString(cell.Value);
                     cell.Style.BackColor =
                         ckbLate.Checked && name.Contains("Detail") && value == late ? LateColor :
                         ckbLeaveEarly.Checked && name.Contains("Detail") && value == leaveEarly ? LeaveEarlyColor :
                         ckbAbsent.Checked && name.Contains("Detail") && value == absent ? AbsentColor :
-                        ckbRetroactive.Checked && name.StartsWith("AttendanceDate") && value == "*" ? NotLateColor :
-                        ckbRetroactive.Checked && name.StartsWith("LeaveDate") && value == "*" ? NotLeaveColor :
+                        ckbRetroactive.Checked && shift && name.StartsWith("AttendanceDate") && value == "*" ? NotLateColor :
+                        ckbRetroactive.Checked && shift && name.StartsWith("LeaveDate") && value == "*" ? NotLeaveColor :
                         ckbLeave.Checked && name == "AskLeave" && value != string.Empty ? LeaveColor :
                         ckbOverTime.Checked && name == "OverTime" && value != string.Empty ? OverTimeColor : Color.Empty;
                 }
