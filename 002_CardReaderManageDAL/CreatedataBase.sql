@@ -462,13 +462,13 @@ insert into AttReportSetInfo(ARID,ARNo,ARType,ARUnit,CountType,ARColor,ARBout,IF
 insert into AttReportSetInfo(ARID,ARNo,ARType,ARUnit,CountType,ARColor,ARBout,IFUnit) values(9,9,3,1,1,'255,0,192,192',0,0)
 go
 
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(1,1,'Sunday',1)
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(2,2,'Monday',0)
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(3,3,'Tuesday',0)
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(4,4,'Wednesday',0)
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(5,5,'Thursday',0)
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(6,6,'Friday',0)
-insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(7,7,'Saturday',1)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(1,1,'Sunday',0)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(2,2,'Monday',1)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(3,3,'Tuesday',1)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(4,4,'Wednesday',1)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(5,5,'Thursday',1)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(6,6,'Friday',1)
+insert into WeekWriteInfo(WEID,WeekNo,WeekName,WeekContent) values(7,7,'Saturday',0)
 go
 
 insert into ServiceInfo(SerID,SerName,SerColor,CreatePer,CreateDate,IFDefault,SerType) values('6c1d2f0e-0c1a-4d8e-9b1e-000000000040','Default shift','255,0,128,255','admin','2024-01-01 00:00:00',1,1)
