@@ -273,13 +273,10 @@ namespace CardReaderManageForm
             DataTable table = grid.DataSource is DataView ? ((DataView)grid.DataSource).ToTable() : ((DataTable)grid.DataSource).DefaultView.ToTable();
             foreach (DataGridViewColumn col in grid.Columns)
                 if (!col.Visible) table.Columns.Remove(col.Name);
-                else table.Columns[col.Name].Caption = col.HeaderText;
+                else if (!table.Columns.Contains(col.HeaderText)) table.Columns[col.Name].ColumnName = col.HeaderText;
+            dgv.DataSource = table;
             using (PrintForm print = new PrintForm(dgv, tcReport.SelectedTab.Text))
-            {
-                dgv.DataSource = table;
-                foreach (DataGridViewColumn col in dgv.Columns) col.HeaderText = table.Columns[col.Name].Caption;
                 print.ShowDialog();
-            }
         }
     }
 }
