@@ -256,6 +256,8 @@ namespace CardReaderManage.Tests
             Click(form, "btnSave_Click");
             Assert.Equal(DialogResult.Yes, form.DialogResult);
             string roleID = RoleInfoManager.GetRole(C, null).Select().Single(r => r["RoleName"].ToString() == "Clerk")["RoleID"].ToString();
+            // The role list takes its first row for the built-in administrator.
+            Assert.Equal(1, Convert.ToInt32(RoleInfoManager.GetRole(C, null).Rows[0]["RoleLevel"]));
 
             DataRow dept = RoleInfoManager.GetRoleAutByRoleIDAndAutTag(roleID, "DeptManage", C, null).Rows[0];
             DataRow leave = RoleInfoManager.GetRoleAutByRoleIDAndAutTag(roleID, "Leave", C, null).Rows[0];

@@ -39,7 +39,7 @@ namespace CardReaderManageForm
             // 
             // txtDeptName
             // 
-            this.txtDeptName.Location = new System.Drawing.Point(110, 18);
+            this.txtDeptName.Location = new System.Drawing.Point(125, 18);
             this.txtDeptName.MaxLength = 50;
             this.txtDeptName.Name = "txtDeptName";
             this.txtDeptName.Size = new System.Drawing.Size(220, 21);
@@ -49,7 +49,7 @@ namespace CardReaderManageForm
             // 
             this.label4.AutoSize = true;
             this.label4.ForeColor = System.Drawing.Color.Red;
-            this.label4.Location = new System.Drawing.Point(336, 22);
+            this.label4.Location = new System.Drawing.Point(351, 22);
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(11, 12);
             this.label4.TabIndex = 2;
@@ -69,7 +69,7 @@ namespace CardReaderManageForm
             // 
             this.cobParent.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cobParent.FormattingEnabled = true;
-            this.cobParent.Location = new System.Drawing.Point(110, 48);
+            this.cobParent.Location = new System.Drawing.Point(125, 48);
             this.cobParent.Name = "cobParent";
             this.cobParent.Size = new System.Drawing.Size(220, 20);
             this.cobParent.TabIndex = 4;
@@ -86,7 +86,7 @@ namespace CardReaderManageForm
             // 
             // txtRemark
             // 
-            this.txtRemark.Location = new System.Drawing.Point(110, 78);
+            this.txtRemark.Location = new System.Drawing.Point(125, 78);
             this.txtRemark.Multiline = true;
             this.txtRemark.Name = "txtRemark";
             this.txtRemark.Size = new System.Drawing.Size(220, 60);
@@ -104,7 +104,7 @@ namespace CardReaderManageForm
             // btnSave
             // 
             this.btnSave.Image = global::CardReaderManageForm.Properties.Resources.save;
-            this.btnSave.Location = new System.Drawing.Point(186, 154);
+            this.btnSave.Location = new System.Drawing.Point(201, 154);
             this.btnSave.Name = "btnSave";
             this.btnSave.Size = new System.Drawing.Size(75, 25);
             this.btnSave.TabIndex = 8;
@@ -117,7 +117,7 @@ namespace CardReaderManageForm
             // btnCancel
             // 
             this.btnCancel.Image = global::CardReaderManageForm.Properties.Resources.error2_16;
-            this.btnCancel.Location = new System.Drawing.Point(267, 154);
+            this.btnCancel.Location = new System.Drawing.Point(282, 154);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new System.Drawing.Size(75, 25);
             this.btnCancel.TabIndex = 9;
@@ -132,7 +132,7 @@ namespace CardReaderManageForm
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.AliceBlue;
-            this.ClientSize = new System.Drawing.Size(360, 190);
+            this.ClientSize = new System.Drawing.Size(375, 190);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnSave);
             this.Controls.Add(this.lblMessage);

@@ -98,7 +98,7 @@ namespace CardReaderManageForm
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Tag = "ChangeDeviceList";
+            this.Tag = "ChangeDevice";
             this.Text = "选择设备";
             this.Load += new System.EventHandler(this.DeviceChangeForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dgvDevice)).EndInit();

@@ -74,7 +74,7 @@ namespace CardReaderManageForm
             }
             if (string.IsNullOrEmpty(_DevIDString))
             {
-                lblMessage.Text = LanguageSet.GetLanName("ChangeDeviceList");
+                lblMessage.Text = LanguageSet.GetLanName("ChangeDevice");
                 return;
             }
             DialogResult = DialogResult.Yes;

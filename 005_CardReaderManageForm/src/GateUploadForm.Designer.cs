@@ -55,7 +55,6 @@ namespace CardReaderManageForm
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.AliceBlue;
             this.ClientSize = new System.Drawing.Size(440, 288);
-            this.ControlBox = false;
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.pgbUpload);
             this.Controls.Add(this.lstResult);

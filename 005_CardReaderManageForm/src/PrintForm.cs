@@ -59,6 +59,7 @@ namespace CardReaderManageForm
             {
                 PrintPreviewDialog preview = new PrintPreviewDialog();
                 preview.Document = printDocument1;
+                preview.Text = _Title;
                 preview.Width = Width;
                 preview.Height = Height;
                 preview.ShowDialog();

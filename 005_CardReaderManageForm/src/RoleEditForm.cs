@@ -92,8 +92,10 @@ namespace CardReaderManageForm
                 info.RoleID = isNew ? Guid.NewGuid().ToString() : _RoleID;
                 info.RoleName = name;
                 info.Remark = txtRemark.Text;
-                // RoleLevel 1 marks the built-in administrator role, which cannot be edited.
-                info.RoleLevel = 2;
+                // RoleLevel 1 marks the built-in administrator role, which cannot be edited; the
+                // role list sorts by RoleLevel descending and takes its first row for that role, so
+                // other roles stay below it.
+                info.RoleLevel = 0;
                 IList<RoleAutInfo> auts = new List<RoleAutInfo>();
                 foreach (DataGridViewRow row in dgvAut.Rows)
                 {
