@@ -28,6 +28,8 @@ namespace CardReaderManageForm
             this.lblVersion.Name = "lblVersion";
             this.lblVersion.Size = new System.Drawing.Size(0, 12);
             this.lblVersion.TabIndex = 0;
+            this.lblVersion.Tag = "FindNewVersion";
+            this.lblVersion.Text = "发现新版本";
             // 
             // txtContent
             // 

@@ -13,7 +13,7 @@ namespace CardReaderManageForm
         {
             InitializeComponent();
             LanguageSet.SetFormLan(this);
-            lblVersion.Text = LanguageSet.GetLanName("FindNewVersion") + " " + versionName;
+            lblVersion.Text += " " + versionName;
             txtContent.Text = updateContent;
         }
 

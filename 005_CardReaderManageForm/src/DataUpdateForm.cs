@@ -41,14 +41,19 @@ namespace CardReaderManageForm
             _NoVersionRow = noVersionRow;
             _Upgrade = upgrade;
             _CurrentVer = currentVer;
-            LanguageSet.SetFormLan(this);
+            // LoginForm offers the update before it loads the language file; until then the
+            // Designer's own texts stay.
+            if (LanguageSet.LanguageTab != null)
+            {
+                LanguageSet.SetFormLan(this);
+            }
         }
 
         private void DataUpdateForm_Load(object sender, EventArgs e)
         {
             try
             {
-                lblVersion.Text = LanguageSet.GetLanName("DataUpdateFind") + " " + (_Upgrade ? _CurrentVer + " -> " : string.Empty) + _FileVer;
+                lblVersion.Text += " " + (_Upgrade ? _CurrentVer + " -> " : string.Empty) + _FileVer;
                 txtContent.Text = string.Join("\r\n", GetUpdates().Select(u => u.DataVer + "  " + u.Remark));
             }
             catch (Exception ex)
