@@ -19,6 +19,7 @@ namespace CardReaderManageForm
         private DataGridView _Dgv;
         private string _Title;
         private int rowIndex;
+        private bool previewing;
 
         public PrintForm(DataGridView dgv, string title)
         {
@@ -62,7 +63,13 @@ namespace CardReaderManageForm
                 preview.Text = _Title;
                 preview.Width = Width;
                 preview.Height = Height;
+                // The preview swaps in its own print controller; Mono leaves it there, which
+                // would send a later Print to the preview instead of the printer.
+                PrintController controller = printDocument1.PrintController;
+                previewing = true;
                 preview.ShowDialog();
+                previewing = false;
+                printDocument1.PrintController = controller;
             }
             catch (Exception ex)
             {
@@ -81,8 +88,17 @@ namespace CardReaderManageForm
             List<DataGridViewColumn> columns = _Dgv.Columns.Cast<DataGridViewColumn>()
                 .Where(c => c.Visible && !(c is DataGridViewCheckBoxColumn))
                 .OrderBy(c => c.DisplayIndex).ToList();
-            Rectangle bounds = e.MarginBounds;
-            float scale = (float)bounds.Width / Math.Max(1, columns.Sum(c => c.Width));
+            // A printer page is drawn in points (margins come in hundredths of an inch): Mono's
+            // printer output places text in points whatever the page unit, so lines and text only
+            // meet in this unit. The preview draws on a bitmap and keeps the default unit.
+            float unit = 1f;
+            if (!previewing)
+            {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
+                unit = 0.72f;
+            }
+            RectangleF bounds = new RectangleF(e.MarginBounds.X * unit, e.MarginBounds.Y * unit, e.MarginBounds.Width * unit, e.MarginBounds.Height * unit);
+            float scale = bounds.Width / Math.Max(1, columns.Sum(c => c.Width));
             float y = bounds.Top;
             using (Font titleFont = new Font(_Dgv.Font.FontFamily, 14, FontStyle.Bold))
             using (Font headerFont = new Font(_Dgv.Font, FontStyle.Bold))
@@ -91,9 +107,9 @@ namespace CardReaderManageForm
                 {
                     SizeF titleSize = e.Graphics.MeasureString(_Title, titleFont);
                     e.Graphics.DrawString(_Title, titleFont, Brushes.Black, bounds.Left + (bounds.Width - titleSize.Width) / 2, y);
-                    y += titleSize.Height + 10;
+                    y += titleSize.Height + 8;
                 }
-                float lineHeight = headerFont.GetHeight(e.Graphics) + 6;
+                float lineHeight = headerFont.GetHeight(e.Graphics) + 5;
                 y = DrawLine(e.Graphics, columns, columns.Select(c => c.HeaderText).ToList(), headerFont, bounds.Left, y, scale, lineHeight);
                 while (rowIndex < _Dgv.Rows.Count)
                 {
