@@ -16,7 +16,7 @@ namespace CardReaderManage.Tests
     [Collection("sql")]
     public class AttendanceTests
     {
-        static int nextUser = 40000 + Environment.TickCount % 20000;
+        static int nextUser = 40000 + (Environment.TickCount & 0x7FFFFFFF) % 20000;
         static readonly DateTime Monday = new DateTime(2024, 3, 4);
         readonly int wUserID = ++nextUser;
 

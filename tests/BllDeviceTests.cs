@@ -13,8 +13,8 @@ namespace CardReaderManage.Tests
     [Collection("sql")]
     public class BllDeviceTests
     {
-        static int nextUser = 62000 + Environment.TickCount % 3000;
-        static int nextAddress = 100 + Environment.TickCount % 50000;
+        static int nextUser = 62000 + (Environment.TickCount & 0x7FFFFFFF) % 3000;
+        static int nextAddress = 100 + (Environment.TickCount & 0x7FFFFFFF) % 50000;
         static System.Data.SqlClient.SqlConnection C { get { return DataConnection.sqlConn; } }
 
         public BllDeviceTests(SqlServerFixture fixture)

@@ -22,7 +22,7 @@ namespace CardReaderManage.Tests
     public class DialogTests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-        static int nextAddress = 60000 + Environment.TickCount % 5000;
+        static int nextAddress = 60000 + (Environment.TickCount & 0x7FFFFFFF) % 5000;
         static System.Data.SqlClient.SqlConnection C { get { return DataConnection.sqlConn; } }
 
         public DialogTests(SqlServerFixture fixture)
@@ -211,7 +211,7 @@ namespace CardReaderManage.Tests
         {
             PersonInfo p = new PersonInfo
             {
-                PerID = Guid.NewGuid().ToString(), WUserID = 30000 + Environment.TickCount % 9000, CName = "Dana Roe", CRemark = "", DeptID = Guid.Empty.ToString(),
+                PerID = Guid.NewGuid().ToString(), WUserID = 30000 + (Environment.TickCount & 0x7FFFFFFF) % 9000, CName = "Dana Roe", CRemark = "", DeptID = Guid.Empty.ToString(),
                 DevID = "", DwCardNum = "0", WRegTime = new DateTime(2020, 1, 1), WStopTime = new DateTime(2030, 1, 1), CGateTZ = new byte[3], PerPhoto = new byte[0]
             };
             Assert.True(PersonInfoManager.InsertParson(new List<PersonInfo> { p }, C, null));
