@@ -1633,13 +1633,8 @@ namespace CardReaderManageForm
         {
             try
             {
-                DateTime start = rdbChange.Checked ? dtpStart.Value.Date : rdbDay.Checked ? dtpDate.Value.Date : new DateTime(dtpDate.Value.Year, dtpDate.Value.Month, 1);
-                DateTime end = rdbChange.Checked ? dtpEndDate.Value.Date.AddDays(1) : rdbDay.Checked ? start.AddDays(1) : start.AddMonths(1);
-                if (!rdbChange.Checked && !rdbDay.Checked)
-                {
-                    start = start.AddDays(AttendanceRulesManager.GetAttendanceRulesInfo(DataConnection.sqlConn, DataConnection.oledbConn).MonthStart - 1);
-                    end = start.AddMonths(1);
-                }
+                DateTime start, end;
+                SearchPeriod(rdbChange.Checked, rdbDay.Checked, dtpDate.Value, dtpStart.Value, dtpEndDate.Value, out start, out end);
                 dgvAbnormal.DataSource = Statistic(start, end, rdbDept.Checked ? cobDept.SelectedValue : null, rdbPerson.Checked ? cobPerson.SelectedValue : null);
                 ckbPerNo_CheckedChanged(sender, e);
             }
@@ -1739,6 +1734,15 @@ namespace CardReaderManageForm
         #endregion
 
         #region 考勤数据（三个考勤报表共用）
+
+        /// <summary>
+        /// 所选统计期间：自定义起止、某一天，或自考勤规则的月起始日起的一个月；end 不含
+        /// </summary>
+        internal static void SearchPeriod(bool custom, bool day, DateTime date, DateTime from, DateTime to, out DateTime start, out DateTime end)
+        {
+            start = custom ? from.Date : day ? date.Date : new DateTime(date.Year, date.Month, 1).AddDays(AttendanceRulesManager.GetAttendanceRulesInfo(DataConnection.sqlConn, DataConnection.oledbConn).MonthStart - 1);
+            end = custom ? to.Date.AddDays(1) : day ? start.AddDays(1) : start.AddMonths(1);
+        }
 
         /// <summary>
         /// 部门、人员下拉框：人员为在今天前后一年内排过班的人

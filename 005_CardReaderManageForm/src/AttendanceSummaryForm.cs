@@ -409,8 +409,8 @@ namespace CardReaderManageForm {
         {
             try
             {
-                DateTime start = rdbChange.Checked ? dtpStart.Value.Date : rdbDay.Checked ? dtpDate.Value.Date : new DateTime(dtpDate.Value.Year, dtpDate.Value.Month, 1).AddDays(AttendanceRulesManager.GetAttendanceRulesInfo(DataConnection.sqlConn, DataConnection.oledbConn).MonthStart - 1);
-                DateTime end = rdbChange.Checked ? dtpEndDate.Value.Date.AddDays(1) : rdbDay.Checked ? start.AddDays(1) : start.AddMonths(1);
+                DateTime start, end;
+                AttendanceDetailForm.SearchPeriod(rdbChange.Checked, rdbDay.Checked, dtpDate.Value, dtpStart.Value, dtpEndDate.Value, out start, out end);
                 DeptID = rdbDept.Checked ? Convert.ToString(cobDept.SelectedValue) : null;
                 WUserID = rdbPerson.Checked ? Convert.ToInt32(cobPerson.SelectedValue) : 0;
                 dgvAttendance.DataSource = Statistic(start, end, DeptID, WUserID == 0 ? null : (object)WUserID);
