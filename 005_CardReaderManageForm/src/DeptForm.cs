@@ -16,6 +16,7 @@ namespace CardReaderManageForm
         public DeptForm()
         {
             InitializeComponent();
+            this.tstxtDept.TextBox.MinimumSize = new Size(250, 0);
             Tools.Permission(this);
             LanguageSet.SetFormLan(this);
             this.Text = string.Empty;
