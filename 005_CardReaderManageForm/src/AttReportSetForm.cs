@@ -196,7 +196,6 @@ namespace CardReaderManageForm
             // ARName is the only visible column and is not bound to the table. It is filled from
             // ARNo in the loop below, so the text is lost if DataSource is set again.
             DataGridViewTextBoxColumn dgvc9 = new DataGridViewTextBoxColumn();
-            dgvc9.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             dgvc9.Name = "ARName";
             dgvc9.ReadOnly = true;
             dgv.Columns.Add(dgvc9);
@@ -210,6 +209,7 @@ namespace CardReaderManageForm
             dgv.Columns[5].Visible = false;
             dgv.Columns[6].Visible = false;
             dgv.Columns[7].Visible = false;
+            dgvc9.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             foreach (DataGridViewRow dr in dgv.Rows)
             {
                 // Maps each ARNo to a language key for its display name. An ARNo outside 1 to 9
