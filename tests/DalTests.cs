@@ -55,5 +55,18 @@ namespace CardReaderManage.Tests
             Assert.Equal(-1, DeptInfoService.InsertDept(dept, DataConnection.sqlConn, null));
             Assert.Equal(dept.DeptID, DeptInfoService.GetDeptIDByDeptName("stores", DataConnection.sqlConn, null));
         }
+
+        [Fact]
+        public void CorrectionsListNamesThePersonsDepartment()
+        {
+            var dept = new DeptInfo { DeptID = Guid.NewGuid().ToString(), DeptName = "Workshop " + Guid.NewGuid(), DeptParent = Guid.Empty.ToString(), DeptRemark = "" };
+            Assert.Equal(1, DeptInfoService.InsertDept(dept, DataConnection.sqlConn, null));
+            var p = new PersonInfo { PerID = Guid.NewGuid().ToString(), WUserID = 40000 + (Environment.TickCount & 0x7FFFFFFF) % 20000, CName = "Corrected", CRemark = "", DeptID = dept.DeptID,
+                DevID = "", DwCardNum = "", WRegTime = new DateTime(2020, 1, 1), WStopTime = new DateTime(2030, 1, 1), CGateTZ = new byte[3], PerPhoto = new byte[0] };
+            Assert.True(PersonInfoService.InsertParson(new[] { p }, DataConnection.sqlConn, null));
+            // As RetroactiveEditForm adds a correction: "PerID:WUserID", which writes no DeptName.
+            Assert.True(RetroactiveInfoService.Insert(new[] { p.PerID + ":" + p.WUserID }, new RetroactiveInfo { RTDate = new DateTime(2026, 1, 5, 8, 0, 0), Reason = "", CreateDate = "" }, DataConnection.sqlConn, null));
+            Assert.Equal(dept.DeptName, RetroactiveInfoService.GetRetroactiveTable(DataConnection.sqlConn, null).Select("PerID='" + p.PerID + "'").Single()["DeptName"]);
+        }
     }
 }

@@ -37,7 +37,7 @@ namespace CardReaderManageDAL
             // DeptName is looked up from DeptInfo with a correlated subquery, so an employee whose
             // DeptID has no match still appears, with a null DeptName. The inner join drops any
             // record whose PerID has no row in PersonInfo.
-            string sqlcmd = "select a.*,b.CName,b.DeptID,(select DeptName from DeptInfo where DeptID=b.DeptID) as DeptName from RetroactiveInfo as a inner join PersonInfo as b on a.PerID=b.PerID";
+            string sqlcmd = "select (select DeptName from DeptInfo where DeptID=b.DeptID) as DeptName,a.*,b.CName,b.DeptID from RetroactiveInfo as a inner join PersonInfo as b on a.PerID=b.PerID";
             return LinkServer.IFLinkTypeTable(sqlcmd, sqlconnection, oleconnection);
         }
 
