@@ -783,9 +783,9 @@ namespace CardReaderManageForm
                 // The default file name carries the filter range when the date filter is on, and
                 // the current month otherwise.
                 if(ckbDate.Checked)
-                    saveFileDialog1.FileName = LanguageSet.GetLanName("LeaveManager") + "(" + dtpStartDate.Value.ToShortDateString() + "-" + dtpEndDate.Value.ToShortDateString() + ")";                                  
+                    saveFileDialog1.FileName = LanguageSet.GetLanName("LeaveManager") + "(" + dtpStartDate.Value.ToString("yyyy-MM-dd") + "-" + dtpEndDate.Value.ToString("yyyy-MM-dd") + ")";                                  
                 else                
-                    saveFileDialog1.FileName = LanguageSet.GetLanName("LeaveManager") + "(" + StartDate.ToShortDateString() + "-" + EndDate.ToShortDateString()+ ")";
+                    saveFileDialog1.FileName = LanguageSet.GetLanName("LeaveManager") + "(" + StartDate.ToString("yyyy-MM-dd") + "-" + EndDate.ToString("yyyy-MM-dd")+ ")";
                 
 
                 saveFileDialog1.AddExtension = true;

@@ -761,11 +761,11 @@ namespace CardReaderManageForm
                 saveFileDialog1.OverwritePrompt = true;
                 if (ckbDate.Checked)
                 {
-                    saveFileDialog1.FileName = LanguageSet.GetLanName("RetroactiveRecord") + "(" + dtpStartDate.Value.ToShortDateString() + "-" + dtpEndDate.Value.ToShortDateString() + ")";
+                    saveFileDialog1.FileName = LanguageSet.GetLanName("RetroactiveRecord") + "(" + dtpStartDate.Value.ToString("yyyy-MM-dd") + "-" + dtpEndDate.Value.ToString("yyyy-MM-dd") + ")";
                 }
                 else
                 {
-                    saveFileDialog1.FileName = LanguageSet.GetLanName("RetroactiveRecord") + "(" + dtpStartDate.Value.ToShortDateString() + "-" + dtpEndDate.Value.ToShortDateString() + ")";
+                    saveFileDialog1.FileName = LanguageSet.GetLanName("RetroactiveRecord") + "(" + dtpStartDate.Value.ToString("yyyy-MM-dd") + "-" + dtpEndDate.Value.ToString("yyyy-MM-dd") + ")";
                 }
                 saveFileDialog1.AddExtension = true;
                 DialogResult result = saveFileDialog1.ShowDialog();
