@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using CardReaderManageForm;
 using CardReaderManageModel;
@@ -11,14 +12,18 @@ namespace CardReaderManage.Tests
 {
     /// <summary>
     /// The attendance reports (detail, summary, abnormal) computed by the screens' own code from records in the database:
-    /// a person on a fixed 09:00-18:00 shift punches on time on Monday, late on Tuesday and not at all on Wednesday.
+    /// a person on a fixed 09:00-18:00 shift punches on time on Monday, late on Tuesday and not at all on Wednesday;
+    /// and issue 14's week on the seeded default shift: Alice late, early, absent, then on sick leave; Bob's Thursday
+    /// clock-in a correction; Alice's correction on the Saturday after.
     /// </summary>
     [Collection("sql")]
     public class AttendanceTests
     {
         static int nextUser = 40000 + (Environment.TickCount & 0x7FFFFFFF) % 20000;
         static readonly DateTime Monday = new DateTime(2024, 3, 4);
-        readonly int wUserID = ++nextUser;
+        static readonly DateTime Week = new DateTime(2024, 3, 11);
+        readonly int wUserID = ++nextUser, alice = ++nextUser, bob = ++nextUser;
+        readonly string dept = Guid.NewGuid().ToString();
 
         public AttendanceTests(SqlServerFixture fixture)
         {
@@ -42,6 +47,22 @@ namespace CardReaderManage.Tests
             foreach (DateTime punch in new[] { Monday.AddHours(9), Monday.AddHours(18.1), Monday.AddDays(1).AddHours(9.5), Monday.AddDays(1).AddHours(18.1) })
                 Assert.Equal(1, UserLogInfoManager.InserUserLog(new UserLogInfo { ULID = Guid.NewGuid().ToString(), WUserID = wUserID, DevID = "",
                     LYeser = punch.Year.ToString(), LMonth = punch.Month.ToString(), LDay = punch.Day.ToString(), LHour = punch.Hour.ToString(), LMinute = punch.Minute.ToString(), LSecond = "0" }, C, null));
+
+            string a = Guid.NewGuid().ToString(), b = Guid.NewGuid().ToString(), sql = "insert into DeptInfo(DeptID,DeptName) values('" + dept + "','Week');";
+            foreach (var p in new[] { Tuple.Create(a, alice, "Alice", "0 8:55,0 18:05,1 9:20,1 18:10,2 8:50,2 17:30"), Tuple.Create(b, bob, "Bob", "0 9:00,0 18:01,1 9:00,1 18:02,2 9:00,2 18:00,3 18:03,4 9:00,4 18:04") })
+            {
+                sql += string.Format("insert into PersonInfo(PerID,WUserID,CName,DeptID) values('{0}',{1},'{2}','{3}');insert into PersonSchedInfo(PSID,PerID,PerNo,PSType) values('{4}','{0}',{1},0);", p.Item1, p.Item2, p.Item3, dept, Guid.NewGuid());
+                for (int d = 0; d < 5; d++)
+                    sql += string.Format("insert into WeekSchedInfo(WSID,PSID,WeekNo,SerID,PSDate) values('{0}','{1}',{2},'6c1d2f0e-0c1a-4d8e-9b1e-000000000040','{3:yyyy-MM-dd}');", Guid.NewGuid(), p.Item1, d + 2, Week.AddDays(d));
+                foreach (string punch in p.Item4.Split(','))
+                {
+                    DateTime at = Week.AddDays(punch[0] - '0') + TimeSpan.Parse(punch.Substring(2));
+                    sql += string.Format("insert into UserLogInfo(ULID,WUserID,Years,Months,Days,Hours,Minutes,Seconds) values('{0}',{1},'{2:yyyy}','{2:%M}','{2:%d}','{2:%H}','{2:%m}','0');", Guid.NewGuid(), p.Item2, at);
+                }
+            }
+            sql += string.Format("insert into LeaveInfo(LEID,PerID,PerNo,StartDate,EndDate,ATID) values('{0}','{1}',{2},'2024-03-15 09:00:00','2024-03-15 18:00:00',5);", Guid.NewGuid(), a, alice)
+                + string.Format("insert into RetroactiveInfo(RTID,PerID,PerNo,RTDate) values('{0}','{1}',{2},'2024-03-14 09:00:00'),('{3}','{4}',{5},'2024-03-16 10:00:00');", Guid.NewGuid(), b, bob, Guid.NewGuid(), a, alice);
+            new SqlCommand(sql, C).ExecuteNonQuery();
         }
 
         [Fact]
@@ -57,6 +78,13 @@ namespace CardReaderManage.Tests
             Assert.Equal(new[] { 0, 0, 1 }, days.Select(r => (int)r["AbsentCount"]));
             Assert.Equal("30", days[1]["LateMinuteOne"]);
             Assert.Equal("*", days[2]["AttendanceDateOne"]);
+
+            // issue 14's week: Bob's Thursday clock-in is a correction inside the clock-in window; Alice's Friday is sick leave
+            using (var form = new AttendanceDetailForm())
+                detail = form.Statistic(Week, Week.AddDays(5), dept, null);
+            Func<int, int, DataRow> day = (no, d) => detail.Select("PerNo='" + no + "'").Single(r => r["ViewDate"].ToString().StartsWith(Week.AddDays(d).ToShortDateString()));
+            Assert.Equal(new object[] { "09:00", LanguageSet.GetLanName("Normal"), LanguageSet.GetLanName("Normal"), 0 }, new[] { "AttendanceDateOne", "DetailOne", "LDetailOne", "AbsentCount" }.Select(c => day(bob, 3)[c]));
+            Assert.Equal(new object[] { LanguageSet.GetLanName("Leave1"), 0 }, new[] { "DetailOne", "AbsentCount" }.Select(c => day(alice, 4)[c]));
         }
 
         [Fact]
@@ -67,7 +95,15 @@ namespace CardReaderManage.Tests
                 summary = form.Statistic(Monday, Monday.AddDays(3), null, wUserID);
 
             DataRow ann = summary.Select("Number='" + wUserID + "'").Single();
-            Assert.Equal(new object[] { 3, 2, 1, 0, 1 }, new[] { "ShouldDay", "RealDay", "Late", "Leave", "Absent" }.Select(c => ann[c]));
+            Assert.Equal(new object[] { 3, 2, 1, 0, 1 }, new[] { "ShouldDay", "RealDay", "Late", "LeaveEarly", "Absent" }.Select(c => ann[c]));
+
+            // issue 14's week: a correction fills Bob's Thursday clock-in, Alice's leave day is not attended, her Saturday
+            // correction is outside the period, and her sick leave over the whole shift is one day
+            using (var form = new AttendanceSummaryForm())
+                summary = form.Statistic(Week, Week.AddDays(5), dept, null);
+            string[] cols = { "ShouldDay", "RealDay", "Late", "LeaveEarly", "Absent", "Reciro", "SickLeave" };
+            Assert.Equal(new object[] { 5, 3, 1, 1, 1, 0, 1.0 }, cols.Select(c => summary.Select("Number='" + alice + "'").Single()[c]));
+            Assert.Equal(new object[] { 5, 5, 0, 0, 0, 1, DBNull.Value }, cols.Select(c => summary.Select("Number='" + bob + "'").Single()[c]));
         }
 
         [Fact]

@@ -1604,7 +1604,7 @@ namespace CardReaderManageForm
         #region 窗体与查询
 
         private int AttType;
-        private DataTable personSchedTable, holidayTable, weekWriteTable, weekSchedTable, workTimeTab, serviceDateTable, serviceTable, userLogTable, leaveInfoTable;
+        private DataTable personSchedTable, holidayTable, weekWriteTable, weekSchedTable, workTimeTab, serviceDateTable, serviceTable, userLogTable, leaveInfoTable, retroTable;
         internal DataTable[] allTables;
 
         public AttendanceDetailForm()
@@ -1625,8 +1625,8 @@ namespace CardReaderManageForm
 
         private void rdbWin_CheckedChanged(object sender, EventArgs e)
         {
-            gbWinDate.Enabled = rdbWin.Checked;
-            gpDateTimeChange.Enabled = rdbChange.Checked;
+            gbWinDate.Visible = gbWinDate.Enabled = rdbWin.Checked;
+            gpDateTimeChange.Visible = gpDateTimeChange.Enabled = rdbChange.Checked;
         }
 
         private void btnSearch_Click(object sender, EventArgs e)
@@ -1655,14 +1655,14 @@ namespace CardReaderManageForm
             DetailTab = new DataTable();
             foreach (string col in new[] { "PerNo", "PerName", "DeptName", "Services", "ViewDate", "AttendanceDateOne", "DetailOne", "LateMinuteOne", "LeaveDateOne", "LDetailOne", "LeaveMinuteOne", "AttendanceDateTwo", "DetailTwo", "LateMinuteTwo", "LeaveDateTwo", "LDetailTwo", "LeaveMinuteTwo", "AttendanceDateThree", "DetailThree", "LateMinuteThree", "LeaveDateThree", "LDetailThree", "LeaveMinuteThree", "AskLeave", "OverTime" })
                 DetailTab.Columns.Add(col);
-            foreach (string col in new[] { "LateCount", "LeaveCount", "AbsentCount", "AttType" })
+            foreach (string col in new[] { "LateCount", "LeaveCount", "AbsentCount", "AttType", "OnLeaveCount", "RetroCount" })
                 DetailTab.Columns.Add(col, typeof(int));
             dateNum = 0;
             foreach (DataRow personDr in Persons(allTables[9], deptID, wUserID))
             {
                 DataTable[] t = ForPerson(allTables, personDr["WUserID"]);
                 personSchedTable = t[0]; holidayTable = t[1]; weekWriteTable = t[2]; weekSchedTable = t[3]; workTimeTab = t[4];
-                serviceDateTable = t[5]; serviceTable = t[6]; userLogTable = t[7]; leaveInfoTable = t[8];
+                serviceDateTable = t[5]; serviceTable = t[6]; userLogTable = t[7]; leaveInfoTable = t[8]; retroTable = t[10];
                 if (personSchedTable.Rows.Count == 0) continue;
                 if (end == start.AddDays(1))
                 {
@@ -1687,7 +1687,7 @@ namespace CardReaderManageForm
                     if (col.Name.StartsWith(s.Key) || col.Name.EndsWith(s.Key) || (s.Key == "Detail" && col.Name.StartsWith("LDetail"))) col.Visible = s.Value;
             }
             // 只看所选的异常：迟到、早退、旷工、请假、补签
-            string filter = string.Join(" or ", new[] { ckbLate.Checked ? "LateCount>0" : null, ckbLeave.Checked ? "LeaveCount>0" : null, ckbsbent.Checked ? "AbsentCount>0" : null, ckbLeave1.Checked ? "AskLeave<>''" : null }.Where(f => f != null));
+            string filter = string.Join(" or ", new[] { ckbLate.Checked ? "LateCount>0" : null, ckbLeave.Checked ? "LeaveCount>0" : null, ckbsbent.Checked ? "AbsentCount>0" : null, ckbLeave1.Checked ? "AskLeave<>''" : null, ckbRetorc.Checked ? "RetroCount>0" : null }.Where(f => f != null));
             DetailTab.DefaultView.RowFilter = filter;
             foreach (DataGridViewRow row in dgvAbnormal.Rows)
             {
@@ -1703,11 +1703,18 @@ namespace CardReaderManageForm
         }
 
         /// <summary>
-        /// 一个时段的上下班结果：打卡时间、迟到/早退分钟、旷工，写入明细行的六列并累计次数
+        /// 一个时段的上下班结果：打卡时间、迟到/早退分钟、旷工，写入明细行的六列并累计次数；
+        /// 上班（下班）打卡窗口内的补签算作该次打卡，整个时段请假的记为请假
         /// </summary>
         private void ComputerDetail(AttendanceRules AttRules, int wUserID, DataRow dr, DateTime StartDate, DateTime RegistrStart, DateTime RegistrEnd, DateTime EndDate, DateTime SignOffStart, DateTime SignOffEnd, DateTime punchIn, DateTime punchOut, string inDate, string inDetail, string lateMinute, string outDate, string outDetail, string leaveMinute, bool IsHoliday)
         {
             DateTime none = new DateTime(2000, 1, 1);
+            foreach (DateTime at in retroTable.AsEnumerable().Select(r => Convert.ToDateTime(r["RTDate"])))
+            {
+                if (at >= RegistrStart && at <= RegistrEnd && (punchIn == none || at < punchIn)) punchIn = at;
+                if (at >= SignOffStart && at <= SignOffEnd && at > punchOut) punchOut = at;
+                if (at.Date == StartDate.Date) dr["RetroCount"] = 1;
+            }
             int late = punchIn == none ? 0 : Math.Max(0, Tools.GetTimeNum(punchIn, StartDate));
             int early = punchOut == none ? 0 : Math.Max(0, Tools.GetTimeNum(EndDate, punchOut));
             dr[inDate] = punchIn == none ? "*" : punchIn.ToShortTimeString();
@@ -1718,6 +1725,7 @@ namespace CardReaderManageForm
             if (IsHoliday || onLeave)
             {
                 dr[inDetail] = dr[outDetail] = LanguageSet.GetLanName(IsHoliday ? "OverTime" : "Leave1");
+                if (!IsHoliday) dr["OnLeaveCount"] = 1;
                 return;
             }
             bool absent = punchIn == none || punchOut == none || (AttRules.LateAbsent > 0 && late > AttRules.LateAbsent) || (AttRules.LeaveAbsent > 0 && early > AttRules.LeaveAbsent);
@@ -1817,7 +1825,8 @@ namespace CardReaderManageForm
             foreach (string col in new[] { "EndDate", "LEDate", "LEEnd" }) Alias(leave, col, typeof(DateTime), r => Convert.ToDateTime(r["EndDate"]));
             foreach (string col in new[] { "ReStatus", "AuditContent" }) Alias(leave, col, typeof(int), r => 1);
 
-            // 补签记录没有类型：每条按四种类型（0 迟到 1 上班未打卡 2 下班未打卡 3 早退）各列一次，补签时刻即为所补的时刻
+            // 补签记录没有类型：每条按四种类型（0 迟到 1 上班未打卡 2 下班未打卡 3 早退）各列一次，补签时刻即为所补的时刻；
+            // 前两种作上班（WEContent 0）、后两种作下班（WEContent 1）的补签
             DataTable retros = RetroactiveInfoManager.GetRetroactiveTable(start, end.AddDays(1), sql, ole), retro = retros.Clone();
             retro.Columns.Add("RTType", typeof(int));
             foreach (DataRow r in retros.Rows)
@@ -1825,7 +1834,7 @@ namespace CardReaderManageForm
                     retro.Rows.Add(r.ItemArray)["RTType"] = type;
             Alias(retro, "WUserID", typeof(string), r => r["PerNo"].ToString());
             foreach (string col in new[] { "RETDate", "RELTDate", "StartDate", "RetroDate", "WEDate" }) Alias(retro, col, typeof(DateTime), r => Convert.ToDateTime(r["RTDate"]));
-            Alias(retro, "WEContent", typeof(int), r => 0);
+            Alias(retro, "WEContent", typeof(int), r => Convert.ToInt32(r["RTType"]) / 2);
 
             // 按日的明细片段把班次 ID 当作数字（Convert.ToInt32），库中的班次 ID 是 GUID：各表一致地换为班次的序号
             foreach (DataTable t in new[] { holiday, weekSched, workTime, serviceDate })

@@ -223,23 +223,23 @@ namespace CardReaderManageForm
         }
 
         /// <summary>
-        /// 按所勾选的项给明细着色
+        /// 按所勾选的项给明细着色（请假的时段按请假着色，不算未签到/未签退）
         /// </summary>
         private void ckbLate_CheckedChanged(object sender, EventArgs e)
         {
-            string late = LanguageSet.GetLanName("Late"), leaveEarly = LanguageSet.GetLanName("LeaveEarly"), absent = LanguageSet.GetLanName("Absent");
+            string late = LanguageSet.GetLanName("Late"), leaveEarly = LanguageSet.GetLanName("LeaveEarly"), absent = LanguageSet.GetLanName("Absent"), leave = LanguageSet.GetLanName("Leave1");
             foreach (DataGridViewRow row in dgvDetail.Rows)
                 foreach (DataGridViewCell cell in row.Cells)
                 {
-                    bool shift = Convert.ToString(row.Cells["Services"].Value) != LanguageSet.GetLanName("Nulls");
                     string name = cell.OwningColumn.Name, value = Convert.ToString(cell.Value);
+                    bool shift = Convert.ToString(row.Cells["Services"].Value) != LanguageSet.GetLanName("Nulls") && Convert.ToString(row.Cells[name.Replace("AttendanceDate", "Detail").Replace("LeaveDate", "LDetail")].Value) != leave;
                     cell.Style.BackColor =
                         ckbLate.Checked && name.Contains("Detail") && value == late ? LateColor :
                         ckbLeaveEarly.Checked && name.Contains("Detail") && value == leaveEarly ? LeaveEarlyColor :
                         ckbAbsent.Checked && name.Contains("Detail") && value == absent ? AbsentColor :
                         ckbRetroactive.Checked && shift && name.StartsWith("AttendanceDate") && value == "*" ? NotLateColor :
                         ckbRetroactive.Checked && shift && name.StartsWith("LeaveDate") && value == "*" ? NotLeaveColor :
-                        ckbLeave.Checked && name == "AskLeave" && value != string.Empty ? LeaveColor :
+                        ckbLeave.Checked && (name == "AskLeave" ? value != string.Empty : name.Contains("Detail") && value == leave) ? LeaveColor :
                         ckbOverTime.Checked && name == "OverTime" && value != string.Empty ? OverTimeColor : Color.Empty;
                 }
         }

@@ -401,8 +401,8 @@ namespace CardReaderManageForm {
 
         private void rdbWin_CheckedChanged(object sender, EventArgs e)
         {
-            gbWinDate.Enabled = rdbWin.Checked;
-            gpDateTimeChange.Enabled = rdbChange.Checked;
+            gbWinDate.Visible = gbWinDate.Enabled = rdbWin.Checked;
+            gpDateTimeChange.Visible = gpDateTimeChange.Enabled = rdbChange.Checked;
         }
 
         private void btnSearch_Click(object sender, EventArgs e)
@@ -424,19 +424,21 @@ namespace CardReaderManageForm {
         }
 
         /// <summary>
-        /// 按明细报表的计算（AttendanceDetailForm）逐人汇总：应到、实到、迟到、早退、旷工次数，各类请假按所选单位，补签次数
+        /// 按明细报表的计算（AttendanceDetailForm）逐人汇总：应到、实到（请假的日子不算）、迟到、早退、旷工次数，
+        /// 各类请假按所选单位（请假按当天班次的工作时间计，加班按时长），期间内的补签次数
         /// </summary>
         public DataTable Statistic(DateTime start, DateTime end, object deptID, object wUserID)
         {
-            DataTable detailTab, leaveTab, retroTab, persons;
+            DataTable detailTab, leaveTab, retroTab, persons, weekSched, serviceDate;
             using (AttendanceDetailForm detail = new AttendanceDetailForm())
             {
                 detailTab = detail.Statistic(start, end, deptID, wUserID);
                 persons = detail.allTables[9]; leaveTab = detail.allTables[8]; retroTab = detail.allTables[10];
+                weekSched = detail.allTables[3]; serviceDate = detail.allTables[5];
             }
             SummaryTab = new DataTable();
             foreach (string col in new[] { "Number", "Name", "Dept" }) SummaryTab.Columns.Add(col);
-            foreach (string col in new[] { "ShouldDay", "RealDay", "Late", "Leave", "Absent", "Reciro" }) SummaryTab.Columns.Add(col, typeof(int));
+            foreach (string col in new[] { "ShouldDay", "RealDay", "Late", "LeaveEarly", "Absent", "Reciro" }) SummaryTab.Columns.Add(col, typeof(int));
             foreach (string col in leaveColumns.Skip(1)) SummaryTab.Columns.Add(col, typeof(double));
             string overTime = LanguageSet.GetLanName("OverTime"), nulls = LanguageSet.GetLanName("Nulls");
             foreach (DataRow personDr in AttendanceDetailForm.Persons(persons, deptID, wUserID))
@@ -444,15 +446,33 @@ namespace CardReaderManageForm {
                 string no = personDr["WUserID"].ToString();
                 // 明细中的加班行：ViewDate 为日期紧接“加班”，不带星期
                 var days = detailTab.AsEnumerable().Where(d => d["PerNo"].ToString() == no && d["Services"].ToString() != nulls && d["ViewDate"].ToString() != d["ViewDate"].ToString().Split(' ')[0] + overTime).ToList();
-                DataRow dr = SummaryTab.Rows.Add(no, personDr["CName"], personDr["DeptName"], days.Count, days.Count(d => Convert.ToInt32(d["AbsentCount"]) == 0),
+                DataRow dr = SummaryTab.Rows.Add(no, personDr["CName"], personDr["DeptName"], days.Count, days.Count(d => Convert.ToInt32(d["AbsentCount"]) == 0 && d["OnLeaveCount"] == DBNull.Value),
                     days.Sum(d => Convert.ToInt32(d["LateCount"])), days.Sum(d => Convert.ToInt32(d["LeaveCount"])), days.Sum(d => Convert.ToInt32(d["AbsentCount"])),
-                    retroTab.AsEnumerable().Where(r => r["WUserID"].ToString() == no).Select(r => r["RTID"]).Distinct().Count());
+                    retroTab.AsEnumerable().Where(r => r["WUserID"].ToString() == no && Convert.ToDateTime(r["RTDate"]) >= start && Convert.ToDateTime(r["RTDate"]) < end).Select(r => r["RTID"]).Distinct().Count());
                 foreach (DataRow li in leaveTab.AsEnumerable().Where(l => l["WUserID"].ToString() == no))
                 {
                     int atID = Convert.ToInt32(li["ATID"]);
                     if (atID < 1 || atID >= leaveColumns.Length) continue;
                     DateTime ls = Convert.ToDateTime(li["StartDate"]), le = Convert.ToDateTime(li["EndDate"]);
-                    double amount = rdbMinutes.Checked ? (le - ls).TotalMinutes : rdbHours.Checked ? Math.Round((le - ls).TotalHours, 1) : Tools.GetDayNum(le, ls);
+                    double minutes = (le - ls).TotalMinutes, dayNum = Tools.GetDayNum(le, ls);
+                    if (atID != 4)
+                    {
+                        // 请假：与当天班次各时段重叠的时长，一天为当天班次各时段的总时长
+                        minutes = dayNum = 0;
+                        foreach (DataRow ws in weekSched.AsEnumerable().Where(w => w["WUserID"].ToString() == no && Convert.ToDateTime(w["SerDate"]) >= ls.Date && Convert.ToDateTime(w["SerDate"]) <= le))
+                        {
+                            double on = 0, shift = 0;
+                            foreach (DataRow sd in serviceDate.Select("SerID='" + ws["SerID"] + "'"))
+                            {
+                                DateTime s = Convert.ToDateTime(ws["SerDate"]) + Convert.ToDateTime(sd["StartDate"]).TimeOfDay, e = s + (Convert.ToDateTime(sd["EndDate"]) - Convert.ToDateTime(sd["StartDate"]));
+                                on += Math.Max(0, ((e < le ? e : le) - (s > ls ? s : ls)).TotalMinutes);
+                                shift += (e - s).TotalMinutes;
+                            }
+                            minutes += on;
+                            dayNum += on / shift;
+                        }
+                    }
+                    double amount = rdbMinutes.Checked ? minutes : rdbHours.Checked ? Math.Round(minutes / 60, 1) : Math.Round(dayNum, 1);
                     dr[leaveColumns[atID]] = (dr[leaveColumns[atID]] == DBNull.Value ? 0 : Convert.ToDouble(dr[leaveColumns[atID]])) + amount;
                 }
             }
@@ -465,7 +485,7 @@ namespace CardReaderManageForm {
             string unit = LanguageSet.GetLanName(rdbMinutes.Checked ? "Minutes" : rdbHours.Checked ? "Hours" : "rbutDays");
             foreach (CheckBox ckb in groupBox5.Controls.OfType<CheckBox>())
             {
-                DataGridViewColumn col = dgvAttendance.Columns[ckb.Tag.ToString()];
+                DataGridViewColumn col = dgvAttendance.Columns[ckb == ckbLeave ? "LeaveEarly" : ckb.Tag.ToString()];
                 if (col == null) continue;
                 col.Visible = ckb.Checked;
                 col.HeaderText = LanguageSet.GetLanName(col.Name) + (ckbIFView.Checked && leaveColumns.Contains(col.Name) ? "(" + unit + ")" : string.Empty);
