@@ -40,17 +40,6 @@ namespace CardReaderManageForm
 
         private void LoginForm_Load(object sender, EventArgs e)
         {
-            #region    //Close Excess Process
-            Process[] Pros = Process.GetProcesses();
-            foreach (Process Pro in Pros)
-            {
-                if (Pro.ProcessName.ToUpper() == "VelneNex.exe")
-                {
-                    Pro.Kill();
-                }
-            }
-            #endregion
-
             try
             {
                 Version aVersion = new Version("2.0.1.10");
@@ -239,6 +228,16 @@ namespace CardReaderManageForm
                 #region  //更新更新程序
                 try
                 {
+                    #region    //Close Excess Process
+                    Process[] Pros = Process.GetProcesses();
+                    foreach (Process Pro in Pros)
+                    {
+                        if (Pro.ProcessName.ToUpper() == "VelneNex.exe")
+                        {
+                            Pro.Kill();
+                        }
+                    }
+                    #endregion
                     if (Tools.PingIpOrDomainName("updates.example"))
                     {
                         XmlDocument doc = new XmlDocument();
