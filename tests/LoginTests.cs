@@ -74,6 +74,33 @@ namespace CardReaderManage.Tests
         }
 
         [Fact]
+        public void AfterTheLoginWindowConnectsTheTemplateAndWorkTimeBatchesAreStored()
+        {
+            // Nothing but the login window's start-up sets the DAL's own link settings.
+            new LinkServer(null, null);
+            string ini = Path.Combine(Application.StartupPath, "SeverConfiger.ini");
+            File.WriteAllLines(ini, new[] { "#LinkConString:" + DataConStr.ConnString, "#LinkType:sql" });
+            try
+            {
+                using (var form = new LoginForm())
+                    typeof(LoginForm).GetMethod("ModelWork_RunWorkerCompleted", Private).Invoke(form, new object[] { null, null });
+            }
+            finally
+            {
+                File.Delete(ini);
+            }
+
+            string perID = Guid.NewGuid().ToString();
+            int user = 40000 + (Environment.TickCount & 0x7FFFFFFF) % 20000;
+            var fingers = new[] { 1, 2 }.Select(no => new PerFingerInfo { PerFiID = Guid.NewGuid().ToString(), PerID = perID, FPNo = no, FPdate = new byte[822], FPLen = 822, WUserID = user }).ToList();
+            Assert.True(PerFingerInfoManager.Insert(fingers, DataConnection.sqlConn, DataConnection.oledbConn));
+            Assert.Equal(2, PerFingerInfoManager.GetPerFingerCount(perID, DataConnection.sqlConn, DataConnection.oledbConn));
+            var work = new PersonWorkTime { PWTID = Guid.NewGuid().ToString(), PerID = perID, PerNo = user, SerID = Guid.NewGuid().ToString(), PWTDate = new DateTime(2024, 5, 6) };
+            Assert.True(PersonWorkTimeManager.Insert(new List<PersonWorkTime> { work }, new List<PersonWorkTime> { work }, DataConnection.sqlConn, DataConnection.oledbConn));
+            Assert.Equal(work.PWTID, PersonWorkTimeManager.GetPerWorkTimeByPerID(perID, work.PWTDate, DataConnection.sqlConn, DataConnection.oledbConn).Rows.Cast<DataRow>().Single()["PWTID"]);
+        }
+
+        [Fact]
         public void WrongPasswordAndInactiveUserAreRefused()
         {
             Assert.Equal("Wrong password", Login("admin", "nimda"));

@@ -424,6 +424,7 @@ namespace CardReaderManageForm
                     this._dbPath = this._dbPath.Substring(0, this._dbPath.Length - 2);
                     DataConStr Cr = new DataConStr(contstr, linktype, dbpath);
                     DataConnection conn = new DataConnection(DataConStr.ConnString, DataConStr.LinkType);
+                    LinkSeviceManage.Linkserver(DataConStr.ConnString, DataConStr.LinkType);
                     DataVerInfo DataVer = DataVerManager.GetDataVerInfo(DataConnection.sqlConn, DataConnection.oledbConn);
                     if (DataVer == null)
                     {
