@@ -514,7 +514,7 @@ namespace CardReaderManageForm
                 else
                 {
                     System.GC.Collect();
-                    System.Windows.Forms.Application.Exit();
+                    System.Environment.Exit(System.Environment.ExitCode);
                 }
             }
             catch (System.Exception Exp)
@@ -582,7 +582,7 @@ namespace CardReaderManageForm
                 if (UpdateControllerForm.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                 {
                     Process.Start(Path.Combine(Application.StartupPath, "AccessControllerUpdate.exe"), "1");
-                    System.Windows.Forms.Application.Exit();
+                    System.Environment.Exit(System.Environment.ExitCode);
                 }
             }
         }
