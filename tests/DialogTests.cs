@@ -323,5 +323,26 @@ namespace CardReaderManage.Tests
             Assert.Equal(new[] { "", "", "New step" }, new[] { "901", "902", "903" }.Select(id => AttendanceTypeManager.GetATNameByID(id, C, null)));
             Assert.Contains(DataUpdateManager.GetDataUpdate(1, C, null).Select(), r => Convert.ToInt32(r["DataVer"]) == current + 1 && r["Remark"].ToString() == "adds a type");
         }
+
+        [Fact]
+        public void DataUpdateFileWithAFailingStatementIsNotApplied()
+        {
+            int current = DataVerManager.GetDataVerInfo(C, null).VerContent;
+            int history = DataUpdateManager.GetDataUpdate(C, null).Rows.Count;
+            string xml = Path.Combine(Path.GetTempPath(), "DataUpdate-" + Guid.NewGuid().ToString("N") + ".XML");
+            File.WriteAllText(xml, "<DataUpdate><FileVer>" + (current + 1) + "</FileVer>"
+                + "<Update><DataVer>" + (current + 1) + "</DataVer><DataType>1</DataType><DUContent>insert into AttendanceType(ATID,ATName) values(904,'Undone step')</DUContent></Update>"
+                + "<Update><DataVer>" + (current + 1) + "</DataVer><DataType>1</DataType><DUContent>insert into NoSuchTable(ID) values(1)</DUContent></Update>"
+                + "</DataUpdate>");
+
+            DataUpdateForm form = Opened(new DataUpdateForm(xml, current + 1, false, true, current));
+            Click(form, "btnUpdate_Click");
+            File.Delete(xml);
+
+            // No: LoginForm then keeps the data version and the file.
+            Assert.Equal(DialogResult.No, form.DialogResult);
+            Assert.Equal(history, DataUpdateManager.GetDataUpdate(C, null).Rows.Count);
+            Assert.Equal("", AttendanceTypeManager.GetATNameByID("904", C, null));
+        }
     }
 }

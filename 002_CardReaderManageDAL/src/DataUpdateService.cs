@@ -294,5 +294,13 @@ namespace CardReaderManageDAL
         {
             return LinkServer.IFLinkType(sql, sqlconnection, oleconnection);
         }
+
+        /// <summary>
+        /// 判断链接数据库类型并在同一事务中运行 sql，失败时全部回滚
+        /// </summary>
+        public static bool DataUpdate(string[] sqlArray, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return LinkServer.IFLinkTypeBatch(sqlArray, sqlconnection, oleconnection);
+        }
     }
 }

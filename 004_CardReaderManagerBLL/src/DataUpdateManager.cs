@@ -57,5 +57,13 @@ namespace CardReaderManagerBLL
         {
             return DataUpdateService.DataUpdate(sql, sqlconnection, oleconnection);
         }
+
+        /// <summary>
+        /// Runs the statements in one transaction: false when one fails, and then none stays.
+        /// </summary>
+        public static bool DataUpdate(string[] sqlArray, SqlConnection sqlconnection, OleDbConnection oleconnection)
+        {
+            return DataUpdateService.DataUpdate(sqlArray, sqlconnection, oleconnection);
+        }
     }
 }

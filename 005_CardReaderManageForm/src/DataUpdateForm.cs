@@ -42,7 +42,7 @@ namespace CardReaderManageForm
             _Upgrade = upgrade;
             _CurrentVer = currentVer;
             // LoginForm offers the update before it loads the language file; until then the
-            // Designer's own texts stay.
+            // Designer's own texts stay, and a failure is told in the form's own words.
             if (LanguageSet.LanguageTab != null)
             {
                 LanguageSet.SetFormLan(this);
@@ -88,15 +88,18 @@ namespace CardReaderManageForm
         }
 
         /// <summary>
-        /// Runs the needed statements and records them. A statement's row count says nothing
-        /// about failure (DDL gives -1 on SQL Server), so the recording decides the result.
+        /// Runs the needed statements in one transaction and records them. A failing statement
+        /// leaves the database and its history as they were.
         /// </summary>
         private bool ApplyUpdate()
         {
             IList<DataUpdateInfo> updates = GetUpdates();
+            if (!DataUpdateManager.DataUpdate(updates.Select(u => u.DUContent).ToArray(), DataConnection.sqlConn, DataConnection.oledbConn))
+            {
+                return false;
+            }
             foreach (DataUpdateInfo info in updates)
             {
-                DataUpdateManager.DataUpdate(info.DUContent, DataConnection.sqlConn, DataConnection.oledbConn);
                 info.DUDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             }
             return updates.Count == 0 || DataUpdateManager.Insert(updates, DataConnection.sqlConn, DataConnection.oledbConn);
@@ -113,7 +116,7 @@ namespace CardReaderManageForm
                 }
                 else
                 {
-                    MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(LanguageSet.LanguageTab != null ? LanguageSet.GetLanName("OperateFailure") : "数据库更新失败", LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     DialogResult = DialogResult.No;
                 }
                 Close();
@@ -121,7 +124,7 @@ namespace CardReaderManageForm
             catch (Exception ex)
             {
                 ToolsHelper.ErorrLogSet(ex, "DataUpdateForm.btnUpdate_Click(object,EventArgs)", DateTime.Now, "数据库更新");
-                MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(LanguageSet.LanguageTab != null ? LanguageSet.GetLanName("OperateFailure") : "数据库更新失败", LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 DialogResult = DialogResult.No;
                 Close();
             }
