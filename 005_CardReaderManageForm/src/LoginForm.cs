@@ -40,17 +40,6 @@ namespace CardReaderManageForm
 
         private void LoginForm_Load(object sender, EventArgs e)
         {
-            #region    //Close Excess Process
-            Process[] Pros = Process.GetProcesses();
-            foreach (Process Pro in Pros)
-            {
-                if (Pro.ProcessName.ToUpper() == "VelneNex.exe")
-                {
-                    Pro.Kill();
-                }
-            }
-            #endregion
-
             try
             {
                 Version aVersion = new Version("2.0.1.10");
@@ -239,6 +228,16 @@ namespace CardReaderManageForm
                 #region  //更新更新程序
                 try
                 {
+                    #region    //Close Excess Process
+                    Process[] Pros = Process.GetProcesses();
+                    foreach (Process Pro in Pros)
+                    {
+                        if (Pro.ProcessName.ToUpper() == "VelneNex.exe")
+                        {
+                            Pro.Kill();
+                        }
+                    }
+                    #endregion
                     if (Tools.PingIpOrDomainName("updates.example"))
                     {
                         XmlDocument doc = new XmlDocument();
@@ -425,6 +424,7 @@ namespace CardReaderManageForm
                     this._dbPath = this._dbPath.Substring(0, this._dbPath.Length - 2);
                     DataConStr Cr = new DataConStr(contstr, linktype, dbpath);
                     DataConnection conn = new DataConnection(DataConStr.ConnString, DataConStr.LinkType);
+                    LinkSeviceManage.Linkserver(DataConStr.ConnString, DataConStr.LinkType);
                     DataVerInfo DataVer = DataVerManager.GetDataVerInfo(DataConnection.sqlConn, DataConnection.oledbConn);
                     if (DataVer == null)
                     {
@@ -514,7 +514,7 @@ namespace CardReaderManageForm
                 else
                 {
                     System.GC.Collect();
-                    System.Windows.Forms.Application.Exit();
+                    System.Environment.Exit(System.Environment.ExitCode);
                 }
             }
             catch (System.Exception Exp)
@@ -582,7 +582,7 @@ namespace CardReaderManageForm
                 if (UpdateControllerForm.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                 {
                     Process.Start(Path.Combine(Application.StartupPath, "AccessControllerUpdate.exe"), "1");
-                    System.Windows.Forms.Application.Exit();
+                    System.Environment.Exit(System.Environment.ExitCode);
                 }
             }
         }
