@@ -105,6 +105,14 @@ namespace CardReaderManageForm
             return updates.Count == 0 || DataUpdateManager.Insert(updates, DataConnection.sqlConn, DataConnection.oledbConn);
         }
 
+        /// <summary>
+        /// The failure text: the language file's, or the form's own words while it is not loaded yet.
+        /// </summary>
+        private string FailureText
+        {
+            get { return LanguageSet.LanguageTab != null ? LanguageSet.GetLanName("OperateFailure") : "数据库更新失败"; }
+        }
+
         private void btnUpdate_Click(object sender, EventArgs e)
         {
             try
@@ -116,7 +124,7 @@ namespace CardReaderManageForm
                 }
                 else
                 {
-                    MessageBox.Show(LanguageSet.LanguageTab != null ? LanguageSet.GetLanName("OperateFailure") : "数据库更新失败", LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(FailureText, LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     DialogResult = DialogResult.No;
                 }
                 Close();
@@ -124,7 +132,7 @@ namespace CardReaderManageForm
             catch (Exception ex)
             {
                 ToolsHelper.ErorrLogSet(ex, "DataUpdateForm.btnUpdate_Click(object,EventArgs)", DateTime.Now, "数据库更新");
-                MessageBox.Show(LanguageSet.LanguageTab != null ? LanguageSet.GetLanName("OperateFailure") : "数据库更新失败", LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(FailureText, LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 DialogResult = DialogResult.No;
                 Close();
             }
