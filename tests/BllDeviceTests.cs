@@ -87,6 +87,23 @@ namespace CardReaderManage.Tests
         }
 
         [Fact]
+        public void TemplateUploadedAsFingerOneIsFetchedFromTheDeviceAsFingerOne()
+        {
+            DevicrLinkInfo dev = NewDevice("TCP/IP");
+            PersonInfo p = NewPerson("Carol");
+            Assert.True(PersonInfoManager.InsertParson(new List<PersonInfo> { p }, C, null));
+            byte[] template = Enumerable.Range(0, 822).Select(i => (byte)(i * 3)).ToArray();
+            Assert.True(DeviceLinkOperation.DeviceLink(dev.DevID, C, null));
+            Assert.Equal(0, DeviceLinkOperation.SetPerson(p));
+            Assert.Equal(0, DeviceLinkOperation.SetPerFinger(p.WUserID, new PerFingerInfo { FPNo = 1, FPdate = template }));
+
+            Assert.Equal(1, DeviceLinkOperation.GetPerFinger((int)p.WUserID, dev.DevID, p.PerID, C, null));
+            DataRow finger = Assert.Single(PerFingerInfoManager.GetPerFingerInfoByPerID(p.PerID, C, null).Rows.Cast<DataRow>());
+            Assert.Equal(1, Convert.ToInt32(finger["FPNo"]));
+            Assert.Equal(template, finger["FPdate"]);
+        }
+
+        [Fact]
         public void AttendanceFileFromAUDiskFolderIsImportedOnce()
         {
             DevicrLinkInfo dev = NewDevice("USB");

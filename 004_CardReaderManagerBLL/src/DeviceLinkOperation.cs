@@ -1203,9 +1203,9 @@ namespace CardReaderManagerBLL
             int Num = 0;
             if (DeviceLink(devID, sqlconnection, oleconnection))
             {
-                // Tries device finger indices 1 to 10 and stores each as FPNo i. Returns the
+                // Tries device finger indices 0 to 9 and stores each as FPNo i + 1. Returns the
                 // number saved, or -1 if the connection failed.
-                for (int i = 1; i <= 10; i++)
+                for (int i = 0; i < 10; i++)
                 {
                     byte* buf = stackalloc byte[1024];
                     ushort len = 0;
@@ -1216,7 +1216,7 @@ namespace CardReaderManagerBLL
                         PerFingerInfo finger = new PerFingerInfo();
                         finger.PerFiID = System.Guid.NewGuid().ToString();
                         finger.PerID = perID;
-                        finger.FPNo = i;
+                        finger.FPNo = i + 1;
                         finger.FPLen = (int)len;
                         finger.FPdate = GetFN(buf, len);
                         if (PerFingerInfoService.InsertFinger(finger, sqlconnection, oleconnection) >= 1)
