@@ -192,6 +192,7 @@ namespace AccessControllerUpdateForm
                             {
                                 tp.Text = GetLanName(tp.Tag.ToString());
                             }
+                            ResIsNull(tp.Controls);
                         }
                         continue;
                     }
@@ -206,7 +207,7 @@ namespace AccessControllerUpdateForm
                             cc.Text = GetLanName(cc.Tag.ToString());
                         }
                         // Only Panel, GroupBox and SplitContainer are entered. Children of other
-                        // containers, including TabPage contents, are not translated.
+                        // containers are not translated here.
                         if (cc is Panel || cc is GroupBox || cc is SplitContainer)
                         {
                             ResIsNull(cc.Controls);
@@ -254,10 +255,12 @@ namespace AccessControllerUpdateForm
         {
             try
             {
-                // Every drop-down item is cast to ToolStripMenuItem. Any other item type ends this
-                // loop through the catch.
-                foreach (ToolStripMenuItem toolItem in tm.DropDownItems)
+                // Only ToolStripMenuItem entries are translated. Any other item type, such as a
+                // separator, is skipped.
+                foreach (ToolStripItem item in tm.DropDownItems)
                 {
+                    ToolStripMenuItem toolItem = item as ToolStripMenuItem;
+                    if (toolItem == null) continue;
                     if (toolItem.Tag != null)
                     {
                         toolItem.Text = GetLanName(toolItem.Tag.ToString());
