@@ -106,9 +106,8 @@ namespace AccessControllerUpdateForm
         {
             // The result is start minus end, so it is negative when start is earlier.
             TimeSpan span = startTime - endTime;
-            // Only the Hours and Minutes parts are used and whole days are dropped. A span of 1
-            // day 2 h 30 min gives 150.
-            return (span.Hours * 60) + (startTime - endTime).Minutes;
+            // Whole days, hours and minutes are all counted. A span of 1 day 2 h 30 min gives 1590.
+            return (span.Days * 24 * 60) + (span.Hours * 60) + (startTime - endTime).Minutes;
         }
 
         /// <summary>
@@ -176,8 +175,7 @@ namespace AccessControllerUpdateForm
             ImageFormat format = image.RawFormat;
             using (MemoryStream ms = new MemoryStream())
             {
-                // Only these five raw formats are saved. Any other format leaves the stream empty
-                // and returns a zero-length array.
+                // These five raw formats are saved as they are. Any other format is saved as PNG.
                 if (format.Equals(ImageFormat.Jpeg))
                 {
                     image.Save(ms, ImageFormat.Jpeg);
@@ -197,6 +195,10 @@ namespace AccessControllerUpdateForm
                 else if (format.Equals(ImageFormat.Icon))
                 {
                     image.Save(ms, ImageFormat.Icon);
+                }
+                else
+                {
+                    image.Save(ms, ImageFormat.Png);
                 }
                 // The length is read before seeking. Seeking only moves the read position, so the
                 // buffer size stays correct.
@@ -255,9 +257,9 @@ namespace AccessControllerUpdateForm
         /// <returns></returns>
         public static int GetDaysOfMonth(int year, int month, int day)
         {
-            DateTime firstDate = new DateTime(year, month, day);
-            // The start is the given day, not the 1st, so AddMonths clamps and the result follows
-            // the day. Jan 15 gives 14, and Jan 31 goes to Feb 28, giving 27.
+            DateTime firstDate = new DateTime(year, month, 1);
+            // The start is the 1st of the month, so the result is the month's last day whatever
+            // the given day is.
             int days = firstDate.AddMonths(1).AddDays(-1).Day;
             return days;
         }
