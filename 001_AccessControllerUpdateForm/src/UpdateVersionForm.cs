@@ -262,6 +262,7 @@ namespace AccessControllerUpdateForm
                             catch (Exception ex)
                             {
                                 ErorrLogSet(ex, "UpdateVersionForm.updateWork_DoWork(object,DoWorkEventArgs)", DateTime.Now, "解压缩文件");
+                                throw;
                             }
                             MessageString = string.Empty;
                             //删除门禁文件
