@@ -52,6 +52,8 @@ namespace CardReaderManageDAL
                          + "@LeaveAbsent,@WeekWrite,@DayTime,@AbsentLate,@AbsentLeave,@WorkLate,@WorkLeave,@WorkLateMinute,@WorkLeaveMinute)";
             // Keep this list in the same order as the placeholders in sql. The positional OleDb
             // path binds by order, not by name.
+            // AttendanceRules has no WeekWrite (the working days are WeekWriteInfo rows), so that
+            // column is written empty.
             SqlParameter[] parameters =  {
                                       new SqlParameter("@ARID", info.ARID),
 					                  new SqlParameter("@MonthStart", info.MonthStart),
@@ -62,6 +64,7 @@ namespace CardReaderManageDAL
 					                  new SqlParameter("@SignoffLeave", info.SignoffLeave),
 					                  new SqlParameter("@LateAbsent", info.LateAbsent),
 					                  new SqlParameter("@LeaveAbsent", info.LeaveAbsent),
+					                  new SqlParameter("@WeekWrite", DBNull.Value),
 					                  new SqlParameter("@DayTime", info.DayTime),
 					                  new SqlParameter("@AbsentLate", info.AbsentLate),
 					                  new SqlParameter("@AbsentLeave", info.AbsentLeave),
@@ -84,6 +87,7 @@ namespace CardReaderManageDAL
                 + "LeaveAbsent=@LeaveAbsent,WeekWrite=@WeekWrite,DayTime=@DayTime,AbsentLate=@AbsentLate,AbsentLeave=@AbsentLeave,"
                 + "WorkLate=@WorkLate,WorkLeave=@WorkLeave,WorkLateMinute=@WorkLateMinute,WorkLeaveMinute=@WorkLeaveMinute,IFLateWorkTime=@IFLateWorkTime,LateWorkTime=@LateWorkTime,IFLeaveWorkTime=@IFLeaveWorkTime,LeaveWorkTime=@LeaveWorkTime,LateOverTime=@LateOverTime,LeaveOverTime=@LeaveOverTime where ARID=@ARID";
             // ARID comes last, to match its place in the WHERE clause at the end of sql.
+            // WeekWrite is written empty, as in Insert.
             SqlParameter[] parameters ={
 					                  new SqlParameter("@MonthStart", info.MonthStart),
 					                  new SqlParameter("@WeekStart", info.WeekStart),
@@ -93,6 +97,7 @@ namespace CardReaderManageDAL
 					                  new SqlParameter("@SignoffLeave", info.SignoffLeave),
 					                  new SqlParameter("@LateAbsent", info.LateAbsent),
 					                  new SqlParameter("@LeaveAbsent", info.LeaveAbsent),
+					                  new SqlParameter("@WeekWrite", DBNull.Value),
 					                  new SqlParameter("@DayTime", info.DayTime),
 					                  new SqlParameter("@AbsentLate", info.AbsentLate),
 					                  new SqlParameter("@AbsentLeave", info.AbsentLeave),
