@@ -51,17 +51,16 @@ namespace CardReaderManageDAL
                 user = conArray[2].Substring(conArray[2].IndexOf("=") + 1, conArray[2].Length - (conArray[2].IndexOf("=") + 1));
             }
 
-            // The file name joins the parts without padding or separators. For example, year 2024,
-            // month 1, day 12 and minute 5 give "db20241125". Different dates can produce the same
-            // name, and two backups in the same minute overwrite each other because of WITH INIT.
-            string file = databasename + DateTime.Now.Year + DateTime.Now.Month + DateTime.Now.Date.Day + DateTime.Now.Minute;
+            // The file name appends the date and time as yyyyMMddHHmmss to the database name. Two
+            // backups in the same second overwrite each other because of WITH INIT.
+            string file = databasename + DateTime.Now.ToString("yyyyMMddHHmmss");
             //删除虚拟备份设备的存储过程
             string cmdText = "sp_dropdevice";
             SqlCommand cmd = new SqlCommand(cmdText, connection);
             cmd.CommandType = CommandType.StoredProcedure;
             SqlParameter myTd = new SqlParameter();
 
-            myTd = cmd.Parameters.Add("@logicalname", SqlDbType.VarChar, 20);
+            myTd = cmd.Parameters.Add("@logicalname", SqlDbType.NVarChar, 128);
             myTd.Direction = ParameterDirection.Input;
             //以数据库名称作为连接字符
             myTd.Value = databasename;
@@ -83,10 +82,9 @@ namespace CardReaderManageDAL
             myTd.Direction = ParameterDirection.Input;
             myTd.Value = "disk";
 
-            // The logical name is capped at 20 characters, so a longer database name is cut short
-            // here. BACKUP below, however, uses the full name, and the device would then not be
-            // found.
-            myTd = cmd1.Parameters.Add("@logicalname", SqlDbType.VarChar, 20);
+            // The logical name is the full database name, up to the 128 characters of sysname, so
+            // BACKUP below finds the device under the same name.
+            myTd = cmd1.Parameters.Add("@logicalname", SqlDbType.NVarChar, 128);
             myTd.Direction = ParameterDirection.Input;
             myTd.Value = databasename;//以上两个:指定虚拟备份的名称
 
