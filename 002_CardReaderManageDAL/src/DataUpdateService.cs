@@ -213,10 +213,10 @@ namespace CardReaderManageDAL
                         mySqlCommand.Parameters.Clear();
                     }
 
-                    // After the inserts, every row in the table, not only the new ones, gets the
-                    // current time as DUDate. This happens in the same transaction, so it is
+                    // After the inserts, rows that have no DUDate get the current time as
+                    // DUDate. This happens in the same transaction, so it is
                     // undone together with the inserts on failure.
-                    strSql = "Update DataUpdateInfo set DUDate=@DUDate";
+                    strSql = "Update DataUpdateInfo set DUDate=@DUDate where DUDate is null";
                     mySqlCommand.CommandText = strSql;
                     // The time is passed as text in the yyyy-MM-dd HH:mm:ss format, for example
                     // "2020-01-02 13:04:05", and the database converts it to the column type.
@@ -263,7 +263,7 @@ namespace CardReaderManageDAL
                        mySqlCommand.Parameters.Clear();
                     }
 
-                    strSql = "Update DataUpdateInfo set DUDate=@DUDate";
+                    strSql = "Update DataUpdateInfo set DUDate=@DUDate where DUDate is null";
                     mySqlCommand.CommandText = strSql;
                     mySqlCommand.Parameters.AddWithValue("@DUDate", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
                     mySqlCommand.ExecuteNonQuery();
