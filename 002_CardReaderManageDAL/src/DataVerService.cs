@@ -174,12 +174,9 @@ namespace CardReaderManageDAL
             string dbIdentifier = "[" + (databasename ?? string.Empty).Replace("]", "]]") + "]";
             string dbLiteral = (databasename ?? string.Empty).Replace("'", "''");
             string pathLiteral = (backuptodatabase ?? string.Empty).Replace("'", "''");
-            // The command is built the same way as in BackUpDataBase, with the same escaping and
-            // file naming.
-            string sqlStr = "use master" + ";" + "backup database " + dbIdentifier + " to disk=N'" + pathLiteral +
-                "\\" + dbLiteral + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() +
-                DateTime.Now.Date.Day.ToString() + DateTime.Now.Minute.ToString() + ".bak'" +
-                "with noinit,nounload,name=N'" + dbLiteral + "',noskip,stats=10,noformat";
+            // The command uses the same escaping as BackUpDataBase and restores from the given file.
+            string sqlStr = "use master" + ";" + "restore database " + dbIdentifier + " from disk=N'" + pathLiteral +
+                "' with replace";
             return DBHelper.BakReductSql(sqlStr, true, databasename, connection);
         }
 
