@@ -531,7 +531,7 @@ namespace CardReaderManageDAL
 
                    
 
-                    sql = "Insert into GateAGInfo(AGID,AGName,AGNo,Remark,GateAG) values(@AGID,@AGName,@AGNo,@Remark,@GateAG)";
+                    sql = "Insert into GateAGInfo(AGID,AGName,AGNo,Remark,DevID,GateAG,IfUp) values(@AGID,@AGName,@AGNo,@Remark,@DevID,@GateAG,@IfUp)";
 
                     cmd.CommandText = sql;
 
@@ -539,7 +539,9 @@ namespace CardReaderManageDAL
                     cmd.Parameters.AddWithValue("@AGName",gateaginfo.AGName);
                     cmd.Parameters.AddWithValue("@AGNo",gateaginfo.AGNo);
                     cmd.Parameters.AddWithValue("@Remark",gateaginfo.Remark);
+                    cmd.Parameters.AddWithValue("@DevID",gateaginfo.DevID);
                     cmd.Parameters.AddWithValue("@GateAG",gateaginfo.GateAG);
+                    cmd.Parameters.AddWithValue("@IfUp",gateaginfo.IfUp);
 
                     cmd.ExecuteNonQuery();
 
@@ -601,7 +603,7 @@ namespace CardReaderManageDAL
 
 
 
-                    sql = "Insert into GateAGInfo(AGID,AGName,AGNo,Remark,GateAG) values(@AGID,@AGName,@AGNo,@Remark,@GateAG)";
+                    sql = "Insert into GateAGInfo(AGID,AGName,AGNo,Remark,DevID,GateAG,IfUp) values(@AGID,@AGName,@AGNo,@Remark,@DevID,@GateAG,@IfUp)";
 
                     cmd.CommandText = sql;
 
@@ -609,7 +611,9 @@ namespace CardReaderManageDAL
                     cmd.Parameters.AddWithValue("@AGName", gateaginfo.AGName);
                     cmd.Parameters.AddWithValue("@AGNo", gateaginfo.AGNo);
                     cmd.Parameters.AddWithValue("@Remark", gateaginfo.Remark);
+                    cmd.Parameters.AddWithValue("@DevID", gateaginfo.DevID);
                     cmd.Parameters.AddWithValue("@GateAG", gateaginfo.GateAG);
+                    cmd.Parameters.AddWithValue("@IfUp", gateaginfo.IfUp);
 
                     cmd.ExecuteNonQuery();
 
@@ -973,7 +977,7 @@ namespace CardReaderManageDAL
 
                     cmd.Transaction = transaction;
 
-                    sql = "insert into RKEDateInfo(RKEID,RKEName,RKENo,Remark) values(@RKEID,@RKEName,@RKENo,@Remark)";
+                    sql = "insert into RKEDateInfo(RKEID,RKEName,RKENo,Remark,DevID,IfUp) values(@RKEID,@RKEName,@RKENo,@Remark,@DevID,@IfUp)";
 
                     cmd.CommandText = sql;
 
@@ -986,6 +990,10 @@ namespace CardReaderManageDAL
                     cmd.Parameters.AddWithValue("@RKENo", gatetz.RKENo);
 
                     cmd.Parameters.AddWithValue("@Remark", gatetz.Remark);
+
+                    cmd.Parameters.AddWithValue("@DevID", gatetz.DevID);
+
+                    cmd.Parameters.AddWithValue("@IfUp", gatetz.IfUp);
 
                     cmd.ExecuteNonQuery();
 
@@ -1043,7 +1051,7 @@ namespace CardReaderManageDAL
 
                     cmd.Transaction = transaction;
 
-                    sql = "insert into RKEDateInfo(RKEID,RKEName,RKENo,Remark) values(@RKEID,@RKEName,@RKENo,@Remark)";
+                    sql = "insert into RKEDateInfo(RKEID,RKEName,RKENo,Remark,DevID,IfUp) values(@RKEID,@RKEName,@RKENo,@Remark,@DevID,@IfUp)";
 
                     cmd.CommandText = sql;
 
@@ -1056,6 +1064,10 @@ namespace CardReaderManageDAL
                     cmd.Parameters.AddWithValue("@RKENo", gatetz.RKENo);
 
                     cmd.Parameters.AddWithValue("@Remark", gatetz.Remark);
+
+                    cmd.Parameters.AddWithValue("@DevID", gatetz.DevID);
+
+                    cmd.Parameters.AddWithValue("@IfUp", gatetz.IfUp);
 
                     cmd.ExecuteNonQuery();
 
@@ -1812,6 +1824,24 @@ namespace CardReaderManageDAL
 
                     cmd.Transaction = transaction;
 
+                    // Links and person channel numbers under the channel's current number are
+                    // cleared before that number is overwritten.
+                    sql = "Delete from PerGateAGInfo where AGNo in(select AGNo from GateAGInfo where AGID=@AGID)";
+
+                    cmd.CommandText = sql;
+
+                    cmd.Parameters.AddWithValue("@AGID", gateaginfo.AGID);
+
+                    cmd.ExecuteNonQuery();
+
+                    sql = "Update PersonInfo set CGateAg=0 where CGateAg in(select AGNo from GateAGInfo where AGID=@AGID)";
+
+                    cmd.CommandText = sql;
+
+                    cmd.ExecuteNonQuery();
+
+                    cmd.Parameters.Clear();
+
                     sql = "Update GateAGInfo set AGName=@AGName,AGNo=@AGNo,Remark=@Remark,GateAG=@GateAG where AGID=@AGID";
 
                     cmd.CommandText = sql;
@@ -1910,6 +1940,22 @@ namespace CardReaderManageDAL
                     cmd.Connection = sqlconnection;
 
                     cmd.Transaction = transaction;
+
+                    sql = "Delete from PerGateAGInfo where AGNo in(select AGNo from GateAGInfo where AGID=@AGID)";
+
+                    cmd.CommandText = sql;
+
+                    cmd.Parameters.AddWithValue("@AGID", gateaginfo.AGID);
+
+                    cmd.ExecuteNonQuery();
+
+                    sql = "Update PersonInfo set CGateAg=0 where CGateAg in(select AGNo from GateAGInfo where AGID=@AGID)";
+
+                    cmd.CommandText = sql;
+
+                    cmd.ExecuteNonQuery();
+
+                    cmd.Parameters.Clear();
 
                     sql = "Update GateAGInfo set AGName=@AGName,AGNo=@AGNo,Remark=@Remark,GateAG=@GateAG where AGID=@AGID";
 
