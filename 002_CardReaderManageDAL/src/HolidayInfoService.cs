@@ -62,15 +62,19 @@ namespace CardReaderManageDAL
                 // Returns every holiday that starts or ends inside the range. A holiday that spans
                 // the whole range, from before the start to after the end, is not returned by this
                 // condition. Example: with a range of 5 to 10, a holiday from 1 to 20 is left out.
-                string sql = "select * from HolidayInfo where StartDate between #@StartDate# and #@EndDate# or EndDate between #@StartDate# and #@EndDate# ";
+                string sql = "select * from HolidayInfo where StartDate between @StartDate and @EndDate or EndDate between @StartDate and @EndDate ";
                 // OleDb binds parameters by their position, not by name. Each @StartDate and
                 // @EndDate placeholder in the text is bound separately in the order it appears.
                 OleDbParameter[] parameter = {
                                        new OleDbParameter("@StartDate",OleDbType.Date),
-                                       new OleDbParameter("@EndDate",OleDbType.Date)
+                                       new OleDbParameter("@EndDate",OleDbType.Date),
+                                       new OleDbParameter("@StartDate2",OleDbType.Date),
+                                       new OleDbParameter("@EndDate2",OleDbType.Date)
                                    };
                 parameter[0].Value = startDate;
                 parameter[1].Value = EndDate;
+                parameter[2].Value = startDate;
+                parameter[3].Value = EndDate;
 
                 return AccessDBHelper.GetDataTable(sql, oleconnection, parameter);
             }
