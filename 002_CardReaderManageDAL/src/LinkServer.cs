@@ -118,6 +118,9 @@ namespace CardReaderManageDAL
                     {
                         flag = false;
                     }
+
+                    oleconnection.Close();
+                    oleconnection.Dispose();
                 }
                 else if (linktype == "sql")
                 {
@@ -132,6 +135,9 @@ namespace CardReaderManageDAL
                     {
                         flag = false;
                     }
+
+                    sqlconnection.Close();
+                    sqlconnection.Dispose();
                 }
             }
             catch (Exception ex)
