@@ -1169,11 +1169,9 @@ namespace CardReaderManageDAL
                             // the pattern row's WeekNo must equal DayOfWeek plus 1.
                             if (Convert.ToInt32(s.DayOfWeek) + 1 == Convert.ToInt32(pdr["WeekNo"]))
                             {
-                                // The date is compared through format() with a 'yyyy-mm-dd'
-                                // pattern rather than directly. The delete therefore depends on
-                                // how the server evaluates that call against the DateTime
-                                // parameter.
-                                sql = "Delete from WeekSchedInfo where PSID=@PSID and format(PSDate,'yyyy-mm-dd')=@PSDate";
+                                // The date is compared by its date part only, so any time of day
+                                // on the stored value or the parameter is ignored.
+                                sql = "Delete from WeekSchedInfo where PSID=@PSID and convert(date,PSDate)=convert(date,@PSDate)";
                                 cmd.CommandText = sql;
                                 cmd.Parameters.AddWithValue("@PSID", pdr["PSID"]);
                                 cmd.Parameters.AddWithValue("@PSDate", s);
@@ -1211,6 +1209,10 @@ namespace CardReaderManageDAL
             // In Access format(), "mm" means month, so each PSDate is rewritten to its date part
             // and the time of day is dropped. Rows that already hold midnight are left the same.
             string sql = "Update WeekSchedInfo set PSDate=format(PSDate,'yyyy-mm-dd')";
+            if (LinkServer.LinkType != "access")
+            {
+                sql = "Update WeekSchedInfo set PSDate=convert(date,PSDate)";
+            }
             return LinkServer.IFLinkType(sql, sqlconnection, oleconnection);
         }
 
