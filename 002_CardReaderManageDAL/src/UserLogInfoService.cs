@@ -646,13 +646,11 @@ namespace CardReaderManageDAL
         /// <returns></returns>
         public static int UpdateUserLog(UserLogInfo userloginfo, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
-            // The match is on WUserID only. Every record of that employee gets the same date,
-            // time, action, status and job code, and the return value is the number of rows
-            // changed.
-            string sqlstr = "update UserLogInfo set Years=@Year,Months=@Month,Days=@Day,Actions=@Action,Status=@Status,JobCode=@JobCode,Hours=@Hour,Minutes=@Minute,Seconds=@Second where WUserID=@WUserID";
+            // The match is on ULID, so only that one record gets the new date, time, action,
+            // status and job code, and the return value is the number of rows changed.
+            string sqlstr = "update UserLogInfo set Years=@Year,Months=@Month,Days=@Day,Actions=@Action,Status=@Status,JobCode=@JobCode,Hours=@Hour,Minutes=@Minute,Seconds=@Second where ULID=@ULID";
             SqlParameter[]
                 spe = {
-                      new SqlParameter("@WUserID",userloginfo.WUserID),
                       new SqlParameter("@Year",userloginfo.LYeser),
                       new SqlParameter("@Month",userloginfo.LMonth),
                       new SqlParameter("@Day",userloginfo.LDay),
@@ -661,7 +659,8 @@ namespace CardReaderManageDAL
                       new SqlParameter("@JobCode",userloginfo.JobCode),
                       new SqlParameter("@Hour",userloginfo.LHour),
                       new SqlParameter("@Minute",userloginfo.LMinute),
-                      new SqlParameter("@Second",userloginfo.LSecond)
+                      new SqlParameter("@Second",userloginfo.LSecond),
+                      new SqlParameter("@ULID",userloginfo.ULID)
                   };
             return LinkServer.IFLinkType(sqlstr, sqlconnection, oleconnection, spe);
         }
