@@ -55,10 +55,10 @@ namespace CardReaderManagerBLL
                 info.Remark = dr["Remark"].ToString();
                 info.HDName = dr["HDName"].ToString();
                 info.SerID = dr["SerID"].ToString();
-                // WorkStartDate and WorkEndDate are converted via ToString, so a DBNull becomes an
-                // empty string and the parse throws FormatException.
-                info.WorkStartDate = Convert.ToDateTime(dr["WorkStartDate"].ToString());
-                info.WorkEndDate = Convert.ToDateTime(dr["WorkEndDate"].ToString());
+                // WorkStartDate and WorkEndDate are converted via ToString; an empty value leaves the
+                // field at its default.
+                if (dr["WorkStartDate"].ToString() != "") info.WorkStartDate = Convert.ToDateTime(dr["WorkStartDate"].ToString());
+                if (dr["WorkEndDate"].ToString() != "") info.WorkEndDate = Convert.ToDateTime(dr["WorkEndDate"].ToString());
             }
             return info;
         }
