@@ -35,8 +35,7 @@ namespace CardReaderManagerBLL
 
         /// <summary>
         /// Builds finger objects for one device. Any failure, including a missing column, a null
-        /// FPdate or a non-numeric FPNo, is swallowed and returns the rows read so far, possibly an
-        /// empty list.
+        /// FPdate or a non-numeric FPNo, is passed on to the caller.
         /// </summary>
         public static IList<PerFingerInfo> GetPerFingerByDevID(string devID, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
@@ -54,16 +53,15 @@ namespace CardReaderManagerBLL
                     fingerInfo.FPNo = Convert.ToInt32(row["FPNo"]);
                     fingerInfo.FPLen = Convert.ToInt32(row["FPLen"]);
                     // The cast needs a byte array in FPdate. A DBNull there throws, and the catch
-                    // below ends the loop early.
+                    // below passes the exception on.
                     fingerInfo.FPdate = (byte[])row["FPdate"];
                     fingerList.Add(fingerInfo);
                 }
             }
             catch(Exception ex)
             {
+                throw;
             }
-            // A partially filled list is returned on error, so callers cannot tell a failure from
-            // fewer fingers.
             return fingerList;
         }
         /// <summary>
@@ -73,8 +71,8 @@ namespace CardReaderManagerBLL
         public static IList<PerFingerInfo> GetPerFingerList(SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
             IList<PerFingerInfo> fingerList = new List<PerFingerInfo>();
-            // Same mapping as GetPerFingerByDevID, plus WUserID. Errors end the loop quietly and
-            // return whatever was added.
+            // Same mapping as GetPerFingerByDevID, plus WUserID. Errors are passed on to the
+            // caller.
             try
             {
                 DataTable table = PerFingerInfoService.GetPerFingerInfo(sqlconnection, oleconnection);
@@ -95,6 +93,7 @@ namespace CardReaderManagerBLL
             }
             catch (Exception ex)
             { 
+                throw;
             }
             return fingerList;
         }
