@@ -41,11 +41,13 @@ namespace CardReaderManageForm
         {
             try
             {
-                // If the dialog is cancelled, CD.Color keeps its starting colour and that colour
-                // is still written to the row.
+                // If the dialog is cancelled, the button and the row keep their current colour.
                 ColorDialog CD = new ColorDialog();
                 CD.ShowHelp = false;
-                CD.ShowDialog();
+                if (CD.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 this.btnColor.BackColor = CD.Color;
                 // The colour is stored as the text "A,R,G,B" in decimal, alpha first. For example,
                 // opaque cyan is "255,0,255,255". The grid click handler splits this text in the
