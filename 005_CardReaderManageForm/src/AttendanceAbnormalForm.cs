@@ -29,9 +29,9 @@ namespace CardReaderManageForm
             #region 刷新班次排班表，固定班次则选取班次表ID,排班班次则选取WeekSerID
 
             // This branch runs only when no holiday range covers the chosen day. The comparison
-            // uses the picker's full value, time included. The make-up workday checks further down
+            // uses the date part of the picker's value only. The make-up workday checks further down
             // compare the date part only.
-            if (holidayTable.AsEnumerable().Where(hl => Convert.ToDateTime(hl["StartDate"]) <= this.dtpDate.Value && Convert.ToDateTime(hl["EndDate"]) >= this.dtpDate.Value)
+            if (holidayTable.AsEnumerable().Where(hl => Convert.ToDateTime(hl["StartDate"]) <= this.dtpDate.Value.Date && Convert.ToDateTime(hl["EndDate"]) >= this.dtpDate.Value.Date)
                 .Select(hl => hl["HDID"]).Count() <= 0)
             {
                 // PSType 0 is a fixed weekly shift and any other value is a rotating schedule, as
@@ -118,7 +118,7 @@ namespace CardReaderManageForm
                             // trailing commas would never match its first or last entry.
                             wtSerID = workTimeTab.AsEnumerable().Where(
                                 wt => Convert.ToInt32(wt["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToInt32(wt["PSType"]) == Convert.ToInt32(schedDr["PSType"]) && wt["Weeks"].ToString().Contains("," + Convert.ToString((int)dtpDate.Value.DayOfWeek + 1) + ","))
-                                .Select(wt => wt["SerID"].ToString()).First();
+                                .Select(wt => wt["SerID"].ToString()).FirstOrDefault();
                         }
                     }
                 }
@@ -168,12 +168,13 @@ namespace CardReaderManageForm
                      EndDate,
                      SignOffEnd,
                      SignOffStart;
-                    // For a session that crosses midnight, EndDate, SignOffEnd and SignOffStart
-                    // move to the next day. StartDate, RegistrStart and RegistrEnd stay on the
+                    // For a session that crosses midnight, EndDate, RegistrEnd, SignOffEnd and SignOffStart
+                    // move to the next day. StartDate and RegistrStart stay on the
                     // chosen day. For example, 22:00 to 06:00 gives an end of 06:00 the following
                     // day.
                     if (Convert.ToBoolean(serviceDateTdr["CrossDay"]))
                     {
+                        RegistrEnd = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["RegistrEnd"]).ToShortTimeString());
                         EndDate = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["EndDate"]).ToShortTimeString());
                         SignOffEnd = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["SignOffEnd"]).ToShortTimeString());
                         SignOffStart = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["SignOffStart"]).ToShortTimeString());
@@ -304,14 +305,15 @@ namespace CardReaderManageForm
                                     Late(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, WorkStartDt, LanguageSet.GetLanName("No"));
                                 }
                             }
-                            // A missing check-out is recorded only when the employee has no leave
-                            // rows at all. Status and dates are not checked here.
-                            if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["WUserID"]) == Convert.ToInt32(personDr["WUserID"]))
+                            // A missing check-out is recorded only when no approved leave
+                            // (ReStatus 1) covers EndDate.
+                            if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToInt32(li["ReStatus"]) == 1
+                                && Convert.ToDateTime(li["LSDate"]) <= EndDate && Convert.ToDateTime(li["LEDate"]) >= EndDate)
                                 .Select(li => li["LEID"]).Count() <= 0)
                             {
-                                // Here any correction of any type whose RELTDate is at or before
+                                // Here a correction with RTType 2 whose range contains
                                 // EndDate counts as filed.
-                                if (retroactiveTable.AsEnumerable().Where(rt => Convert.ToInt32(rt["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(rt["RELTDate"]) <= EndDate).Select(rt => rt["RTID"]).Count() == 0)
+                                if (retroactiveTable.AsEnumerable().Where(rt => Convert.ToInt32(rt["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToInt32(rt["RTType"]) == 2 && Convert.ToDateTime(rt["RETDate"]) <= EndDate && Convert.ToDateTime(rt["RELTDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() == 0)
                                 {
                                     AbsentEnd(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, LanguageSet.GetLanName("No"));
                                 }
@@ -382,6 +384,7 @@ namespace CardReaderManageForm
                     // the first pass.
                     if (Convert.ToBoolean(serviceDateTdr["CrossDay"]))
                     {
+                        RegistrEnd = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["RegistrEnd"]).ToShortTimeString());
                         EndDate = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["EndDate"]).ToShortTimeString());
                         SignOffEnd = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["SignOffEnd"]).ToShortTimeString());
                         SignOffStart = Convert.ToDateTime(dtpDate.Value.AddDays(1).ToShortDateString() + " " + Convert.ToDateTime(serviceDateTdr["SignOffStart"]).ToShortTimeString());
@@ -500,14 +503,15 @@ namespace CardReaderManageForm
                                     Late(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, WorkStartDt, LanguageSet.GetLanName("No"));
                                 }
                             }
-                            // Any leave row for this employee, whatever its status or dates,
-                            // suppresses the missing check-out record.
-                            if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["WUserID"]) == Convert.ToInt32(personDr["WUserID"]))
+                            // Approved leave (ReStatus 1) covering EndDate suppresses the
+                            // missing check-out record.
+                            if (leaveInfoTable.AsEnumerable().Where(li => Convert.ToInt32(li["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToInt32(li["ReStatus"]) == 1
+                                && Convert.ToDateTime(li["LSDate"]) <= EndDate && Convert.ToDateTime(li["LEDate"]) >= EndDate)
                                 .Select(li => li["LEID"]).Count() <= 0)
                             {
-                                // Any correction with RELTDate at or before EndDate counts as
-                                // filed, whatever its type.
-                                if (retroactiveTable.AsEnumerable().Where(rt => Convert.ToInt32(rt["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToDateTime(rt["RELTDate"]) <= EndDate).Select(rt => rt["RTID"]).Count() == 0)
+                                // A correction with RTType 2 whose range contains EndDate counts
+                                // as filed.
+                                if (retroactiveTable.AsEnumerable().Where(rt => Convert.ToInt32(rt["WUserID"]) == Convert.ToInt32(personDr["WUserID"]) && Convert.ToInt32(rt["RTType"]) == 2 && Convert.ToDateTime(rt["RETDate"]) <= EndDate && Convert.ToDateTime(rt["RELTDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() == 0)
                                 {
                                     AbsentEnd(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, LanguageSet.GetLanName("No"));
                                 }
