@@ -533,13 +533,13 @@ namespace CardReaderManageForm
                     if (!string.IsNullOrEmpty(SerID))
                     {
                         // SerID must parse as an Int32 from here on; Convert.ToInt32 throws
-                        // otherwise. First() on serviceTable throws when the ID has no service
-                        // row. Unlike the overtime row, this lookup has no Count guard.
+                        // otherwise. When the ID has no service row, the service name is shown
+                        // as a single space, as in the overtime row.
                         if (SerID != Guid.Empty.ToString())
                         {
 
                             //返回的班制ID有的默认为0
-                            dr["Services"] = serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(SerID)).Select(si => si["SerName"].ToString()).First();
+                            dr["Services"] = serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(SerID)).Select(si => si["SerName"].ToString()).DefaultIfEmpty(" ").First();
                             // Each service-date row is one clock-in/clock-out period of the shift.
                             // SerDateNo (1 to 3) picks which set of columns it fills.
                             foreach (DataRow drs in serviceDateTable.AsEnumerable().Where(sd => Convert.ToInt32(sd["SerID"]) == Convert.ToInt32(SerID)))
@@ -770,7 +770,7 @@ namespace CardReaderManageForm
                             // Here SerID must be numeric, or Convert.ToInt32 throws.
                             if (SerID != Guid.Empty.ToString())
                             {
-                                // Unlike the main row, a service ID with no service row does not
+                                // As in the main row, a service ID with no service row does not
                                 // throw here; it shows a blank name instead.
                                 if (serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(SerID)).Select(si => si["SerName"].ToString()).Count() >= 1)
                                 {
