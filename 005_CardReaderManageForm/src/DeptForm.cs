@@ -562,14 +562,15 @@ namespace CardReaderManageForm
 
         /// <summary>
         /// Runs once the worker has finished and closes loadSet. It reports success and logs a
-        /// success entry every time, including after work_DoWork has already reported and logged a
-        /// failure.
+        /// success entry only when work_DoWork has not already reported and logged a failure.
         /// </summary>
         private void work_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             loadSet.Opacity = 0;
             loadSet.IFTime = false;
             loadSet.Close();
+            if (e.Result is Exception)
+                return;
             MessageBox.Show(LanguageSet.GetLanName("ExportSuccess"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             string strShow = LanguageSet.GetLanName("DeptManage") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("DataOperationSec");
             LogConfig.LogInfoSet(
@@ -600,6 +601,7 @@ namespace CardReaderManageForm
             {
                 MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 CardReaderManageModel.ToolsHelper.ErorrLogSet(ee, "DeptForm.work_DoWork(object,EventArgs)", DateTime.Now, "部门信息导出");
+                e.Result = ee;
                 string strShow = LanguageSet.GetLanName("DeptManage") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("OperateFailure");
                 LogConfig.LogInfoSet(
                     strShow,
