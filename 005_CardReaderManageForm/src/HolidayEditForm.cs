@@ -509,6 +509,8 @@ namespace CardReaderManageForm
             catch (System.Exception ex)
             {
                 ToolsHelper.ErorrLogSet(ex, "HolidayEditForm.InsertInfo()", DateTime.Now, "添加节假日信息");
+                MessageBox.Show(LanguageSet.GetLanName("HolidayAddFaliur"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                throw;
             }
         }
 
@@ -529,8 +531,8 @@ namespace CardReaderManageForm
                     this.lblMessage.Text = LanguageSet.GetLanName("NameNull");
                     return;
                 }
-                // InsertInfo catches its own errors and shows its own message. The fields below
-                // are cleared even if the insert failed. The dates and times are kept so the next
+                // InsertInfo shows its own message. The fields below are cleared even if the
+                // insert reports failure, but kept if it throws. The dates and times are kept so the next
                 // entry can reuse them.
                 this.InsertInfo();
                 this.txtHDName.Text = string.Empty;
