@@ -410,14 +410,15 @@ namespace CardReaderManageForm
 
         /// <summary>
         /// Raised on the UI thread once work_DoWork returns, whether the export succeeded or
-        /// failed. It always reports and logs success, even after the failure path in work_DoWork
-        /// has already run.
+        /// failed. It reports and logs success only when work_DoWork did not take its failure path.
         /// </summary>
         private void work_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             loadSet.Opacity = 0;
             loadSet.IFTime = false;
             loadSet.Close();
+            if (e.Error != null || false.Equals(e.Result))
+                return;
             MessageBox.Show(LanguageSet.GetLanName("DataOperationSec"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             string loginfo = LanguageSet.GetLanName("Holiday") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("DataOperationSec");
             LogConfig.LogInfoSet(loginfo, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), LanguageSet.GetLanName("Holiday"), string.Empty);
@@ -426,8 +427,8 @@ namespace CardReaderManageForm
         /// <summary>
         /// Runs on a worker thread. It reads dgvHolidy and saveFileDialog1 while the loading dialog
         /// blocks the UI thread, so the grid and the dialog's file name must not change until
-        /// RunWorkerCompleted closes that dialog. Exceptions are caught here, so RunWorkerCompleted
-        /// still runs and still shows the success message and logs success after a failure.
+        /// RunWorkerCompleted closes that dialog. Exceptions are caught here and the result is set
+        /// to false, so RunWorkerCompleted does not report success after a failure.
         /// </summary>
         private void work_DoWork(object sender, DoWorkEventArgs e)
         {
@@ -454,6 +455,7 @@ namespace CardReaderManageForm
                 string loginfo = LanguageSet.GetLanName("Holiday") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("OperateFailure");
                 LogConfig.LogInfoSet(loginfo, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), LanguageSet.GetLanName("Holiday"), string.Empty);
                 MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                e.Result = false;
             }
         }
 
