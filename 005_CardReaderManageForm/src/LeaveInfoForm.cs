@@ -229,6 +229,10 @@ namespace CardReaderManageForm
                     loadSet.Opacity = 100;
                     loadSet.ShowDialog();
                 }
+                else
+                {
+                    IFSelectAll = false;
+                }
             }
             catch (Exception ex)
             {
@@ -600,8 +604,8 @@ namespace CardReaderManageForm
                     LeaveEditForm fm = new LeaveEditForm(dgvLeave.Rows[e.RowIndex].Cells["LEID"].Value.ToString(), dgvLeave.Rows[e.RowIndex].Cells["PerID"].Value.ToString());
                     if (fm.ShowDialog() == DialogResult.Yes)
                     {
-                        // Rebinds without re-sorting by PerNo and without reloading LeaveTab.
-                        CustomizeDgv(dgvLeave, LeaveTab.AsDataView());
+                        // Reloads the records and reapplies the active filters.
+                        Search();
                     }
                 }
             }
@@ -817,8 +821,10 @@ namespace CardReaderManageForm
             loadSet.IFTime = false;
             loadSet.Close();
 
-            // Success is shown and logged unconditionally. work_DoWork handles its own failures
-            // inside its catch.
+            // Success is shown and logged only when work_DoWork completed the write. work_DoWork
+            // handles its own failures inside its catch.
+            if (e.Error != null || !Equals(e.Result, true))
+                return;
             MessageBox.Show(LanguageSet.GetLanName("DataOperationSec"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             LogConfig.LogInfoSet(LanguageSet.GetLanName("Leave") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("DataOperationSec"),
@@ -837,6 +843,7 @@ namespace CardReaderManageForm
                     fs.Write(data, 0, data.Length);
                     fs.Flush();
                 }
+                e.Result = true;
             }
             catch (Exception ex)
             {
@@ -916,11 +923,9 @@ namespace CardReaderManageForm
                     }
                     else
                     {
-                        // Deselecting removes the first "id," match found anywhere in the string.
-                        // An id that ends another id can therefore strip the wrong part: removing
-                        // "2," from "12,2," leaves "1,2,". Keep that in mind if the id format
-                        // changes.
-                        LEIDString = LEIDString.Replace(dgvLeave.Rows[e.RowIndex].Cells["LEID"].Value.ToString() + ",", string.Empty);
+                        // Deselecting removes the matching "id," entry. A leading comma is added
+                        // for the match so only whole ids are removed, then dropped again.
+                        LEIDString = ("," + LEIDString).Replace("," + dgvLeave.Rows[e.RowIndex].Cells["LEID"].Value.ToString() + ",", ",").Substring(1);
 
                         LogDetail = LogDetail.Replace(dgvLeave.Rows[e.RowIndex].Cells["CName"].Value.ToString() + " " + dgvLeave.Rows[e.RowIndex].Cells["ATName"].Value.ToString() + " "
                          + dgvLeave.Rows[e.RowIndex].Cells["StartDate"].Value.ToString() + " - " + dgvLeave.Rows[e.RowIndex].Cells["EndDate"].Value.ToString() + "\r\n", string.Empty);
