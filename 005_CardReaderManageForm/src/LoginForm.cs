@@ -75,7 +75,7 @@ namespace CardReaderManageForm
                                         string FileName = n1.Attributes["name"].Value;
                                         string FileUrl = n1.Attributes["Url"].Value;
                                         string SaveFolder = Application.StartupPath + "\\UpdateTemp\\";
-                                        string SaveFilePath = SaveFolder + FileName;
+                                        string SaveFilePath = SaveFolder + Path.GetFileName(FileName);
                                         WebRequest myre = WebRequest.Create(FileUrl);
                                         WebResponse myrep = myre.GetResponse();
                                         long totalBytes = myrep.ContentLength;
@@ -160,7 +160,7 @@ namespace CardReaderManageForm
                                         string FileName = n1.Attributes["name"].Value;
                                         string FileUrl = n1.Attributes["Url"].Value;
                                         string SaveFolder = Application.StartupPath + "\\UpdateTemp\\";
-                                        string SaveFilePath = SaveFolder + FileName;
+                                        string SaveFilePath = SaveFolder + Path.GetFileName(FileName);
                                         WebRequest myre = WebRequest.Create(FileUrl);
                                         WebResponse myrep = myre.GetResponse();
                                         long totalBytes = myrep.ContentLength;
@@ -266,7 +266,7 @@ namespace CardReaderManageForm
                                         string FileName = n1.Attributes["name"].Value;
                                         string FileUrl = n1.Attributes["Url"].Value;
                                         string SaveFolder = Application.StartupPath + "\\UpdateTemp\\";
-                                        string SaveFilePath = SaveFolder + FileName;
+                                        string SaveFilePath = SaveFolder + Path.GetFileName(FileName);
                                         WebRequest myre = WebRequest.Create(FileUrl);
                                         WebResponse myrep = myre.GetResponse();
                                         long totalBytes = myrep.ContentLength;
@@ -413,7 +413,7 @@ namespace CardReaderManageForm
                         }
                         SR.Close();
                         SR.Dispose();
-                        if (contstr.Substring(contstr.Length - 2, 1) != ";") contstr += ";";
+                        if (contstr.Substring(contstr.Length - 1, 1) != ";") contstr += ";";
                         if (linktype == "access")
                         {
                             string temp = contstr.Substring(contstr.IndexOf("Data Source=") + 12, contstr.Length - (contstr.IndexOf("Data Source=") + 12)); ;
@@ -421,7 +421,7 @@ namespace CardReaderManageForm
                         }
                     }
                     this._dbPath = contstr.Substring(contstr.LastIndexOf('=') + 1, contstr.Length - (contstr.LastIndexOf('=') + 1));
-                    this._dbPath = this._dbPath.Substring(0, this._dbPath.Length - 2);
+                    this._dbPath = this._dbPath.Substring(0, this._dbPath.Length - 1);
                     DataConStr Cr = new DataConStr(contstr, linktype, dbpath);
                     DataConnection conn = new DataConnection(DataConStr.ConnString, DataConStr.LinkType);
                     LinkSeviceManage.Linkserver(DataConStr.ConnString, DataConStr.LinkType);
@@ -489,7 +489,7 @@ namespace CardReaderManageForm
                     }
                     else
                     {
-                        LanguageSet.LanguageInfoSet(DataVer.Languages);
+                        LanguageSet.LanguageInfoSet(DataVer != null ? DataVer.Languages : null);
                     }
                     LanguageSet.SetFormLan(this);
                     cobUserName.DataSource = UserInfoManager.GetUserInfoName(CardReaderManageModel.DataConnection.sqlConn, CardReaderManageModel.DataConnection.oledbConn);
@@ -765,7 +765,8 @@ namespace CardReaderManageForm
 
         private void cobUserName_TextChanged(object sender, EventArgs e)
         {
-            this.cobUserName.SelectedIndex = this.cobUserName.FindString(this.cobUserName.Text);
+            int index = this.cobUserName.FindString(this.cobUserName.Text);
+            if (index >= 0) this.cobUserName.SelectedIndex = index;
         }
 
 
