@@ -14,6 +14,7 @@ namespace CardReaderManageForm
 
         protected override void OnCheckedChanged(EventArgs e)
         {
+            base.OnCheckedChanged(e);
 
             MyPanelMouseEnter bpme = new MyPanelMouseEnter();
             bpme.Name = this.Name;
