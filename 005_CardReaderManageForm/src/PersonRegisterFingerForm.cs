@@ -218,6 +218,12 @@ namespace CardReaderManageForm
                                     Application.DoEvents();
                                 }
                             }
+                            else
+                            {
+                                lblMessage.Text = LanguageSet.GetLanName("FingerRegisterFailure");
+                                btnRegiter.Enabled = true;
+                                Application.DoEvents();
+                            }
                         }
                         else
                         {
@@ -424,6 +430,11 @@ namespace CardReaderManageForm
             try
             {
                 lblDeviceMessage.Text = string.Empty;
+                if (fingerNo >= 10)
+                {
+                    MessageBox.Show(LanguageSet.GetLanName("RegiterRule"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    return;
+                }
                 // Compares against the placeholder row's value rather than the selected index.
                 if (cobDevice.SelectedValue.ToString() == Guid.Empty.ToString())
                 {
