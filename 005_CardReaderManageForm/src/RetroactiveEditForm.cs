@@ -433,9 +433,11 @@ namespace CardReaderManageForm
                 {
                     DataTable serDateTab = ServiceInfoManager.GetServiceDateInfo
                            (dgvService.Rows[e.RowIndex].Cells["SerID"].Value.ToString(),DataConnection.sqlConn,DataConnection.oledbConn);
-                    // This clears the old labels but keeps SelectDateString, so in shift mode
-                    // times from shifts clicked earlier stay in the string.
+                    // This clears the old labels. In new-record shift mode SelectDateString is
+                    // reset as well, so only the clicked shift's times are kept.
                     flpnlDetail.Controls.Clear();
+                    if (string.IsNullOrEmpty(_RTID) && rbtnService.Checked)
+                        SelectDateString = string.Empty;
                     int flag = 1;
                     foreach (DataRow dr in serDateTab.Rows)
                     {
@@ -635,10 +637,13 @@ namespace CardReaderManageForm
             {
                 // This fires for every change of the checkbox cell, including the header's
                 // select-all and the grid being rebuilt by search. The IDs and log lines build up
-                // as text, so ticking a row twice adds it twice, while unticking removes all
-                // copies of it.
+                // as text; a row already in the text is not added again, and unticking removes
+                // it.
                 if (Convert.ToBoolean(dgvPerson.Rows[e.RowIndex].Cells[0].Value))
                 {
+                    if (("," + PerIDString).Contains("," + dgvPerson.Rows[e.RowIndex].Cells["PerID"].Value.ToString() + ":" +
+                            dgvPerson.Rows[e.RowIndex].Cells["WUserID"].Value.ToString() + ","))
+                        return;
                     // Each entry takes the form "PerID:WUserID,". InsertWork_DoWork and
                     // SerInsertWork_DoWork rely on the trailing comma.
                     PerIDString = PerIDString + dgvPerson.Rows[e.RowIndex].Cells["PerID"].Value.ToString() + ":" +
