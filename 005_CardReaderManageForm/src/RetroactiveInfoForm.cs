@@ -225,6 +225,10 @@ namespace CardReaderManageForm
                     loadSet.Opacity = 100;
                     loadSet.ShowDialog();
                 }
+                else
+                {
+                    IFSelectAll = false;
+                }
             }
             catch (Exception ex)
             {
@@ -556,9 +560,10 @@ namespace CardReaderManageForm
                     }
                     else
                     {
-                        // Removing "id," by text takes out that row's entry and leaves the others
+                        // Removing ",id," by text takes out that row's whole entry only (a leading
+                        // comma is added for the match and dropped again) and leaves the others
                         // comma-terminated.
-                        RTIDString = RTIDString.Replace(dgvRetroactive.Rows[e.RowIndex].Cells["RTID"].Value.ToString() + ",", string.Empty);
+                        RTIDString = ("," + RTIDString).Replace("," + dgvRetroactive.Rows[e.RowIndex].Cells["RTID"].Value.ToString() + ",", ",").Substring(1);
                         LogDetail = LogDetail.Replace(dgvRetroactive.Rows[e.RowIndex].Cells["CName"].Value.ToString() + " " + dgvRetroactive.Rows[e.RowIndex].Cells["RTDate"].Value.ToString() + "\r\n", string.Empty);
                     }
                 }
@@ -799,8 +804,8 @@ namespace CardReaderManageForm
         }
 
         /// <summary>
-        /// Runs after DoWork whether or not the write succeeded, so a success message and log entry
-        /// always follow. DoWork catches its own errors.
+        /// Runs after DoWork. A success message and log entry follow only when the write succeeded.
+        /// DoWork catches and reports its own errors.
         /// </summary>
         private void work_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
@@ -809,6 +814,7 @@ namespace CardReaderManageForm
             loadSet.Opacity = 0;
             loadSet.IFTime = false;
             loadSet.Close();
+            if (e.Result is bool && !(bool)e.Result) return;
             MessageBox.Show(LanguageSet.GetLanName("DataOperationSec"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Information);
             //添加导出日志
             string DetailTemp = LanguageSet.GetLanName("Retroactive") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("DataOperationSec");
@@ -835,6 +841,7 @@ namespace CardReaderManageForm
             {
                 //错误日志
                 ToolsHelper.ErorrLogSet(ex, "RetroactiveInfoForm.work_DoWork(object,EventArgs)", DateTime.Now, "导出补签信息");
+                e.Result = false;
                 string DetailTemp = LanguageSet.GetLanName("Retroactive") + "|" + LanguageSet.GetLanName("Export") + "|" + LanguageSet.GetLanName("OperateFailure");
                 LogConfig.LogInfoSet(DetailTemp, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), LanguageSet.GetLanName("Retroactive"), string.Empty);
                 MessageBox.Show(LanguageSet.GetLanName("OperateFailure"), LanguageSet.GetLanName("Mess"), MessageBoxButtons.OK, MessageBoxIcon.Information);
