@@ -57,6 +57,10 @@ namespace CardReaderManageForm
             // The grid is fully rebuilt on load and on each search, so column setup lives only
             // here.
             dgv.Columns.Clear();
+            // A rebuilt grid starts with nothing checked, so the picked IDs and log detail
+            // start empty too.
+            PerIDString = string.Empty;
+            LogDetail = string.Empty;
             // Only the columns defined below are shown, not every column of the person table.
             dgv.AutoGenerateColumns = false;
             dgv.AllowUserToDeleteRows = false;
@@ -335,8 +339,8 @@ namespace CardReaderManageForm
                 if (string.IsNullOrEmpty(txtPersonSearch.Text.Trim()))//如果为空，加载所有
                 {
                     this.lblSearch.Visible = true;
-                    // Rebuilding the grid adds a fresh, unchecked check column. PerIDString and
-                    // LogDetail still hold the earlier picks.
+                    // Rebuilding the grid adds a fresh, unchecked check column and clears
+                    // PerIDString and LogDetail.
                     CustomizeDgv(dgvPerson, personTab.AsDataView());
                 }
                 else//查询
@@ -405,7 +409,7 @@ namespace CardReaderManageForm
                 {
                     // Unchecking removes the row's exact "id," token and its log line by text
                     // replacement, so "3,7," becomes "7," after unchecking 3.
-                    PerIDString = PerIDString.Replace(dgvPerson.Rows[e.RowIndex].Cells["PerID"].Value.ToString() + ",", string.Empty);
+                    PerIDString = ("," + PerIDString).Replace("," + dgvPerson.Rows[e.RowIndex].Cells["PerID"].Value.ToString() + ",", ",").Substring(1);
                     LogDetail = LogDetail.Replace(dgvPerson.Rows[e.RowIndex].Cells["WUserID"].Value.ToString() + " " + dgvPerson.Rows[e.RowIndex].Cells["CName"].Value.ToString() + "\r\n", string.Empty);
                 }
             }
