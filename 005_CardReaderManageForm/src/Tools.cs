@@ -154,8 +154,8 @@ namespace CardReaderManageForm
             System.Drawing.Imaging.ImageFormat format = image.RawFormat;
             using (MemoryStream ms = new MemoryStream())
             {
-                // Only JPEG, PNG, BMP, GIF and icon sources are written. For any other RawFormat
-                // nothing is saved and an empty array is returned.
+                // JPEG, PNG, BMP, GIF and icon sources are written as they are. Any other RawFormat
+                // is saved as PNG.
                 if (format.Equals(ImageFormat.Jpeg))
                 {
                     image.Save(ms, ImageFormat.Jpeg);
@@ -175,6 +175,10 @@ namespace CardReaderManageForm
                 else if (format.Equals(ImageFormat.Icon))
                 {
                     image.Save(ms, ImageFormat.Icon);
+                }
+                else
+                {
+                    image.Save(ms, ImageFormat.Png);
                 }
                 byte[] buffer = new byte[ms.Length];
                 //Image.Save()会改变MemoryStream的Position，需要重新Seek到Begin
@@ -465,7 +469,7 @@ namespace CardReaderManageForm
             {
                 if (item is TreeView)
                 {
-                    foreach (var tnitem in ((TreeView)item).Nodes)
+                    foreach (var tnitem in new System.Collections.ArrayList(((TreeView)item).Nodes))
                     {
                         foreach (DataRow row in dt.Rows)
                         {
@@ -517,7 +521,7 @@ namespace CardReaderManageForm
         /// <param name="tn"></param>
         private static void removNode(TreeNode tn, string autag)
         {
-            foreach (var tnitem in tn.Nodes)
+            foreach (var tnitem in new System.Collections.ArrayList(tn.Nodes))
             {
                 if (((TreeNode)tnitem) != null)
                 {
@@ -532,10 +536,10 @@ namespace CardReaderManageForm
         private static void MenupBind(ToolStripMenuItem tm, string autag)
         {
 
-            // Every drop-down entry is cast to ToolStripMenuItem, so entries of another type throw
-            // here.
+            // Drop-down entries that are not ToolStripMenuItem, such as separators, are skipped.
             foreach (var dditem in tm.DropDownItems)
             {
+                if (!(dditem is ToolStripMenuItem)) continue;
                 //如果没权限的节点不显示
                 if ((((ToolStripMenuItem)dditem).Tag == null ? string.Empty : ((ToolStripMenuItem)dditem).Tag.ToString()) == autag) ((ToolStripMenuItem)dditem).Visible = false; else MenupBind(((ToolStripMenuItem)dditem), autag);
             }
@@ -551,6 +555,7 @@ namespace CardReaderManageForm
                 {
                     foreach (var dditem in ((ToolStripDropDownButton)tm).DropDownItems)
                     {
+                        if (!(dditem is ToolStripMenuItem)) continue;
                         //如果没权限的节点不显示
                         if ((((ToolStripMenuItem)dditem).Tag == null ? string.Empty : ((ToolStripMenuItem)dditem).Tag.ToString()) == autag) ((ToolStripMenuItem)dditem).Visible = false; else MenupBind(((ToolStripMenuItem)dditem), autag);
                     }
