@@ -151,13 +151,11 @@ namespace CardReaderManageDAL
             string dbIdentifier = "[" + (databasename ?? string.Empty).Replace("]", "]]") + "]";
             string dbLiteral = (databasename ?? string.Empty).Replace("'", "''");
             string pathLiteral = (backuptodatabase ?? string.Empty).Replace("'", "''");
-            // The file name is path\ + name + year + month + day + minute, with no zero padding
-            // and no hour. For month 3, day 5, minute 7 the tail is "357.bak", so two runs can map
-            // to the same file. noinit appends to an existing file instead of overwriting it.
+            // The file name is path\ + name + the date and time as yyyyMMddHHmmss, so each backup
+            // gets a file of its own. noinit appends to an existing file instead of overwriting it.
             string sqltext = "use master" + ";" + "backup database " + dbIdentifier +
                          " to disk=N'" + pathLiteral + @"\" + dbLiteral +
-                         DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Date.Day.ToString()
-                         + DateTime.Now.Minute.ToString() + ".bak'" + "with noinit,nounload,name=N'" + dbLiteral +
+                         DateTime.Now.ToString("yyyyMMddHHmmss") + ".bak'" + "with noinit,nounload,name=N'" + dbLiteral +
                          "',noskip,stats=10,noformat";
             return DBHelper.BakReductSql(sqltext, true, databasename, sqlconnection);
         }

@@ -125,12 +125,9 @@ namespace CardReaderManageDAL
         /// <param name="backuptodatabase">备份的目的文件夹位置</param>
         public static bool BackUpDataBase(string databasename, string backuptodatabase, SqlConnection sqlconnection)
         {
-            // Year, month, day and minute are appended with no padding and no hour. For example,
-            // month 1 with day 12 and month 11 with day 2 both produce "112", so two backups can
-            // get the same file name.
+            // The date and time are appended as yyyyMMddHHmmss, so each backup gets a file of its own.
             string backupfile = backuptodatabase +
-                "\\" + databasename + DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Date.Day.ToString() +
-                DateTime.Now.Minute.ToString() + ".bak";
+                "\\" + databasename + DateTime.Now.ToString("yyyyMMddHHmmss") + ".bak";
             // The statement switches to master first, because a database cannot be backed up while
             // it is the current one. noinit appends to an existing file instead of overwriting it.
             string sqlstr = "use master;backup database " + QuoteName(databasename) + " to disk=N'" + EscapeLiteral(backupfile) +
