@@ -77,6 +77,7 @@ namespace SqlServerStandIn
             c.Open();
             c.CreateCollation("CI", (a, b) => string.Compare(a.TrimEnd(' '), b.TrimEnd(' '), StringComparison.OrdinalIgnoreCase));
             c.CreateFunction("tsql_dt", (object v) => v is string s ? (object)Dates.Canonical(s, true) ?? s : v);
+            c.CreateFunction("tsql_date", (object v) => v is string s && Dates.Parse(s, true) is DateTime d ? Dates.Canonical(d.Date) : v);
             c.CreateFunction("tsql_isdate", (object v) => !(v is string s) || Dates.Parse(s, true) != null);
             c.CreateFunction("tsql_str", (object v, long n) => v == null ? null : Text(v).Length > n ? Text(v).Substring(0, (int)n) : Text(v));
             c.CreateFunction("tsql_left", (string s, long n) => s == null ? null : s.Length > n ? s.Substring(0, (int)n) : s);

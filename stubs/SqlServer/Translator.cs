@@ -281,7 +281,8 @@ namespace SqlServerStandIn
                             var args = Commas(t, next + 1, close);
                             string type = string.Concat(t.Skip(args[0].Item1).Take(args[0].Item2 - args[0].Item1).Where(x => x.Type != TT.Ws).Select(x => x.Text)).ToLowerInvariant();
                             string value = Translate(t, args[1].Item1, args[1].Item2, p);
-                            if (type.StartsWith("date") || type.StartsWith("smalldate")) sb.Append("tsql_dt(" + value + ")");
+                            if (type == "date") sb.Append("tsql_date(" + value + ")");
+                            else if (type.StartsWith("date") || type.StartsWith("smalldate")) sb.Append("tsql_dt(" + value + ")");
                             else if (textTypes.Any(x => type.StartsWith(x)))
                                 sb.Append("(tsql_str(" + value + ", " + (type.Contains("(") && int.TryParse(type.Split('(', ')')[1], out int size) ? size : 30) + ") COLLATE CI)");
                             else sb.Append("CAST(" + value + (type.Contains("int") ? " AS INTEGER)" : type.Contains("float") || type.Contains("dec") ? " AS REAL)" : " AS TEXT)"));
