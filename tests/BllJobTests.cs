@@ -104,6 +104,9 @@ namespace CardReaderManage.Tests
             Assert.Equal(7, week.Length);
             Assert.Equal(p.CName, week[0]["CName"]);
             Assert.Equal(serID, PersonSchedInfoManager.GetWeekSchedSerByPerIDAndPsDate(p.PerID, start.AddDays(2), C, null));
+            // Dropping the time of day from the schedule dates keeps each date.
+            Assert.True(PersonSchedInfoManager.UpDateWeekSchedPSDate(C, null) >= 7);
+            Assert.Equal(serID, PersonSchedInfoManager.GetWeekSchedSerByPerIDAndPsDate(p.PerID, start.AddDays(2), C, null));
             Assert.Empty(Rows(PersonSchedInfoManager.GetWeekSchedInfo(end.AddDays(1), end.AddDays(9), C, null), "PSID='" + p.PerID + "'"));
 
             Assert.True(PersonSchedInfoManager.Delete(true, true, new[] { p.PerID }, start, start.AddDays(2), C, null));
@@ -135,6 +138,8 @@ namespace CardReaderManage.Tests
             Assert.Equal(late + 7, AttendanceRulesManager.GetAttendanceRulesByID(rules.ARID, C, null).LateTime);
             rules.LateTime = late;
             Assert.True(AttendanceRulesManager.Update(rules, new List<WeekWriteInfo>(), C, null));
+            // The rules alone, as one row.
+            Assert.Equal(1, AttendanceRulesManager.Update(rules, C, null));
 
             int atid = AttendanceTypeManager.GetATID(C, null) + 1;
             string name = "Study leave " + NewID();
@@ -242,6 +247,11 @@ namespace CardReaderManage.Tests
             Assert.Equal(new[] { dept.DeptName, dept.DeptName }, byDept.Rows.Cast<DataRow>().Select(r => r["DeptName"]));
             Assert.Equal(evening, UserLogInfoManager.GetUserLogInfoTableByUserNoAndDate((int)p.WUserID, "2003", "4", "6", C, null).Rows[0]["RcordDate"]);
             Assert.Equal(1, UserLogInfoManager.GetUserLogCount((int)p.WUserID, "2003", "4", "5", "8", "1", "2", C, null));
+            // Correcting the morning punch leaves the evening one as it was.
+            UserLogInfo corrected = Punch(p, morning.AddMinutes(4), devID);
+            corrected.ULID = UserLogInfoManager.GetUserLogInfoByUserID((int)p.WUserID, C, null).Select("Days='5'")[0]["ULID"].ToString();
+            Assert.Equal(1, UserLogInfoManager.UpdateUserLog(corrected, C, null));
+            Assert.Equal(evening, UserLogInfoManager.GetUserLogInfoTableByUserNoAndDate((int)p.WUserID, "2003", "4", "6", C, null).Rows[0]["RcordDate"]);
             Assert.True(UserLogInfoManager.DeleteUserLogDate("2003-04-06", C, null) >= 1);
             Assert.Single(UserLogInfoManager.GetUserLogInfoByUserID((int)p.WUserID, C, null).Rows);
 
