@@ -13,7 +13,7 @@ namespace CardReaderManage.Tests
     /// <summary>
     /// The attendance reports (detail, summary, abnormal) computed by the screens' own code from records in the database:
     /// a person on a fixed 09:00-18:00 shift punches on time on Monday, late on Tuesday and not at all on Wednesday;
-    /// and issue 14's week on the seeded default shift: Alice late, early, absent, then on sick leave; Bob's Thursday
+    /// and a week on the seeded default shift: Alice late, early, absent, then on sick leave; Bob's Thursday
     /// clock-in a correction; Alice's correction on the Saturday after.
     /// </summary>
     [Collection("sql")]
@@ -79,7 +79,7 @@ namespace CardReaderManage.Tests
             Assert.Equal("30", days[1]["LateMinuteOne"]);
             Assert.Equal("*", days[2]["AttendanceDateOne"]);
 
-            // issue 14's week: Bob's Thursday clock-in is a correction inside the clock-in window; Alice's Friday is sick leave
+            // The week on the default shift: Bob's Thursday clock-in is a correction inside the clock-in window; Alice's Friday is sick leave
             using (var form = new AttendanceDetailForm())
                 detail = form.Statistic(Week, Week.AddDays(5), dept, null);
             Func<int, int, DataRow> day = (no, d) => detail.Select("PerNo='" + no + "'").Single(r => r["ViewDate"].ToString().StartsWith(Week.AddDays(d).ToShortDateString()));
@@ -97,7 +97,7 @@ namespace CardReaderManage.Tests
             DataRow ann = summary.Select("Number='" + wUserID + "'").Single();
             Assert.Equal(new object[] { 3, 2, 1, 0, 1 }, new[] { "ShouldDay", "RealDay", "Late", "LeaveEarly", "Absent" }.Select(c => ann[c]));
 
-            // issue 14's week: a correction fills Bob's Thursday clock-in, Alice's leave day is not attended, her Saturday
+            // The week on the default shift: a correction fills Bob's Thursday clock-in, Alice's leave day is not attended, her Saturday
             // correction is outside the period, and her sick leave over the whole shift is one day
             using (var form = new AttendanceSummaryForm())
                 summary = form.Statistic(Week, Week.AddDays(5), dept, null);
