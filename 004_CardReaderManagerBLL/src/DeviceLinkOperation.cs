@@ -285,7 +285,7 @@ namespace CardReaderManagerBLL
                     // info was saved.
                     if (res)
                     {
-                        linkinfo.MacAdd = Tool.NewMethod(PAR.cMAC_Addr);
+                        linkinfo.MacAdd = Tool.MacToString(PAR.cMAC_Addr);
                     }
                     if (System_InfoService.InsertSystemInfo(linkinfo, sqlconnection, oleconnection) <= 0)
                     {
@@ -335,7 +335,7 @@ namespace CardReaderManagerBLL
                     linkinfo.RecordNumber = Convert.ToInt32(geT_SYS_INFO.AttLogNum);
                     if (res)
                     {
-                        linkinfo.MacAdd = Tool.NewMethod(PAR.cMAC_Addr);
+                        linkinfo.MacAdd = Tool.MacToString(PAR.cMAC_Addr);
                     }
                 }
                 else

@@ -201,62 +201,62 @@ namespace CardReaderManagerBLL
         {
             // Counts seconds from 2000-01-01 00:00:00 with no time-zone shift. Example: 2001-03-01
             // 00:00 gives (366 + 59) * 86400 = 36720000.
-            long xmsecond = 0;
-            long xminusecond = 60;
-            long xhatsueco = 3600;
-            long xmany = 86400;
-            long eusc = 2000;
+            long seconds = 0;
+            long secondsPerMinute = 60;
+            long secondsPerHour = 3600;
+            long secondsPerDay = 86400;
+            long startYear = 2000;
             // These are cumulative days before each month in a non-leap year; the +1 below adds
             // Feb 29 for months after February in a leap year.
-            long[] cmsudaysThanMonth = { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
-            long[] sycudaysThanYear = { 365, 366 };
-            long dusualys = 0;
+            long[] daysBeforeMonth = { 0, 31, 59, 90, 120, 151, 181, 212, 243, 273, 304, 334 };
+            long[] daysInYear = { 365, 366 };
+            long leapYears = 0;
 
-            xmsecond = xmsecond + xdatenow.Second;
-            xmsecond = xmsecond + xminusecond * xdatenow.Minute;
-            xmsecond = xmsecond + xhatsueco * xdatenow.Hour;
-            xmsecond = xmsecond + (xdatenow.Day - 1) * xmany;
+            seconds = seconds + xdatenow.Second;
+            seconds = seconds + secondsPerMinute * xdatenow.Minute;
+            seconds = seconds + secondsPerHour * xdatenow.Hour;
+            seconds = seconds + (xdatenow.Day - 1) * secondsPerDay;
             if (System.DateTime.IsLeapYear(xdatenow.Year) && xdatenow.Month > 2)
             {
-                xmsecond = xmsecond + (cmsudaysThanMonth[xdatenow.Month - 1] + 1) * xmany;
+                seconds = seconds + (daysBeforeMonth[xdatenow.Month - 1] + 1) * secondsPerDay;
             }
             else
             {
-                xmsecond = xmsecond + cmsudaysThanMonth[xdatenow.Month - 1] * xmany;
+                seconds = seconds + daysBeforeMonth[xdatenow.Month - 1] * secondsPerDay;
             }
-            long xmsss = xdatenow.Year - eusc;
+            long years = xdatenow.Year - startYear;
             // Counts leap years from 2000 up to the year before the given one. Years before 2000
-            // make xmsss negative, so the loop is skipped and the result comes out negative.
-            for (int i = 0; i < xmsss; i++)
+            // make years negative, so the loop is skipped and the result comes out negative.
+            for (int i = 0; i < years; i++)
             {
-                if (System.DateTime.IsLeapYear(int.Parse((eusc + i).ToString())))
+                if (System.DateTime.IsLeapYear((int)(startYear + i)))
                 {
-                    dusualys++;
+                    leapYears++;
                 }
             }
-            xmsecond = xmsecond + ((xmsss - dusualys) * sycudaysThanYear[0] + dusualys * sycudaysThanYear[1]) * xmany;
-            return xmsecond.ToString();
+            seconds = seconds + ((years - leapYears) * daysInYear[0] + leapYears * daysInYear[1]) * secondsPerDay;
+            return seconds.ToString();
         }
 
         //将混杂IP地址转换用“:”分割的字符串进行显示
-        public static string NewMethod(byte[] comm_par)
+        public static string MacToString(byte[] comm_par)
         {
-            string MacSress = string.Empty;
+            string macAddress = string.Empty;
 
             for (int i = 0; i <= comm_par.Length - 1; i++)
             {
                 if (i == 0)
                 {
                     // No zero padding: 0x0A becomes "a", so {0x0A, 0xFF} gives "a:ff".
-                    MacSress += System.Convert.ToString(comm_par[i], 16);
+                    macAddress += System.Convert.ToString(comm_par[i], 16);
                 }
                 else
                 {
-                    MacSress = MacSress + ":" + System.Convert.ToString(comm_par[i], 16);
+                    macAddress = macAddress + ":" + System.Convert.ToString(comm_par[i], 16);
                 }
             }
 
-            return MacSress;
+            return macAddress;
         }
     }
 }
