@@ -403,7 +403,7 @@ namespace CardReaderManageForm
             {
                 var SeeRes = Convert.ToBoolean(dt.Rows[0]["SeeRes"]);
                 var ControlRes = Convert.ToBoolean(dt.Rows[0]["ControlRes"]);
-                NewMethod(form.Controls, SeeRes, ControlRes);
+                ControlPermission(form.Controls, SeeRes, ControlRes);
 
             }
         }
@@ -420,7 +420,7 @@ namespace CardReaderManageForm
         /// the neutral tags Clear, Search, Export, Print and Cancel. A tagged control is not
         /// searched further; only untagged ones or neutral-tagged ones are recursed into.
         /// </summary>
-        private static void NewMethod(System.Windows.Forms.Control.ControlCollection cons, bool SeeRes, bool ControlRes)
+        private static void ControlPermission(System.Windows.Forms.Control.ControlCollection cons, bool SeeRes, bool ControlRes)
         {
             foreach (System.Windows.Forms.Control item in cons)
             {
@@ -450,7 +450,7 @@ namespace CardReaderManageForm
                 }
                 else
                 {
-                    NewMethod(item.Controls, SeeRes, ControlRes);
+                    ControlPermission(item.Controls, SeeRes, ControlRes);
                 }
 
             }
