@@ -31,7 +31,7 @@ namespace CardReaderManage.Tests
             while (!File.Exists(Path.Combine(root, "CardReaderManage.sln"))) root = Path.GetDirectoryName(root);
             string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "net10.0", "SqlServer.dll");
             if (!File.Exists(dll)) throw new FileNotFoundException("Build the solution first: the SQL Server stand-in is missing", dll);
-            string script = Path.Combine(root, "002_CardReaderManageDAL", "CreatedataBase.sql");
+            string script = Path.Combine(root, "CardReaderManageDAL", "CreatedataBase.sql");
 
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
