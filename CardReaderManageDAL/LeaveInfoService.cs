@@ -48,7 +48,7 @@ namespace CardReaderManageDAL
 
         public static int GetLeaveInfoByUserIDAndDate(string PerID, DateTime nowDay, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
-            string sql = "select * from LeaveInfo where PerID=@PerID and StartDate<=@NowDay and EndDate>=@NowDay";
+            string sql = "select count(*) from LeaveInfo where PerID=@PerID and StartDate<=@NowDay and EndDate>=@NowDay";
 
             // The "access" link type sends the query through OleDb. Any other value falls through
             // to SQL Server below.
@@ -72,8 +72,11 @@ namespace CardReaderManageDAL
 
         public static DataTable GetLeaveInfoTable(DateTime startDate, DateTime endDate, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
-            string sql = "select LEID,PerID,StartDate,EndDate,PerNo,ATID from LeaveInfo";
-            return LinkServer.IFLinkTypeTable(sql, sqlconnection, oleconnection);
+            // Every leave record that overlaps the range, endpoints included. The parameters follow
+            // the order of the placeholders, as OleDb binds them by position.
+            string sql = "select LEID,PerID,StartDate,EndDate,PerNo,ATID from LeaveInfo where StartDate<=@EndDate and EndDate>=@StartDate";
+            SqlParameter[] sp = { new SqlParameter("@EndDate", endDate), new SqlParameter("@StartDate", startDate) };
+            return LinkServer.IFLinkTypeTable(sql, sqlconnection, oleconnection, sp);
         }
 
         /// <summary>
@@ -99,7 +102,7 @@ namespace CardReaderManageDAL
             // Only counts a record that covers the whole requested range. A record from the 1st to
             // the 31st covers a request from the 10th to the 12th, but a record from the 11th to
             // the 31st does not.
-            string sql = "select * from LeaveInfo where PerID=@PerID and StartDate<=@StartDate and EndDate>=@EndDate";
+            string sql = "select count(*) from LeaveInfo where PerID=@PerID and StartDate<=@StartDate and EndDate>=@EndDate";
 
             if (LinkServer.LinkType == "access")
             {
@@ -266,14 +269,18 @@ namespace CardReaderManageDAL
 
         /// <summary>
         /// Turns a value into text for a quoted SQL literal. Null becomes an empty string, and each
-        /// single quote is doubled, so O'Neil becomes O''Neil. Dates use the current culture's
-        /// ToString form.
+        /// single quote is doubled, so O'Neil becomes O''Neil. Dates are written as
+        /// yyyy-MM-dd HH:mm:ss, whatever the current culture.
         /// </summary>
         private static string SqlText(object value)
         {
             if (value == null)
             {
                 return string.Empty;
+            }
+            if (value is DateTime)
+            {
+                return ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss");
             }
             return value.ToString().Replace("'", "''");
         }
