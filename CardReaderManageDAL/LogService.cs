@@ -70,9 +70,9 @@ namespace CardReaderManageDAL
                     }
                     else
                     {
-                        // The server branch converts the whole LogDate text, not only its first
-                        // ten characters as the Access branch does.
-                        sql += string.Format(" convert(datetime,LogDate) between '{0}' and '{1}'and",
+                        // The server branch likewise compares only the first ten characters of
+                        // LogDate, so a log later on the end day is still found.
+                        sql += string.Format(" convert(datetime,LEFT(LogDate,10)) between '{0}' and '{1}'and",
                             startDate, endDate);
                     }
                 }

@@ -152,8 +152,8 @@ namespace CardReaderManageDAL
         }
         /// <summary>
         /// Builds one literal SQL statement per entry and hands the whole set to LinkServer, which
-        /// picks the provider. PerNo is written unquoted as a number. PWTDate is written with
-        /// DateTime's default ToString, so its text follows the current culture.
+        /// picks the provider. PerNo is written unquoted as a number. PWTDate is written as
+        /// yyyy-MM-dd HH:mm:ss, whatever the current culture.
         /// </summary>
         public static bool Insert(IList<PersonWorkTime> pwtList, SqlConnection sqlconnection, OleDbConnection oleconnection)
         {
@@ -162,7 +162,7 @@ namespace CardReaderManageDAL
             foreach (PersonWorkTime pwt in pwtList)
             {
                 SQLStrings[i] = string.Format("insert into PersonWorkTime(PWTID,PerID,PerNo,SerID,PWTDate) values('{0}','{1}',{2},'{3}','{4}')",
-                    EscapeSql(pwt.PWTID), EscapeSql(pwt.PerID), pwt.PerNo, EscapeSql(pwt.SerID), pwt.PWTDate);
+                    EscapeSql(pwt.PWTID), EscapeSql(pwt.PerID), pwt.PerNo, EscapeSql(pwt.SerID), pwt.PWTDate.ToString("yyyy-MM-dd HH:mm:ss"));
                 i++;
             }
             return LinkServer.IFLinkTypeBatch(SQLStrings, sqlconnection, oleconnection);
@@ -180,13 +180,13 @@ namespace CardReaderManageDAL
                     // Access date literals are wrapped in #...#. The SQL Server branch puts the
                     // same value in single quotes instead.
                     SQLStrings[i] = string.Format("delete from PersonWorkTime where PerID='{0}'and PWTDate=#{1}# ",
-                        EscapeSql(dpwt.PerID), dpwt.PWTDate);
+                        EscapeSql(dpwt.PerID), dpwt.PWTDate.ToString("yyyy-MM-dd HH:mm:ss"));
                     i++;
                 }
                 foreach (PersonWorkTime pwt in pwtList)
                 {
                     SQLStrings[i] = string.Format("insert into PersonWorkTime(PWTID,PerID,PerNo,SerID,PWTDate) values('{0}','{1}',{2},'{3}','{4}')",
-                        EscapeSql(pwt.PWTID), EscapeSql(pwt.PerID), pwt.PerNo, EscapeSql(pwt.SerID), pwt.PWTDate);
+                        EscapeSql(pwt.PWTID), EscapeSql(pwt.PerID), pwt.PerNo, EscapeSql(pwt.SerID), pwt.PWTDate.ToString("yyyy-MM-dd HH:mm:ss"));
                     i++;
                 }
                 
@@ -199,13 +199,13 @@ namespace CardReaderManageDAL
                 {
                     // SQL Server form of the same delete, with the date as a quoted string.
                     SQLStrings[i] = string.Format("delete from PersonWorkTime where PerID='{0}' and PWTDate='{1}'",
-                         EscapeSql(dpwt.PerID), dpwt.PWTDate);
+                         EscapeSql(dpwt.PerID), dpwt.PWTDate.ToString("yyyy-MM-dd HH:mm:ss"));
                     i++;
                 }
                 foreach (PersonWorkTime pwt in pwtList)
                 {
                     SQLStrings[i] = string.Format("insert into PersonWorkTime(PWTID,PerID,PerNo,SerID,PWTDate) values('{0}','{1}',{2},'{3}','{4}')",
-                        EscapeSql(pwt.PWTID), EscapeSql(pwt.PerID), pwt.PerNo, EscapeSql(pwt.SerID), pwt.PWTDate);
+                        EscapeSql(pwt.PWTID), EscapeSql(pwt.PerID), pwt.PerNo, EscapeSql(pwt.SerID), pwt.PWTDate.ToString("yyyy-MM-dd HH:mm:ss"));
                     i++;
                 }
                 // The statements are passed to DBHelper in array order, deletes first.

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using CardReaderManageModel;
 using CardReaderManagerBLL;
 using Xunit;
@@ -119,6 +121,14 @@ namespace CardReaderManage.Tests
             Assert.True(PersonWorkTimeManager.Insert(new List<PersonWorkTime> { work }, new List<PersonWorkTime> { work }, C, null));
             Assert.Equal(work.PWTID, PersonWorkTimeManager.GetPerWorkTimeByPerID(p.PerID, start, C, null).Rows.Cast<DataRow>().Single()["PWTID"]);
             Assert.Equal(1, PersonWorkTimeManager.Delete(p.PerID, C, null));
+            // Written where the culture puts the day first, the day keeps its date.
+            work.PWTID = NewID();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            try { Assert.True(PersonWorkTimeManager.Insert(new List<PersonWorkTime> { work }, C, null)); }
+            finally { Thread.CurrentThread.CurrentCulture = culture; }
+            Assert.Equal(work.PWTID, PersonWorkTimeManager.GetPerWorkTimeByPerID(p.PerID, start, C, null).Rows.Cast<DataRow>().Single()["PWTID"]);
+            Assert.Equal(1, PersonWorkTimeManager.Delete(p.PerID, C, null));
 
             // The week's working days.
             bool wednesday = WeekWriteManger.GetWeekWriteContentByNo(4, C, null);
@@ -229,6 +239,7 @@ namespace CardReaderManage.Tests
             Assert.Equal(user, LogManager.GetLogInfoByID(log.LogID, C, null).Rows[0]["LogUser"]);
             Assert.Single(LogManager.GetLogInfoSearch(new DateTime(2001, 2, 1), new DateTime(2001, 2, 28), true, user, C, null).Rows);
             Assert.Empty(LogManager.GetLogInfoSearch(new DateTime(2001, 3, 1), new DateTime(2001, 3, 31), true, user, C, null).Rows);
+            Assert.Single(LogManager.GetLogInfoSearch(new DateTime(2001, 2, 1), new DateTime(2001, 2, 3), true, user, C, null).Rows);
             Assert.Equal(1, LogManager.Delete(log.LogID, C, null));
             Assert.Empty(LogManager.GetLogInfoSearch(DateTime.Now, DateTime.Now, false, user, C, null).Rows);
 
