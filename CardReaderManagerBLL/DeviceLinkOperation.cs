@@ -420,8 +420,10 @@ namespace CardReaderManagerBLL
             try
             {
                 ushort wUserID = 0;
+                // One template buffer for every user and finger, so the stack does not grow with them.
+                byte* buf = stackalloc byte[1024];
                 byte Exists = DevicePublic.GetNextUserID(ref wUserID);
-                if (Exists == 1)
+                while (Exists == 1)
                 {
                     if (wUserID != 0)
                     {
@@ -475,10 +477,6 @@ namespace CardReaderManagerBLL
                                 personlist.Add(Person);
                                 for (int i = 0; i < Person.FpCnt; i++)
                                 {
-                                    // Each stackalloc inside the loop stays allocated until
-                                    // GetPerson returns, so stack use adds up across fingers and
-                                    // recursion levels.
-                                    byte* buf = stackalloc byte[1024];
                                     ushort len = 0;
                                     ushort wEffectrow1 = 0;
                                     bool isgetonefinger = DevicePublic.GetUserFP((ushort)Person.WUserID, (ushort)i, buf, ref len, ref wEffectrow1);
@@ -530,7 +528,6 @@ namespace CardReaderManagerBLL
                             personlist.Add(Person);
                             for (int i = 0; i < Person.FpCnt; i++)
                             {
-                                byte* buf = stackalloc byte[1024];
                                 ushort len = 0;
                                 ushort wEffectrow1 = 0;
                                 bool isgetonefinger = DevicePublic.GetUserFP((ushort)Person.WUserID, (ushort)i, buf, ref len, ref wEffectrow1);
@@ -547,10 +544,9 @@ namespace CardReaderManagerBLL
                             }
                         }
 
-                        // Recurses once for each user, so the stack depth grows with the number of
-                        // users. Recursion stops when GetNextUserID returns anything but 1, or
-                        // returns user ID 0.
-                        GetPerson(personlist, devID, finger);
+                        // Loops once for each user. It stops when GetNextUserID returns anything
+                        // but 1, or returns user ID 0.
+                        Exists = DevicePublic.GetNextUserID(ref wUserID);
                     }
                     else
                         return;
@@ -1318,8 +1314,8 @@ namespace CardReaderManagerBLL
                 {
                     DevicePublic.CmdGetCommLastStatus(buf1, ref wEffectrow);
 
-                    // A zero status byte returns 0, the same value a successful upload with
-                    // wEffectrow 0 yields. -1 means the retry also failed.
+                    // A zero status byte returns -1 at once; otherwise the upload is retried,
+                    // and -1 means the retry also failed.
                     if (*buf1 != 0)
                     {
                         flag = DevicePublic.uploadFP((uint)wUserID, (ushort)(fingerinfo.FPNo - 1), fingerinfo.FPdate, ref wEffectrow);
@@ -1334,7 +1330,7 @@ namespace CardReaderManagerBLL
                     }
                     else
                     {
-                        effectrow = 0;
+                        effectrow = -1;
                     }
                 }
                 return effectrow;

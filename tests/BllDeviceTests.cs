@@ -75,6 +75,19 @@ namespace CardReaderManage.Tests
             IList<PerFingerInfo> fingers = new List<PerFingerInfo>();
             string message = string.Empty;
             Assert.True(DeviceLinkOperation.GetUserInfo(dev.DevID, ref persons, ref message, ref fingers, C, null));
+            // A device holding thousands of users, each with ten templates, is read to its last user.
+            for (int id = 1; id <= 3000; id++)
+            {
+                Assert.Equal(0, DeviceLinkOperation.SetPerson(new PersonInfo { WUserID = id, CName = "User " + id, CRemark = "", DwCardNum = "", WRegTime = p.WRegTime, CGateTZ = new byte[3] }));
+                for (int slot = 1; slot <= 10; slot++)
+                    Assert.Equal(0, DeviceLinkOperation.SetPerFinger(id, new PerFingerInfo { FPNo = slot, FPdate = template }));
+            }
+            ushort effect = 0;
+            Assert.True(DevicePublic.GetAllUserIndex(ref effect));
+            IList<PersonInfo> all = new List<PersonInfo>();
+            IList<PerFingerInfo> allFingers = new List<PerFingerInfo>();
+            DeviceLinkOperation.GetPerson(all, dev.DevID, allFingers);
+            Assert.Equal(new[] { 3001, 30001 }, new[] { all.Count, allFingers.Count });
             DeviceLinkOperation.DeviceDeConnection();
 
             PersonInfo user = Assert.Single(persons);
