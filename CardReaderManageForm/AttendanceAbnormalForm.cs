@@ -750,8 +750,8 @@ namespace CardReaderManageForm
                                 DateTime StartDate = Convert.ToDateTime(i.ToShortDateString() + " " + Convert.ToDateTime(s["StartDate"]).ToShortTimeString());
                                 
                                 // RegistrStart and RegistrEnd are always placed on the current
-                                // day, even for cross-day shifts. They are not used for the checks
-                                // below.
+                                // day, even for cross-day shifts. RegistrStart opens the clock-in
+                                // search below; RegistrEnd is not used for the checks.
                                 DateTime RegistrStart = Convert.ToDateTime(i.ToShortDateString() + " " + Convert.ToDateTime(s["RegistrStart"]).ToShortTimeString());
 
                                 DateTime RegistrEnd = Convert.ToDateTime(i.ToShortDateString() + " " + Convert.ToDateTime(s["RegistrEnd"]).ToShortTimeString());
@@ -779,11 +779,11 @@ namespace CardReaderManageForm
                                 }
                                 //正常签到
                                 DateTime start1 = new DateTime();
-                                // The clock-in is the earliest record anywhere from StartDate to
+                                // The clock-in is the earliest record anywhere from RegistrStart to
                                 // EndDate, so a record in the middle of the shift still counts as
                                 // a (late) clock-in.
-                                if (userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= StartDate && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
-                                    start1 = userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= StartDate && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                if (userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= RegistrStart && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                    start1 = userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= RegistrStart && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
                                 else
                                     //无效
                                     start1 = new DateTime(2000, 1, 1);
@@ -803,7 +803,7 @@ namespace CardReaderManageForm
                                 if (start1 == new DateTime(2000, 1, 1) && end1 == new DateTime(2000, 1, 1)) //无签到无签退
                                 {
                                     //排除请假
-                                    if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("EndDate") <= EndDate).Select(li => li["LEID"]).Count() <= 0)
+                                    if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") <= StartDate && p.Field<DateTime>("EndDate") >= EndDate).Select(li => li["LEID"]).Count() <= 0)
                                     {
                                         //排除补签
                                         if (retroactiveTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("RetroDate") <= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
@@ -872,7 +872,7 @@ namespace CardReaderManageForm
                                     // sign-out is then reported unless leave covers the shift.
                                     if (start1 != new DateTime(2000, 1, 1))    //只有签到
                                     {
-                                        // Any record between StartDate and EndDate counts as the
+                                        // Any record between RegistrStart and EndDate counts as the
                                         // clock-in here, even one that falls inside the sign-off
                                         // window.
                                         int diff = Tools.GetTimeNum(start1, StartDate);
@@ -889,7 +889,7 @@ namespace CardReaderManageForm
                                             }
                                         }
                                         //排除请假
-                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("EndDate") <= EndDate).Select(li => li["LEID"]).Count() <= 0)
+                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") <= StartDate && p.Field<DateTime>("EndDate") >= EndDate).Select(li => li["LEID"]).Count() <= 0)
                                         {
                                             //排除补签
                                             if (retroactiveTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= EndDate && p.Field<DateTime>("RetroDate") <= EndDate).Select(rt => rt["RTID"]).Count() <= 0)
@@ -905,7 +905,7 @@ namespace CardReaderManageForm
                                     else  //只有签退
                                     {
                                         //排除请假
-                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("EndDate") <= EndDate).Select(li => li["LEID"]).Count() <= 0)
+                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") <= StartDate && p.Field<DateTime>("EndDate") >= EndDate).Select(li => li["LEID"]).Count() <= 0)
                                         {
                                             //排除补签
                                             if (retroactiveTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("RetroDate") <= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
@@ -971,11 +971,11 @@ namespace CardReaderManageForm
                                 }
                                 //正常签到
                                 DateTime start1 = new DateTime();
-                                // The earliest record between the standard start and end is taken
-                                // as the clock-in. The same records may already have been used in
+                                // The earliest record between the standard clock-in window's start
+                                // and the end is taken as the clock-in. The same records may already have been used in
                                 // the first pass.
-                                if (userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= StartDate && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
-                                    start1 = userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= StartDate && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                if (userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= RegistrStart && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                    start1 = userLogTable.AsEnumerable().Where(p => Convert.ToDateTime(p.Field<DateTime>("RcordDate")) >= RegistrStart && Convert.ToDateTime(p.Field<DateTime>("RcordDate")) <= EndDate).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
                                 else
                                     //无效
                                     start1 = new DateTime(2000, 1, 1);
@@ -994,7 +994,7 @@ namespace CardReaderManageForm
                                 if (start1 == new DateTime(2000, 1, 1) && end1 == new DateTime(2000, 1, 1)) //无签到无签退
                                 {
                                     //排除请假
-                                    if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("EndDate") <= EndDate).Select(li => li["LEID"]).Count() <= 0)
+                                    if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") <= StartDate && p.Field<DateTime>("EndDate") >= EndDate).Select(li => li["LEID"]).Count() <= 0)
                                     {
                                         //排除补签
                                         if (retroactiveTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("RetroDate") <= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
@@ -1070,7 +1070,7 @@ namespace CardReaderManageForm
                                             }
                                         }
                                         //排除请假
-                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("EndDate") <= EndDate).Select(li => li["LEID"]).Count() <= 0)
+                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") <= StartDate && p.Field<DateTime>("EndDate") >= EndDate).Select(li => li["LEID"]).Count() <= 0)
                                         {
                                             //排除补签
                                             if (retroactiveTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= EndDate && p.Field<DateTime>("RetroDate") <= EndDate).Select(rt => rt["RTID"]).Count() <= 0)
@@ -1086,7 +1086,7 @@ namespace CardReaderManageForm
                                     else  //只有签退
                                     {
                                         //排除请假
-                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("EndDate") <= EndDate).Select(li => li["LEID"]).Count() <= 0)
+                                        if (leaveInfoTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") <= StartDate && p.Field<DateTime>("EndDate") >= EndDate).Select(li => li["LEID"]).Count() <= 0)
                                         {
                                             //排除补签
                                             if (retroactiveTable.AsEnumerable().Where(p => p.Field<DateTime>("StartDate") >= StartDate && p.Field<DateTime>("RetroDate") <= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
@@ -1170,10 +1170,10 @@ namespace CardReaderManageForm
                                 {
                                     // WSEnd gets one day added so the end date counts as a whole
                                     // day. For an end date D, t = D 00:00 passes. The next day's
-                                    // midnight, D+1 00:00, also passes because the test is >=.
-                                    if (weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) >= t).Select(ws => ws["SerID"]).Count() >= 1)
+                                    // midnight, D+1 00:00, does not, because the test is >.
+                                    if (weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) > t).Select(ws => ws["SerID"]).Count() >= 1)
                                     {
-                                        SerID = weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) >= t).Select(ws => ws["SerID"].ToString()).First();
+                                        SerID = weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) > t).Select(ws => ws["SerID"].ToString()).First();
                                     }
                                     else
                                     {
@@ -1184,9 +1184,9 @@ namespace CardReaderManageForm
                                     }
                                     // A workTimeTab match fills wtSerID as well as any SerID, so
                                     // both shift sets can apply to the same day.
-                                    if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Count() >= 1)
+                                    if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Count() >= 1)
                                     {
-                                        wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Select(wt => wt["SerID"].ToString()).First();
+                                        wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Select(wt => wt["SerID"].ToString()).First();
                                     }
                                 }
                                 else
@@ -1194,18 +1194,18 @@ namespace CardReaderManageForm
                                     // On a non-working weekday, a holiday row for this user
                                     // covering t supplies the shift to check. HDEnd is widened by
                                     // a day as in the other range tests.
-                                    if (holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) >= t).Count() >= 1)
+                                    if (holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) > t).Count() >= 1)
                                     {
-                                        SerID = holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) >= t).Select(hl => hl["SerID"].ToString()).First();
+                                        SerID = holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) > t).Select(hl => hl["SerID"].ToString()).First();
                                     }
                                     else
                                     {
                                         // If there is no user holiday row, a workTimeTab
                                         // assignment can still put a shift on a non-working
                                         // weekday.
-                                        if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Count() >= 1)
+                                        if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Count() >= 1)
                                         {
-                                            wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Select(wt => wt["SerID"].ToString()).First();
+                                            wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Select(wt => wt["SerID"].ToString()).First();
                                         }
                                         else
                                         {
@@ -1218,14 +1218,14 @@ namespace CardReaderManageForm
                             {
                                 // For the single-cycle type the weekday table is not consulted.
                                 // Only this user's weekly assignment covering t decides the shift.
-                                if (weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) >= t).Count() >= 1)//为人员设定周期
+                                if (weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) > t).Count() >= 1)//为人员设定周期
                                 {
-                                    SerID = weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) >= t).Select(ws => ws["SerID"].ToString()).First();
+                                    SerID = weekSchedTable.AsEnumerable().Where(ws => ws["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(ws["WSStart"]) <= t && Convert.ToDateTime(ws["WSEnd"]).AddDays(1) > t).Select(ws => ws["SerID"].ToString()).First();
                                     // The workTimeTab shift is added alongside the weekly one and
                                     // is checked in the second pass.
-                                    if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Count() >= 1)
+                                    if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Count() >= 1)
                                     {
-                                        wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Select(wt => wt["SerID"].ToString()).First();
+                                        wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Select(wt => wt["SerID"].ToString()).First();
                                     }
                                 }
                                 else
@@ -1233,9 +1233,9 @@ namespace CardReaderManageForm
                                     // Without a weekly assignment, the workTimeTab shift is put
                                     // into SerID rather than wtSerID here. It is then checked in
                                     // the first pass only.
-                                    if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Count() >= 1)
+                                    if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Count() >= 1)
                                     {
-                                        SerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Select(wt => wt["SerID"].ToString()).First();
+                                        SerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Select(wt => wt["SerID"].ToString()).First();
                                     }
                                     else
                                     {
@@ -1249,17 +1249,17 @@ namespace CardReaderManageForm
                             // On a holiday date, only a holiday row for this user supplies a shift
                             // to check. This test uses HDEnd plus one day, while the test above
                             // uses HDEnd as it stands.
-                            if (holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) >= t).Count() >= 1)
+                            if (holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) > t).Count() >= 1)
                             {
-                                SerID = holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) >= t).Select(hl => hl["SerID"].ToString()).First();
+                                SerID = holidayTable.AsEnumerable().Where(hl => hl["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(hl["HDStart"]) <= t && Convert.ToDateTime(hl["HDEnd"]).AddDays(1) > t).Select(hl => hl["SerID"].ToString()).First();
                             }
                             else
                             {
                                 // With no user holiday row, a workTimeTab assignment still gets
                                 // its shift checked on the holiday.
-                                if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Count() >= 1)
+                                if (workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Count() >= 1)
                                 {
-                                    wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) >= t).Select(wt => wt["SerID"].ToString()).First();
+                                    wtSerID = workTimeTab.AsEnumerable().Where(wt => wt["UserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(wt["WSStart"]) <= t && Convert.ToDateTime(wt["WSEnd"]).AddDays(1) > t).Select(wt => wt["SerID"].ToString()).First();
                                 }
                                 else
                                 {
@@ -1298,16 +1298,15 @@ namespace CardReaderManageForm
                                     SignOffEnd = Convert.ToDateTime(t.ToShortDateString() + " " + Convert.ToDateTime(s["SignOffEnd"]).ToShortTimeString()); //下班签到结束时间
                                     SignOffStart = Convert.ToDateTime(t.ToShortDateString() + " " + Convert.ToDateTime(s["SignOffStart"]).ToShortTimeString()); //下班签到开始时间
                                 }
-                                // RegistrStart is built but never used. The clock-in search runs
-                                // from StartDate itself to RegistrEnd.
+                                // The clock-in search runs from RegistrStart to RegistrEnd.
                                 DateTime firstTime = default(DateTime);
                                 // Only punches from this shift row's DevSN count, so a punch on
                                 // another reader leaves the clock-in missing.
-                                if (userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= StartDate && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                if (userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
                                 {
                                     // The earliest punch in the window is the clock-in, so a later
                                     // repeat punch cannot raise the late time.
-                                    firstTime = userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= StartDate && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                    firstTime = userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
                                 }
                                 else
                                 {
@@ -1338,10 +1337,10 @@ namespace CardReaderManageForm
                                     // state does not excuse the missing punches.
                                     if (leaveInfoTable.AsEnumerable().Where(li => li["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(li["LEStart"]) <= StartDate && Convert.ToDateTime(li["LEEnd"]) >= StartDate && Convert.ToInt32(li["AuditContent"]) == 1).Select(li => li["LEID"]).Count() <= 0)
                                     {
-                                        // WEContent 0 marks a clock-in request. Any such request
-                                        // dated at or after StartDate, on any later day, turns the
-                                        // record into an approved one.
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                        // WEContent 0 marks a clock-in request. Such a request dated
+                                        // at or after StartDate on the same day turns the record into
+                                        // an approved one.
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                         {
                                             AbsentStart(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, LanguageSet.GetLanName("No"));//添加未刷上班卡的异常记录
                                         }
@@ -1350,8 +1349,8 @@ namespace CardReaderManageForm
                                             AbsentStart(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, LanguageSet.GetLanName("Yes"));//添加批准申请的未刷上班卡的异常记录
                                         }
                                         // WEContent 1 marks a clock-out request, matched against
-                                        // EndDate in the same open-ended way.
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                        // EndDate in the same way.
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                         {
                                             AbsentEnd(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, LanguageSet.GetLanName("No"));
                                         }
@@ -1374,7 +1373,7 @@ namespace CardReaderManageForm
                                         // An approved late record needs a clock-in request,
                                         // WEContent 0. No leave check is made here, unlike the
                                         // missing-punch cases.
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() > 0)
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                         {
                                             Late(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, firstTime, LanguageSet.GetLanName("Yes"));//添加批准申请的迟到记录
                                         }
@@ -1391,7 +1390,7 @@ namespace CardReaderManageForm
                                     // because the check is strictly greater than.
                                     if (leaveTime > AttRules.LeaveTime)
                                     {
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() > 0)
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                         {
                                             LeaveReal(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, endTime, LanguageSet.GetLanName("Yes"));//添加批准申请的早退记录
                                         }
@@ -1409,7 +1408,7 @@ namespace CardReaderManageForm
                                         int lateTime = Tools.GetTimeNum(firstTime, StartDate);
                                         if (lateTime > AttRules.LateTime)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() > 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                             {
                                                 Late(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, firstTime, LanguageSet.GetLanName("Yes"));//添加批准申请的迟到记录
                                             }
@@ -1423,7 +1422,7 @@ namespace CardReaderManageForm
                                         // scheduled end excuses it.
                                         if (leaveInfoTable.AsEnumerable().Where(li => li["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(li["LEStart"]) <= EndDate && Convert.ToDateTime(li["LEEnd"]) >= EndDate && Convert.ToInt32(li["AuditContent"]) == 1).Select(li => li["LEID"]).Count() <= 0)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                             {
                                                 AbsentEnd(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, LanguageSet.GetLanName("No"));//添加未刷下班卡的异常记录
                                             }
@@ -1440,7 +1439,7 @@ namespace CardReaderManageForm
                                         // checked afterwards whatever the leave says.
                                         if (leaveInfoTable.AsEnumerable().Where(li => li["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(li["LEStart"]) <= StartDate && Convert.ToDateTime(li["LEEnd"]) >= StartDate && Convert.ToInt32(li["AuditContent"]) == 1).Select(li => li["LEID"]).Count() <= 0)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                             {
                                                 AbsentStart(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, LanguageSet.GetLanName("No"));//添加未刷上班卡的异常记录
                                             }
@@ -1454,7 +1453,7 @@ namespace CardReaderManageForm
                                         int leaveTime = Tools.GetTimeNum(EndDate, endTime);
                                         if (leaveTime > AttRules.LeaveTime)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() > 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                             {
                                                 LeaveReal(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, endTime, LanguageSet.GetLanName("Yes"));//添加批准申请的早退记录
                                             }
@@ -1499,12 +1498,11 @@ namespace CardReaderManageForm
                                     SignOffStart = Convert.ToDateTime(t.ToShortDateString() + " " + Convert.ToDateTime(s["SignOffStart"]).ToShortTimeString()); //下班签到开始时间
                                 }
                                 DateTime firstTime = default(DateTime);
-                                // The same DevSN restriction and the StartDate-to-RegistrEnd
-                                // window apply, so punches before StartDate never count as a
-                                // clock-in.
-                                if (userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= StartDate && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
+                                // The same DevSN restriction and the RegistrStart-to-RegistrEnd
+                                // window apply.
+                                if (userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).Select(ld => Convert.ToDateTime(ld["RcordDate"])).Count() >= 1)
                                 {
-                                    firstTime = userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= StartDate && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
+                                    firstTime = userLogTable.AsEnumerable().Where(ld => Convert.ToDateTime(ld["RcordDate"]) >= RegistrStart && Convert.ToDateTime(ld["RcordDate"]) <= RegistrEnd && ld["WUserID"].ToString() == personDr["WUserID"].ToString() && ld["DevSN"].ToString() == s["DevSN"].ToString()).OrderBy(ld => Convert.ToDateTime(ld["RcordDate"])).Select(ld => Convert.ToDateTime(ld["RcordDate"])).First();
                                 }
                                 else
                                 {
@@ -1527,7 +1525,7 @@ namespace CardReaderManageForm
                                 {
                                     if (leaveInfoTable.AsEnumerable().Where(li => li["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(li["LEStart"]) <= StartDate && Convert.ToDateTime(li["LEEnd"]) >= StartDate && Convert.ToInt32(li["AuditContent"]) == 1).Select(li => li["LEID"]).Count() <= 0)
                                     {
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                         {
                                             AbsentStart(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, LanguageSet.GetLanName("No"));//添加未刷上班卡的异常记录
                                         }
@@ -1535,7 +1533,7 @@ namespace CardReaderManageForm
                                         {
                                             AbsentStart(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, LanguageSet.GetLanName("Yes"));//添加批准申请的未刷上班卡的异常记录
                                         }
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                         {
                                             AbsentEnd(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, LanguageSet.GetLanName("No"));
                                         }
@@ -1550,7 +1548,7 @@ namespace CardReaderManageForm
                                     int lateTime = Tools.GetTimeNum(firstTime, StartDate);
                                     if (lateTime > AttRules.LateTime)
                                     {
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() > 0)
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                         {
                                             Late(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, firstTime, LanguageSet.GetLanName("Yes"));//添加批准申请的迟到记录
                                         }
@@ -1562,7 +1560,7 @@ namespace CardReaderManageForm
                                     int leaveTime = Tools.GetTimeNum(EndDate, endTime);
                                     if (leaveTime > AttRules.LeaveTime)
                                     {
-                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() > 0)
+                                        if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                         {
                                             LeaveReal(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, endTime, LanguageSet.GetLanName("Yes"));//添加批准申请的早退记录
                                         }
@@ -1581,7 +1579,7 @@ namespace CardReaderManageForm
                                         int lateTime = Tools.GetTimeNum(firstTime, StartDate);
                                         if (lateTime > AttRules.LateTime)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() > 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                             {
                                                 Late(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, firstTime, LanguageSet.GetLanName("Yes"));//添加批准申请的迟到记录
                                             }
@@ -1594,7 +1592,7 @@ namespace CardReaderManageForm
                                         // covering EndDate.
                                         if (leaveInfoTable.AsEnumerable().Where(li => li["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(li["LEStart"]) <= EndDate && Convert.ToDateTime(li["LEEnd"]) >= EndDate && Convert.ToInt32(li["AuditContent"]) == 1).Select(li => li["LEID"]).Count() <= 0)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                             {
                                                 AbsentEnd(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, LanguageSet.GetLanName("No"));//添加未刷下班卡的异常记录
                                             }
@@ -1610,7 +1608,7 @@ namespace CardReaderManageForm
                                         // covering StartDate.
                                         if (leaveInfoTable.AsEnumerable().Where(li => li["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToDateTime(li["LEStart"]) <= StartDate && Convert.ToDateTime(li["LEEnd"]) >= StartDate && Convert.ToInt32(li["AuditContent"]) == 1).Select(li => li["LEID"]).Count() <= 0)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate).Select(rt => rt["RTID"]).Count() <= 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 0 && Convert.ToDateTime(rt["WEDate"]) >= StartDate && Convert.ToDateTime(rt["WEDate"]) < StartDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() <= 0)
                                             {
                                                 AbsentStart(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, LanguageSet.GetLanName("No"));//添加未刷上班卡的异常记录
                                             }
@@ -1624,7 +1622,7 @@ namespace CardReaderManageForm
                                         int leaveTime = Tools.GetTimeNum(EndDate, endTime);
                                         if (leaveTime > AttRules.LeaveTime)
                                         {
-                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate).Select(rt => rt["RTID"]).Count() > 0)
+                                            if (retroactiveTable.AsEnumerable().Where(rt => rt["WUserID"].ToString() == personDr["WUserID"].ToString() && Convert.ToInt32(rt["WEContent"]) == 1 && Convert.ToDateTime(rt["WEDate"]) >= EndDate && Convert.ToDateTime(rt["WEDate"]) < EndDate.Date.AddDays(1)).Select(rt => rt["RTID"]).Count() > 0)
                                             {
                                                 LeaveReal(personDr["WUserID"].ToString(), personDr["CName"].ToString(), personDr["DeptName"].ToString(), StartDate, EndDate, endTime, LanguageSet.GetLanName("Yes"));//添加批准申请的早退记录
                                             }

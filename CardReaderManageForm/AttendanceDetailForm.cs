@@ -751,9 +751,8 @@ namespace CardReaderManageForm
                     //工作时段类 （加班）
                     if (!string.IsNullOrEmpty(wtSerID))
                     {
-                        // The overtime row is added only when wtSerID is set. Its periods are
-                        // evaluated with SerID, the same shift as the main row; wtSerID itself is
-                        // never used for lookups.
+                        // The overtime row is added only when wtSerID is set. Its name and periods
+                        // come from the extra work time shift in wtSerID.
                         DataRow dr1 = DetailTab.NewRow();
                         dr1["PerNo"] = personDr["WUserID"];
                         dr1["PerName"] = personDr["CName"];
@@ -767,24 +766,24 @@ namespace CardReaderManageForm
                         // overtime row at all.
                         if (!string.IsNullOrEmpty(SerID))
                         {
-                            // Here SerID must be numeric, or Convert.ToInt32 throws.
+                            // Here wtSerID must be numeric, or Convert.ToInt32 throws.
                             if (SerID != Guid.Empty.ToString())
                             {
                                 // As in the main row, a service ID with no service row does not
                                 // throw here; it shows a blank name instead.
-                                if (serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(SerID)).Select(si => si["SerName"].ToString()).Count() >= 1)
+                                if (serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(wtSerID)).Select(si => si["SerName"].ToString()).Count() >= 1)
                                 {
                                     //返回的班制ID有的默认为0
-                                    dr1["Services"] = serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(SerID)).Select(si => si["SerName"].ToString()).First();
+                                    dr1["Services"] = serviceTable.AsEnumerable().Where(se => Convert.ToInt32(se["SerID"]) == Convert.ToInt32(wtSerID)).Select(si => si["SerName"].ToString()).First();
                                 }
                                 else
                                 {
                                     // A single space marks a missing service name.
                                     dr1["Services"] = " ";
                                 }
-                                // Each period of the shift is re-evaluated for the overtime row,
-                                // using the same windows as the main row.
-                                foreach (DataRow drs in serviceDateTable.AsEnumerable().Where(sd => Convert.ToInt32(sd["SerID"]) == Convert.ToInt32(SerID)))
+                                // Each period of the extra work time shift is evaluated for the
+                                // overtime row.
+                                foreach (DataRow drs in serviceDateTable.AsEnumerable().Where(sd => Convert.ToInt32(sd["SerID"]) == Convert.ToInt32(wtSerID)))
                                 {
                                     // Times of day are placed on the chosen date using
                                     // culture-dependent short formats, the same as in the main
@@ -1447,15 +1446,15 @@ namespace CardReaderManageForm
                             {
                                 if (SerID != Guid.Empty.ToString())
                                 {
-                                    if (serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == SerID).Select(si => si["SerName"].ToString()).Count() >= 1)
+                                    if (serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == wtSerID).Select(si => si["SerName"].ToString()).Count() >= 1)
                                     {
-                                        DRow["Services"] = serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == SerID).Select(si => si["SerName"].ToString()).First();
+                                        DRow["Services"] = serviceTable.AsEnumerable().Where(si => si["SerName"].ToString() != "" && si["ETime"].ToString() != "" && si["SerID"].ToString() == wtSerID).Select(si => si["SerName"].ToString()).First();
                                     }
                                     else
                                     {
                                         DRow["Services"] = " ";
                                     }
-                                    foreach (var serDate in serviceDateTable.AsEnumerable().Where(su => su["SerID"].ToString() == SerID))
+                                    foreach (var serDate in serviceDateTable.AsEnumerable().Where(su => su["SerID"].ToString() == wtSerID))
                                     {
                                         DateTime StartTime = Convert.ToDateTime(cDate.ToShortDateString() + " " + Convert.ToDateTime(serDate["StartDate"]).ToShortTimeString());
 
