@@ -37,11 +37,11 @@ namespace AccessControllerUpdateForm
             byte[] result = md5Class.ComputeHash(Encoding.GetEncoding(codeName).GetBytes(sourceString));
             //获取根据加密后Byte数组
             StringBuilder sb = new StringBuilder();
-            // Each byte is written with "x", which has no zero padding, so 0x0A gives "a" and 0xAB
-            // gives "ab"; the result is 16 to 32 characters long.
+            // Each byte is written as two lowercase hex digits, so 0x0A gives "0a" and the result
+            // is the standard 32-character digest.
             for (int i = 0; i < result.Length; i++)
             {
-                sb.Append(result[i].ToString("x"));
+                sb.Append(result[i].ToString("x2"));
             }
             return sb.ToString();
         }
