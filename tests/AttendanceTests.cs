@@ -58,23 +58,21 @@ namespace CardReaderManage.Tests
                     LYeser = punch.Year.ToString(), LMonth = punch.Month.ToString(), LDay = punch.Day.ToString(), LHour = punch.Hour.ToString(), LMinute = punch.Minute.ToString(), LSecond = "0" }, C, null));
 
             string a = aliceID, b = Guid.NewGuid().ToString(), sql = "insert into DeptInfo(DeptID,DeptName) values('" + dept + "','Week');";
+            // Punches written as "day H:mm", the day counted from the given date.
+            Func<int, DateTime, string, string> punches = (no, from, list) => string.Concat(list.Split(',').Select(punch => string.Format(
+                "insert into UserLogInfo(ULID,WUserID,Years,Months,Days,Hours,Minutes,Seconds) values('{0}',{1},'{2:yyyy}','{2:%M}','{2:%d}','{2:%H}','{2:%m}','0');",
+                Guid.NewGuid(), no, from.AddDays(punch[0] - '0') + TimeSpan.Parse(punch.Substring(2)))));
             foreach (var p in new[] { Tuple.Create(a, alice, "Alice", "0 8:55,0 18:05,1 9:20,1 18:10,2 8:50,2 17:30"), Tuple.Create(b, bob, "Bob", "0 9:00,0 18:01,1 9:00,1 18:02,2 9:00,2 18:00,3 18:03,4 9:00,4 18:04") })
             {
                 sql += string.Format("insert into PersonInfo(PerID,WUserID,CName,DeptID) values('{0}',{1},'{2}','{3}');insert into PersonSchedInfo(PSID,PerID,PerNo,PSType) values('{4}','{0}',{1},0);", p.Item1, p.Item2, p.Item3, dept, Guid.NewGuid());
                 for (int d = 0; d < 5; d++)
                     sql += string.Format("insert into WeekSchedInfo(WSID,PSID,WeekNo,SerID,PSDate) values('{0}','{1}',{2},'6c1d2f0e-0c1a-4d8e-9b1e-000000000040','{3:yyyy-MM-dd}');", Guid.NewGuid(), p.Item1, d + 2, Week.AddDays(d));
-                foreach (string punch in p.Item4.Split(','))
-                {
-                    DateTime at = Week.AddDays(punch[0] - '0') + TimeSpan.Parse(punch.Substring(2));
-                    sql += string.Format("insert into UserLogInfo(ULID,WUserID,Years,Months,Days,Hours,Minutes,Seconds) values('{0}',{1},'{2:yyyy}','{2:%M}','{2:%d}','{2:%H}','{2:%m}','0');", Guid.NewGuid(), p.Item2, at);
-                }
+                sql += punches(p.Item2, Week, p.Item4);
             }
             sql += string.Format("insert into PersonInfo(PerID,WUserID,CName,DeptID) values('{0}',{1},'Dan','{2}');insert into PersonSchedInfo(PSID,PerID,PerNo,PSType) values('{3}','{0}',{1},0);", danID, dan, Guid.Empty, Guid.NewGuid())
                 + string.Format("insert into WeekSchedInfo(WSID,PSID,WeekNo,SerID,PSDate) values('{0}','{1}',2,'{2}','{3:yyyy-MM-dd}'),('{4}','{1}',3,'{5}','{6:yyyy-MM-dd}');", Guid.NewGuid(), danID, serID, Monday, Guid.NewGuid(), evening, Monday.AddDays(1))
                 + string.Format("insert into PersonWorkTime(PWTID,PerID,PerNo,SerID,PWTDate) values('{0}','{1}',{2},'{3}','{4:yyyy-MM-dd}');", Guid.NewGuid(), danID, dan, evening, Monday);
-            foreach (string punch in "0 8:55,0 18:05,0 20:50,0 23:00,1 20:50,1 23:00".Split(','))
-                sql += string.Format("insert into UserLogInfo(ULID,WUserID,Years,Months,Days,Hours,Minutes,Seconds) values('{0}',{1},'{2:yyyy}','{2:%M}','{2:%d}','{2:%H}','{2:%m}','0');",
-                    Guid.NewGuid(), dan, Monday.AddDays(punch[0] - '0') + TimeSpan.Parse(punch.Substring(2)));
+            sql += punches(dan, Monday, "0 8:55,0 18:05,0 20:50,0 23:00,1 20:50,1 23:00");
             sql += string.Format("insert into LeaveInfo(LEID,PerID,PerNo,StartDate,EndDate,ATID) values('{0}','{1}',{2},'2024-03-15 09:00:00','2024-03-15 18:00:00',5);", Guid.NewGuid(), a, alice)
                 + string.Format("insert into RetroactiveInfo(RTID,PerID,PerNo,RTDate) values('{0}','{1}',{2},'2024-03-14 09:00:00'),('{3}','{4}',{5},'2024-03-16 10:00:00');", Guid.NewGuid(), b, bob, Guid.NewGuid(), a, alice);
             new SqlCommand(sql, C).ExecuteNonQuery();
